@@ -1,0 +1,9 @@
+#!/usr/bin/env bash
+# Builds everything and runs every test under Mono. Needs an X display (run it inside xvfb-run).
+set -euo pipefail
+cd "$(dirname "$0")"
+dotnet build MelneRia.slnx -nologo -v q
+# The installer runs ngen.exe from the runtime directory: put the stand-in there.
+cp stubs/ngen/bin/Debug/ngen.exe /usr/lib/mono/4.5/ngen.exe
+export MONO_IOMAP=all
+mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/*/bin/Debug/*.Tests.dll -parallel none -noshadow

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace TestSupport
+{
+    /// <summary>Closes the modal windows a call opens, so no test waits for a click.</summary>
+    public static class TestDialogs
+    {
+        /// <summary>
+        /// Runs the call; each modal window it opens is handed to answer (which fills it in and
+        /// closes it; when answer is null or leaves it open, it is cancelled). Returns the text of
+        /// each window seen, in order: a message box's message, else the window's title.
+        /// </summary>
+        public static List<string> Run(Action call, Action<Form> answer = null)
+        {
+            var seen = new List<string>();
+            var handled = new HashSet<Form>();
+            var timer = new Timer { Interval = 150 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+                {
+                    if (!form.Modal || !form.Visible || handled.Contains(form))
+                        continue;
+                    handled.Add(form);
+                    seen.Add(MessageOf(form));
+                    answer?.Invoke(form);
+                    if (!form.IsDisposed && form.Visible)
+                        form.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { call(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return seen;
+        }
+
+        public static string MessageOf(Form form)
+        {
+            FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+            return text != null ? (string)text.GetValue(form) : form.Text;
+        }
+
+        /// <summary>Clicks the message box button with this text (for example "&amp;Yes" or "OK").</summary>
+        public static void Click(Form form, string buttonText)
+        {
+            foreach (Control c in All(form))
+                if (c is Button b && b.Text.Replace("&", "") == buttonText.Replace("&", ""))
+                {
+                    b.PerformClick();
+                    return;
+                }
+            throw new InvalidOperationException("no button " + buttonText + " on " + form.Text);
+        }
+
+        public static IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (Control inner in All(c))
+                    yield return inner;
+            }
+        }
+
+        static IEnumerable<Form> Cast(this FormCollection forms)
+        {
+            foreach (Form f in forms) yield return f;
+        }
+    }
+}

@@ -3,14 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using Microsoft.Office.Tools.Ribbon;
 using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace MelneRia
 {
     /// <summary>
     /// Task-pane control whose handlers write timeline options as tags on the active slide and then
-    /// ask a new Ribbon1 to redraw. Each handler reads the active slide again, so nothing is cached
+    /// ask a new Timeline to redraw. Each handler reads the active slide again, so nothing is cached
     /// between clicks.
     /// </summary>
     public class BoltOnsControl : UserControl
@@ -100,7 +99,7 @@ namespace MelneRia
                 // here.
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
 
@@ -130,7 +129,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
 
@@ -169,7 +168,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
 
@@ -209,7 +208,7 @@ namespace MelneRia
                 {
                     if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                     {
-                        new Ribbon1().METHOD_redraw();
+                        new Timeline().ReadConfigureElements();
                     }
                 }
 
@@ -243,7 +242,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
         }
@@ -292,7 +291,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
         }
@@ -355,7 +354,7 @@ namespace MelneRia
              s.Tags["timelinetype"] == "Phases" ||
               s.Tags["timelinetype"] == "Rounded")
             {
-                new Ribbon1().METHOD_redraw();
+                new Timeline().ReadConfigureElements();
             }
 
             // The button colour is rebuilt in R, G, B order from the same strings. Each one is a
@@ -474,7 +473,7 @@ namespace MelneRia
             // Uses the same B,G,R,theme layout as MarkerColor. Unlike the marker colour, this
             // redraws for any slide whose timelinetype tag is set, not just the four listed types.
             s.Tags.Add("TimebandColor", blue + "," + green + "," + red + "," + colortheme);
-            new Ribbon1().METHOD_redraw();
+            new Timeline().ReadConfigureElements();
             
             btnTimebandColor.BackColor = Color.FromArgb(Int32.Parse(red), Int32.Parse(green), Int32.Parse(blue));
             gbTimebandColor.Height = 67;
@@ -503,10 +502,10 @@ namespace MelneRia
             // Choosing a text position turns off the horizontal connector. The slide tag, the
             // ribbon flag and the ribbon refresh go together so the toggle shows the new state.
             s.Tags.Add("IntervalHorizConnector", "false");
-            Globals.ThisAddIn.Boltons.btnConnectorHorizontal = false;
+            Globals.ThisAddIn.RibbonInstance.button15 = false;
             // InvalidateControl makes the ribbon call this control's callbacks again. Without it
             // the toggle keeps its old look.
-            Globals.ThisAddIn.Boltons.ribbon.InvalidateControl("btnConnectorHorizontal");
+            Globals.ThisAddIn.RibbonInstance.ribbon.InvalidateControl("btnConnectorHorizontal");
 
             // The Left text button pairs text on the left with the date on the right, keeping the
             // two on opposite sides.
@@ -517,7 +516,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
 
@@ -538,8 +537,8 @@ namespace MelneRia
             }
 
             s.Tags.Add("IntervalHorizConnector", "false");
-            Globals.ThisAddIn.Boltons.btnConnectorHorizontal = false;
-            Globals.ThisAddIn.Boltons.ribbon.InvalidateControl("btnConnectorHorizontal");
+            Globals.ThisAddIn.RibbonInstance.button15 = false;
+            Globals.ThisAddIn.RibbonInstance.ribbon.InvalidateControl("btnConnectorHorizontal");
 
             // Only the text moves; the date position stays as it was.
             s.Tags.Add("Intervaltext", "center");
@@ -548,7 +547,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
 
@@ -571,8 +570,8 @@ namespace MelneRia
 
 
             s.Tags.Add("IntervalHorizConnector", "false");
-            Globals.ThisAddIn.Boltons.btnConnectorHorizontal = false;
-            Globals.ThisAddIn.Boltons.ribbon.InvalidateControl("btnConnectorHorizontal");
+            Globals.ThisAddIn.RibbonInstance.button15 = false;
+            Globals.ThisAddIn.RibbonInstance.ribbon.InvalidateControl("btnConnectorHorizontal");
 
             // Keeps text and date on opposite sides, as SetIntervalClear does in the other
             // direction.
@@ -583,7 +582,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
         }
@@ -613,14 +612,14 @@ namespace MelneRia
 
             s.Tags.Add("Intervaldate", "left");
 
-            Globals.ThisAddIn.Boltons.btnConnectorHorizontal = false;
-            Globals.ThisAddIn.Boltons.ribbon.InvalidateControl("btnConnectorHorizontal");
+            Globals.ThisAddIn.RibbonInstance.button15 = false;
+            Globals.ThisAddIn.RibbonInstance.ribbon.InvalidateControl("btnConnectorHorizontal");
 
             if (Operate == true)
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
         }
@@ -651,7 +650,7 @@ namespace MelneRia
             {
                 if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    new Ribbon1().METHOD_redraw();
+                    new Timeline().ReadConfigureElements();
                 }
             }
         }
@@ -679,7 +678,7 @@ namespace MelneRia
                 {
                     if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                     {
-                        new Ribbon1().METHOD_redraw();
+                        new Timeline().ReadConfigureElements();
                     }
                 }
             

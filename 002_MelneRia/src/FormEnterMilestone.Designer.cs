@@ -454,8 +454,8 @@ namespace MelneRia
         int milestone_flag;
         int interval_flag;
         System.Drawing.Color GVCellBackColor;
-        System.Collections.Generic.List<MilestoneArray> orderMilestoneArr = new System.Collections.Generic.List<MilestoneArray>();
-        System.Collections.Generic.List<IntervalArray> intervalArr = new System.Collections.Generic.List<IntervalArray>();
+        System.Collections.Generic.List<Milestone> orderMilestoneArr = new System.Collections.Generic.List<Milestone>();
+        System.Collections.Generic.List<Interval> intervalArr = new System.Collections.Generic.List<Interval>();
         string _TS_Point = Globals.ThisAddIn._Data.TimescalePoint;
         string datachk = "";
         bool dataValidateFlag;
@@ -539,9 +539,8 @@ namespace MelneRia
              
                 if (this.slide.Tags["timelinetype"] == "Roadmap" || this.slide.Tags["timelinetype"] == "Standard" || this.slide.Tags["timelinetype"] == "Phases" || this.slide.Tags["timelinetype"] == "Rounded")
                 {
-                    MelneRia.TimelineClass ts = new MelneRia.TimelineClass();
-                    ts.autofitdata = autofitdata;
-                    ts.CreateMileStone(this.orderMilestoneArr, this.intervalArr);
+                    MelneRia.Timeline ts = new MelneRia.Timeline();
+                    ts.CreateTimeline(this.orderMilestoneArr, this.intervalArr);
                 }
                 this.Hide();
             }
@@ -551,8 +550,7 @@ namespace MelneRia
             }
             this.slide.Select();
             this.Activate();
-            Globals.ThisAddIn.StopTimer();
-            Globals.ThisAddIn.ShowHidePanel(true);
+            Globals.ThisAddIn.ShowTaskPane();
         }
         #endregion
 
@@ -568,8 +566,8 @@ namespace MelneRia
                 System.Collections.Generic.List<System.DateTime> _LMED = new System.Collections.Generic.List<System.DateTime>();
                 for (int i = 0; i < this.intervalArr.Count; i++)
                 {
-                    System.DateTime _LMSSD = System.Convert.ToDateTime(this.intervalArr[i].startDate.ToString());
-                    System.DateTime _LMSED = System.Convert.ToDateTime(this.intervalArr[i].endDate.ToString());
+                    System.DateTime _LMSSD = System.Convert.ToDateTime(this.intervalArr[i].StartDate.ToString());
+                    System.DateTime _LMSED = System.Convert.ToDateTime(this.intervalArr[i].FinishDate.ToString());
                     _LMSD.Add(_LMSSD);
                     _LMED.Add(_LMSED);
                 }
@@ -577,8 +575,8 @@ namespace MelneRia
                 _LMED.Sort();
                 this._Plotted_Start_Date = System.Convert.ToDateTime(_LMSD[0]); this._Plotted_End_Date = System.Convert.ToDateTime(_LMED[_LMED.Count - 1]);
 
-                this._Milestone_End_Date = this.orderMilestoneArr[0]._Date;
-                this._Milestone_Start_Date = this.orderMilestoneArr[this.orderMilestoneArr.Count - 1]._Date;
+                this._Milestone_End_Date = this.orderMilestoneArr[0].EventDate;
+                this._Milestone_Start_Date = this.orderMilestoneArr[this.orderMilestoneArr.Count - 1].EventDate;
                 if (this._Plotted_Start_Date < this._Milestone_Start_Date)
                 {
                     this.slide.Tags.Add("ConfigureTimescaleStartDate", System.Convert.ToString(this._Plotted_Start_Date));
@@ -892,7 +890,7 @@ namespace MelneRia
                 {
                     System.DateTime _tDt = System.Convert.ToDateTime(row.Cells[2].Value.ToString());
                     System.DateTime _dRowDt = new System.DateTime(_tDt.Year, System.Convert.ToDateTime(row.Cells[2].Value.ToString()).Month, System.Convert.ToDateTime(row.Cells[2].Value.ToString()).Day);
-                    MilestoneArray arrMilestone = new MilestoneArray(row.Cells[3].Value.ToString(), System.Convert.ToString(row.Cells[0].Tag), _dRowDt, System.Convert.ToBoolean(row.Cells[5].Value), System.Convert.ToBoolean(row.Cells[6].Value), System.Convert.ToBoolean(row.Cells[7].Value), System.Convert.ToBoolean(row.Cells[9].Value), _Font_Name, _Font_Size, _Meta_Font, _Meta_Font_Size, arrayCounter);
+                    Milestone arrMilestone = new Milestone(row.Cells[3].Value.ToString(), System.Convert.ToString(row.Cells[0].Tag), _dRowDt, System.Convert.ToBoolean(row.Cells[5].Value), System.Convert.ToBoolean(row.Cells[6].Value), System.Convert.ToBoolean(row.Cells[7].Value), System.Convert.ToBoolean(row.Cells[9].Value), _Font_Name, _Font_Size, _Meta_Font, _Meta_Font_Size, arrayCounter);
                     this.orderMilestoneArr.Add(arrMilestone);
                     arrayCounter += 1;
                     this.is_TS_Configure_exist = 1;
@@ -900,8 +898,8 @@ namespace MelneRia
             }
             if (this.is_TS_Configure_exist == 1 && !this.dataValidateFlag)
             {
-                this._Milestone_End_Date = this.orderMilestoneArr[0]._Date;
-                this._Milestone_Start_Date = this.orderMilestoneArr[this.orderMilestoneArr.Count - 1]._Date;
+                this._Milestone_End_Date = this.orderMilestoneArr[0].EventDate;
+                this._Milestone_Start_Date = this.orderMilestoneArr[this.orderMilestoneArr.Count - 1].EventDate;
             }
         }
         /// <summary>
@@ -946,7 +944,7 @@ namespace MelneRia
                         int B = System.Convert.ToInt32(_tagcolor[2]);
                         int retvalDec = System.Convert.ToInt32(_tagcolor[3]);
                         bool chkbool = System.Convert.ToBoolean(_tagcolor[4]);
-                        IntervalArray.IntervalViewType IntervalType = (IntervalArray.IntervalViewType)System.Convert.ToInt32(_tag[5]);
+                        Interval.IntervalFormat IntervalType = (Interval.IntervalFormat)System.Convert.ToInt32(_tag[5]);
                         string _Tags = _tag[8];
                         int _font_size = System.Convert.ToInt32(_tag[9]);
                         string _fontname = _tag[10];
@@ -956,7 +954,7 @@ namespace MelneRia
                         int _extraValue2 = System.Convert.ToInt32(_tag[14]);
                         if (_tag[6] == "Shape")
                         {
-                            this.intervalArr.Add(new IntervalArray(sShapeType, strColor, strIntervalName, _Interval_Start_Date, _Interval_End_Date, IntervalType, _Tags, _font_size, _fontname, _font_color, _extraTag, _extraValue1, _extraValue2));
+                            this.intervalArr.Add(new Interval(sShapeType, strColor, strIntervalName, _Interval_Start_Date, _Interval_End_Date, IntervalType, _Tags, _font_size, _fontname, _font_color, _extraTag, _extraValue1, _extraValue2));
                         }
                     }
                 }

@@ -15,7 +15,7 @@ namespace MelneRia
     /// </summary>
     public class ซ : Form
     {
-        PPT.Application pptApplication = Globals.ThisAddIn.z;
+        PPT.Application pptApplication = Globals.ThisAddIn.Application;
         /// <summary>
         /// An Id/Value pair for the date-format lists. Value is what the list shows.
         /// </summary>
@@ -516,8 +516,8 @@ namespace MelneRia
             this.tbctrlMain.ResumeLayout(false);
             this.ResumeLayout(false);
         }
-        List<ฎ> milestones = new List<ฎ>();
-        List<ขข> intervals = new List<ขข>();
+        List<Milestone> milestones = new List<Milestone>();
+        List<Interval> intervals = new List<Interval>();
         DateTime milestoneStartDate = System.DateTime.Now;
         DateTime milestoneEndDate = System.DateTime.Now;
         DateTime intervalStartDate = System.DateTime.Now;
@@ -661,7 +661,7 @@ namespace MelneRia
             currentSlide.Tags.Add("ConfigureTimescaleEndDate", Convert.ToString(endDay));
             currentSlide.Tags.Add("ConfigureTimescaleStartDate", Convert.ToString(startDay));
             currentSlide.Tags.Add("Timescalepoint", timescalePoint);
-            Globals.ThisAddIn.ab.ง = timescalePoint;
+            Globals.ThisAddIn._Data.TimescalePoint = timescalePoint;
             if (chkautotimescale.Checked)
             {
                 currentSlide.Tags.Add("ConfigureAutomaticflag", "True");
@@ -679,8 +679,8 @@ namespace MelneRia
             // redraw.
             if (currentSlide.Tags["timelinetype"] == "Roadmap" || currentSlide.Tags["timelinetype"] == "Standard" || currentSlide.Tags["timelinetype"] == "Phases" || currentSlide.Tags["timelinetype"] == "Rounded")
             {
-                ฐ builder = new ฐ();
-                builder.จ(milestones, intervals);
+                Timeline builder = new Timeline();
+                builder.CreateTimeline(milestones, intervals);
             }
             // The form is hidden, not closed, so the caller keeps the instance. The slide is then
             // selected again.
@@ -797,7 +797,7 @@ namespace MelneRia
             cmbFormat.SelectedIndex = cmbFormat.FindString(currentSlide.Tags["MilestoneDateFormat"], 0);
             cmbIndtformat.SelectedIndex = cmbIndtformat.FindString(currentSlide.Tags["IntervalDateFormat"], 0);
             cmbTsdtformat.SelectedIndex = cmbTsdtformat.FindString(currentSlide.Tags["TimescaleDateFormat"], 0);
-            new ฐ();
+            new Timeline();
         }
         private void SelectApplicationTab(object sender, EventArgs e)
         {
@@ -843,7 +843,7 @@ namespace MelneRia
                             // with other values are parsed but not collected.
                             if (parts[7] == "tbName")
                             {
-                                milestones.Add(new ฎ(name, position, date, flag1, flag2, flag3, flag4, part9, part10, part11, part12, part13));
+                                milestones.Add(new Milestone(name, position, date, flag1, flag2, flag3, flag4, part9, part10, part11, part12, part13));
                             }
                         }
                     }
@@ -869,7 +869,7 @@ namespace MelneRia
                             DateTime endDate = Convert.ToDateTime(parts[3]);
                             string name = parts[4];
                             // Part 5 is stored as an integer and cast to the enum.
-                            ขข.ขฃ intervalType = (ขข.ขฃ)Convert.ToInt32(parts[5]);
+                            Interval.IntervalFormat intervalType = (Interval.IntervalFormat)Convert.ToInt32(parts[5]);
                             string[] positionParts = position.Split(new char[] { ',' });
                             Convert.ToInt32(positionParts[0]);
                             Convert.ToInt32(positionParts[1]);
@@ -886,7 +886,7 @@ namespace MelneRia
                             // Only records whose part 6 is "Shape" become intervals.
                             if (parts[6] == "Shape")
                             {
-                                intervals.Add(new ขข(name, position, text, startDate, endDate, intervalType, part8, part9, part10, part11, part12, part13, part14));
+                                intervals.Add(new Interval(name, position, text, startDate, endDate, intervalType, part8, part9, part10, part11, part12, part13, part14));
                             }
                         }
                     }

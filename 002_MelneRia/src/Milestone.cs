@@ -7,18 +7,18 @@ namespace MelneRia
     /// </summary>
     public class Milestone : IComparable<Milestone>
     {
-        public string Title;
-        public string Description;
-        public DateTime Date;
-        public bool ShowTitle;
-        public bool ShowDate;
-        public bool ShowConnector;
-        public bool IsHighlighted;
-        public string Shape;
-        public string ColorName;
-        public float ShapeSize;
-        public float Offset;
-        public int Index;
+        public string MileStonename;
+        public string MilestoneColor;
+        public DateTime EventDate;
+        public bool ExcludeFromPosition;
+        public bool ElapsedMarkerValu;
+        public bool Pointing_Up_Right;
+        public bool Pointing_Down_Left;
+        public string FontNameMilestone;
+        public string FontNameMilestoneDate;
+        public float FntSizeMilestone;
+        public float FntSizeMilestoneDate;
+        public int ID;
 
         /// <summary>
         /// shapeSize comes before colorName here, unlike the field order, so callers must pass them
@@ -26,28 +26,28 @@ namespace MelneRia
         /// </summary>
         public Milestone(string title, string description, DateTime date, bool showTitle, bool showDate, bool showConnector, bool isHighlighted, string shape, float shapeSize, string colorName, float offset, int index)
         {
-            this.Title = title;
-            this.Description = description;
-            this.Date = date;
-            this.ShowTitle = showTitle;
-            this.ShowDate = showDate;
-            this.ShowConnector = showConnector;
-            this.IsHighlighted = isHighlighted;
-            this.Shape = shape;
-            this.ColorName = colorName;
-            this.ShapeSize = shapeSize;
-            this.Offset = offset;
-            this.Index = index;
+            this.MileStonename = title;
+            this.MilestoneColor = description;
+            this.EventDate = date;
+            this.ExcludeFromPosition = showTitle;
+            this.ElapsedMarkerValu = showDate;
+            this.Pointing_Up_Right = showConnector;
+            this.Pointing_Down_Left = isHighlighted;
+            this.FontNameMilestone = shape;
+            this.FontNameMilestoneDate = colorName;
+            this.FntSizeMilestone = shapeSize;
+            this.FntSizeMilestoneDate = offset;
+            this.ID = index;
         }
 
         /// <summary>
-        /// The comparison is reversed so that sorting puts the latest Date first. Equal dates
+        /// The comparison is reversed so that sorting puts the latest EventDate first. Equal dates
         /// return 0, and List.Sort may reorder those. A null obj throws.
         /// </summary>
         public int CompareTo(Milestone obj)
         {
-            DateTime date = obj.Date;
-            return date.CompareTo(this.Date);
+            DateTime date = obj.EventDate;
+            return date.CompareTo(this.EventDate);
         }
     }
 }

@@ -119,7 +119,7 @@ namespace MelneRia
         public void Ribbon_Load(Microsoft.Office.Core.IRibbonUI ribbonUI)
         {
             this.ribbon = ribbonUI;
-            PPTapp = Globals.ThisAddIn.PPtApplication;
+            PPTapp = Globals.ThisAddIn.Application;
             ribbonUI.Invalidate();
         }
 
@@ -202,14 +202,14 @@ namespace MelneRia
                 
                 // This throws ExternalException when there is no slide view, and the click is then
                 // ignored.
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
                 return;
             }
 
-            // Milestones and intervals are read before the style tag changes. BuildJunction then
+            // Milestones and intervals are read before the style tag changes. CreateTimeline then
             // rebuilds them under the new setting.
             GetMilestones();
             GetIntervals();
@@ -225,8 +225,8 @@ namespace MelneRia
             // Only the four known timeline types are rebuilt. Other slides just keep the new tag.
             if (currentSlide.Tags["timelinetype"] == "Roadmap" || currentSlide.Tags["timelinetype"] == "Standard" || currentSlide.Tags["timelinetype"] == "Phases" || currentSlide.Tags["timelinetype"] == "Rounded")
             {
-                Individualbits oii = new Individualbits();
-                oii.BuildJunction(milestones, intervals);
+                Timeline oii = new Timeline();
+                oii.CreateTimeline(milestones, intervals);
                 Globals.ThisAddIn.TaskPaneCanvasBitmap();
             }
         }
@@ -238,7 +238,7 @@ namespace MelneRia
             try
             {
                 
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -286,12 +286,12 @@ namespace MelneRia
                             break;
                         }
                         
-                        // For Standard and Roadmap, createFlag3Deffect is false; Rounded and
+                        // For Standard and Roadmap, Pointing_Down_Left is false; Rounded and
                         // Phases set it true.
                         for (int n = 0; n < milestones.Count; n++)
                             {
-                                milestones[n].createFlag = true;
-                                milestones[n].createFlag3Deffect = false;
+                                milestones[n].Pointing_Up_Right = true;
+                                milestones[n].Pointing_Down_Left = false;
                             }
                         break;
 
@@ -330,8 +330,8 @@ namespace MelneRia
                     
                     for (int n = 0; n < milestones.Count; n++)
                     {
-                        milestones[n].createFlag = true;
-                        milestones[n].createFlag3Deffect = true;
+                        milestones[n].Pointing_Up_Right = true;
+                        milestones[n].Pointing_Down_Left = true;
                     }
                     break;
 
@@ -365,8 +365,8 @@ namespace MelneRia
                     
                     for (int n = 0; n < milestones.Count; n++)
                     {
-                        milestones[n].createFlag = true;
-                        milestones[n].createFlag3Deffect = true;
+                        milestones[n].Pointing_Up_Right = true;
+                        milestones[n].Pointing_Down_Left = true;
                     }
                     break;
                 case 3:
@@ -402,8 +402,8 @@ namespace MelneRia
                         {
                             for (int n = 0; n < milestones.Count; n++)
                                 {
-                                    milestones[n].createFlag = true;
-                                    milestones[n].createFlag3Deffect = false;
+                                    milestones[n].Pointing_Up_Right = true;
+                                    milestones[n].Pointing_Down_Left = false;
                                 }
                         }
                     break;
@@ -430,17 +430,17 @@ namespace MelneRia
             if (currentSlide.Tags["BoltOnsTaskPaneEnabled"] == "true"){
                 Globals.ThisAddIn.RefreshTaskPane();
             }
-            Individualbits oii = new Individualbits();
-            oii.BuildJunction(milestones, intervals);
+            Timeline oii = new Timeline();
+            oii.CreateTimeline(milestones, intervals);
             Globals.ThisAddIn.DrawTimeline();
             Globals.ThisAddIn.SetRibbonButtonState(true);
         }
 
         public void btnAcceptChanges_Click(Office.IRibbonControl control)
         {
-            Individualbits oii = new Individualbits();
+            Timeline oii = new Timeline();
             // Changes are accepted before the slide is read and the pane and timeline are redrawn.
-            oii.AcceptChanges();
+            oii.ConfigureElements();
             Slide currentSlide = (Slide)PPTapp.ActiveWindow.View.Slide;
             if (currentSlide.Tags["BoltOnsTaskPaneEnabled"] == "true"){
                 Globals.ThisAddIn.HideTaskPane();
@@ -462,7 +462,7 @@ namespace MelneRia
         {
             Presentation currentPresentation;
             Slide currentSlide;
-            Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.PPtApplication;
+            Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.Application;
             string titleText = "";
             // The roles of these variables are as follows. dateX is the tables' left edge and
             // timeX the top of the next table. yOffset is the caption's top and InvYoffset the
@@ -479,7 +479,7 @@ namespace MelneRia
             {
                 
                 currentPresentation = PPTapp.ActivePresentation;
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
                 sourceStart = currentSlide.Tags["ActualTimescaleStartDate"];
                 sourceEnd = currentSlide.Tags["ActualTimescaleEndDate"];
 
@@ -552,8 +552,8 @@ namespace MelneRia
                         int interval=3;
                         for (int j = 0; j < milestones.Count; j++)
                         {
-                            table.Cell(interval, 1).Shape.TextFrame2.TextRange.Text = milestones[j].Date.ToShortDateString();
-                            table.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = milestones[j].DateDescription;
+                            table.Cell(interval, 1).Shape.TextFrame2.TextRange.Text = milestones[j].EventDate.ToShortDateString();
+                            table.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = milestones[j].MileStonename;
              
                             table.Cell(interval, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
                             table.Cell(interval, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
@@ -586,8 +586,8 @@ namespace MelneRia
                         for (int i = 0; i < intervals.Count; i++)
                         {
                             tl2.Cell(interval, 1).Shape.TextFrame2.TextRange.Text = intervals[i].StartDate.ToShortDateString();
-                            tl2.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = intervals[i].EndDate.ToShortDateString();
-                            tl2.Cell(interval, 3).Shape.TextFrame2.TextRange.Text = intervals[i].DateDescription;
+                            tl2.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = intervals[i].FinishDate.ToShortDateString();
+                            tl2.Cell(interval, 3).Shape.TextFrame2.TextRange.Text = intervals[i].IntervalName;
                             //Formatting
                             tl2.Cell(interval, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
                             tl2.Cell(interval, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
@@ -612,7 +612,7 @@ namespace MelneRia
 
             try
             {
-                currentSlide = (Slide)(Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide);
+                currentSlide = (Slide)(Globals.ThisAddIn.Application.ActiveWindow.View.Slide);
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -638,7 +638,7 @@ namespace MelneRia
                                 // Slide width and height in points are passed as pixel sizes, so a
                                 // 720 x 540 pt slide exports at 720 x 540 pixels. The filter name
                                 // passed is the chosen file's extension.
-                                Globals.ThisAddIn.PPtApplication.ActivePresentation.Slides[root].Export(fileInfo.DirectoryName + "\\" + fileInfo.Name, fileInfo.Extension, System.Convert.ToInt32(Globals.ThisAddIn.PPtApplication.ActivePresentation.PageSetup.SlideWidth), System.Convert.ToInt32(Globals.ThisAddIn.PPtApplication.ActivePresentation.PageSetup.SlideHeight));
+                                Globals.ThisAddIn.Application.ActivePresentation.Slides[root].Export(fileInfo.DirectoryName + "\\" + fileInfo.Name, fileInfo.Extension, System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideWidth), System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideHeight));
                             }
 
                 }
@@ -650,7 +650,7 @@ namespace MelneRia
 
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -675,8 +675,8 @@ namespace MelneRia
                     PowerPointSlide.flag3d = "true";
                 }
 
-            Individualbits oii = new Individualbits();
-            oii.BuildJunction(milestones, intervals);
+            Timeline oii = new Timeline();
+            oii.CreateTimeline(milestones, intervals);
         }
 
         /// <summary>
@@ -687,13 +687,13 @@ namespace MelneRia
         /// </summary>
         public void OnToggleButton(Office.IRibbonControl control, bool pressed)
         {
-            Individualbits oii = new Individualbits();
+            Timeline oii = new Timeline();
             Slide currentSlideToggle;
             bool refreshTimeline = true;
 
             try
             {
-                currentSlideToggle = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlideToggle = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -920,7 +920,7 @@ namespace MelneRia
             // refreshTimeline is never cleared in this method, so every toggle redraws.
             if (refreshTimeline)
             {
-                oii.RedrawTimeline();
+                oii.ReadConfigureElements();
             }
             
             Globals.ThisAddIn.SetRibbonButtonState(true);
@@ -1032,14 +1032,14 @@ namespace MelneRia
              bool refreshTimeline = false;
              try
              {
-                 currentSlideGallery = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                 currentSlideGallery = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
              }
              catch (System.Runtime.InteropServices.ExternalException)
              {
                  return;
              }
              // Without a shape selection nothing is restyled or redrawn.
-             if (Globals.ThisAddIn.PPtApplication.ActiveWindow.Selection.ShapeRange.Count == 0)
+             if (Globals.ThisAddIn.Application.ActiveWindow.Selection.ShapeRange.Count == 0)
              {
                  return;
              }
@@ -1071,7 +1071,7 @@ namespace MelneRia
              }
 
                         //set the styles to the selected intervals
-                        foreach (Microsoft.Office.Interop.PowerPoint.Shape oShape in Globals.ThisAddIn.PPtApplication.ActiveWindow.Selection.ShapeRange)
+                        foreach (Microsoft.Office.Interop.PowerPoint.Shape oShape in Globals.ThisAddIn.Application.ActiveWindow.Selection.ShapeRange)
                         {
                             if (oShape.Tags.Count > 0)
                             {
@@ -1114,8 +1114,8 @@ namespace MelneRia
                             // only for the four known timeline types.
                             if (currentSlideGallery.Tags["timelinetype"] == "Roadmap" || currentSlideGallery.Tags["timelinetype"] == "Standard" || currentSlideGallery.Tags["timelinetype"] == "Phases" || currentSlideGallery.Tags["timelinetype"] == "Rounded")
                             {
-                                Individualbits oii = new Individualbits();
-                                oii.RedrawTimeline();
+                                Timeline oii = new Timeline();
+                                oii.ReadConfigureElements();
                             }
                         }
         }
@@ -1185,7 +1185,7 @@ namespace MelneRia
             }
             // This reads whichever slide is active after the wizard or CreateTimeline.
             // CreateTimeline leaves its new slide active.
-            Slide currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+            Slide currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             string tagValue = currentSlide.Tags["ShowFlagDialog"];
             if (tagValue == "Rearrange")
             {
@@ -1202,13 +1202,13 @@ namespace MelneRia
 
         public void btnMilestoneTable_Click(Office.IRibbonControl control)
         {
-            MilestonesTable mt = new MilestonesTable();
+            FormEnterMilestone mt = new FormEnterMilestone();
             mt.ShowDialog();
         }
 
         public void btnSettings_Click(Office.IRibbonControl control)
         {
-            AddInSettings ass = new AddInSettings();
+            ซ ass = new ซ();
             ass.ShowDialog();
         }
 
@@ -1280,7 +1280,7 @@ namespace MelneRia
 
         public void btnOpenTutorial_Click(Office.IRibbonControl control)
         {
-            Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.PPtApplication;
+            Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.Application;
             try
             {
                 RegistryKey tutorialFile = Registry.CurrentUser;
@@ -1317,7 +1317,7 @@ namespace MelneRia
 
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1359,8 +1359,8 @@ namespace MelneRia
 
             if (refreshTimeline)
             {
-                Individualbits oii = new Individualbits();
-                oii.RedrawTimeline();
+                Timeline oii = new Timeline();
+                oii.ReadConfigureElements();
             }
 
         }
@@ -1371,7 +1371,7 @@ namespace MelneRia
             Slide currentSlide;
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1403,7 +1403,7 @@ namespace MelneRia
             bool refreshTimeline = true;
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1443,8 +1443,8 @@ namespace MelneRia
 
             if (refreshTimeline)
             {
-                Individualbits oii = new Individualbits();
-                oii.RedrawTimeline();
+                Timeline oii = new Timeline();
+                oii.ReadConfigureElements();
             }
             
         }
@@ -1486,7 +1486,7 @@ namespace MelneRia
             Slide currentSlide;
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1517,7 +1517,7 @@ namespace MelneRia
 
             try
             {
-                oSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                oSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1533,19 +1533,19 @@ namespace MelneRia
             //Get Intervals
             GetIntervals();
 
-            // Every milestone gets createFlag false before rebuilding. buttonDiamond_Click sets it
+            // Every milestone gets Pointing_Up_Right false before rebuilding. buttonDiamond_Click sets it
             // back to true the same way.
             if (milestones.Count != 0)
             {
                 for (int i = 0; i < milestones.Count; i++)
                     {
-                    milestones[i].createFlag = false;
+                    milestones[i].Pointing_Up_Right = false;
                     }
             }
            if (oSlide.Tags["timelinetype"] == "Roadmap" || oSlide.Tags["timelinetype"] == "Standard" || oSlide.Tags["timelinetype"] == "Phases" || oSlide.Tags["timelinetype"] == "Rounded")
            { 
-                Individualbits oii = new Individualbits();
-                oii.BuildJunction(milestones, intervals);
+                Timeline oii = new Timeline();
+                oii.CreateTimeline(milestones, intervals);
            }
         }
 
@@ -1555,7 +1555,7 @@ namespace MelneRia
 
             try
             {
-                oSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                oSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1574,14 +1574,14 @@ namespace MelneRia
                 {
                     for (int i = 0; i < milestones.Count; i++)
                     {
-                        milestones[i].createFlag = true;
+                        milestones[i].Pointing_Up_Right = true;
                     }
                 }
 
             if (oSlide.Tags["timelinetype"] == "Roadmap" || oSlide.Tags["timelinetype"] == "Standard" || oSlide.Tags["timelinetype"] == "Phases" || oSlide.Tags["timelinetype"] == "Rounded")
            { 
-                Individualbits oii = new Individualbits();
-                oii.BuildJunction(milestones, intervals);
+                Timeline oii = new Timeline();
+                oii.CreateTimeline(milestones, intervals);
             }
         }
 
@@ -1597,7 +1597,7 @@ namespace MelneRia
 
             try
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             }
             catch (System.Runtime.InteropServices.ExternalException)
             {
@@ -1611,7 +1611,7 @@ namespace MelneRia
             switch (control.Id)
             {
                 // nudgeup and nudgedown replace the top, middle or down value in the same tag.
-                // Acting on them is left to RedrawTimeline.
+                // Acting on them is left to ReadConfigureElements.
                 case "buttonNudgeUp":
                     currentSlide.Tags.Add("timebandpos", "nudgeup");
                     break;
@@ -1623,8 +1623,8 @@ namespace MelneRia
 
             if (currentSlide.Tags["timelinetype"] == "Roadmap" || currentSlide.Tags["timelinetype"] == "Standard" || currentSlide.Tags["timelinetype"] == "Phases" || currentSlide.Tags["timelinetype"] == "Rounded")
             { 
-                 Individualbits oii = new Individualbits();
-                oii.RedrawTimeline();
+                 Timeline oii = new Timeline();
+                oii.ReadConfigureElements();
             }
         }
         #endregion
@@ -1698,7 +1698,7 @@ namespace MelneRia
             float heightSame=0;
             int slideIndex = 1;
 
-           Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.PPtApplication;
+           Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.Application;
             slideIndex = 1;
 
             Microsoft.Office.Interop.PowerPoint.Presentation presentation;
@@ -1721,7 +1721,7 @@ namespace MelneRia
             // one.
             if (presentation.Slides.Count > 0)
             {
-                currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+                currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
                 slideIndex = currentSlide.SlideIndex + 1;
             }
 
@@ -1749,8 +1749,8 @@ namespace MelneRia
             currentSlide.Tags.Add("ConfigureAutomaticflag", "True");
             currentSlide.Tags.Add("Timescalepoint", "Months");
             string dateLocale;
-            AddInSettings loc = new AddInSettings();
-            dateLocale = loc.GetSelectedLocale();
+            ซ loc = new ซ();
+            dateLocale = loc.ฒ();
             loc.Dispose();
             // A locale setting of "0" selects month-first dates. Any other value, including an
             // empty one, gives day-first.
@@ -1768,6 +1768,12 @@ namespace MelneRia
             }
            
             currentSlide.Tags.Add("TimescaleDateFormat", "MMM");
+            // The fonts of the band's year labels, the today label and the scale labels drawn
+            // below; Timeline reads them on every redraw.
+            currentSlide.Tags.Add("LeftBandDate", "Calibri;24");
+            currentSlide.Tags.Add("RightBandDate", "Calibri;24");
+            currentSlide.Tags.Add("TodayMarkerFontChanges", "Calibri;11");
+            currentSlide.Tags.Add("TimeScaleFont", "Calibri");
             SetTimelineTypeProperties(currentSlide);
 
             //Watermaking before everything
@@ -2018,8 +2024,8 @@ namespace MelneRia
                     ElapsedTimeLine = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, (float)xpos2, ypos6, todaypos - xpos2, (float)heightSame);
                     if (enable3d == true)
                     {
-                        ElapsedTimeLine.Fill.ForeColor.ObjectThemeColor=Globals.ThisAddIn.ConvertToThemeEnum(myRed,myGreen);
-                        ElapsedTimeLine.Fill.BackColor.ObjectThemeColor=Globals.ThisAddIn.ConvertToThemeEnum(myRed,myGreen);
+                        ElapsedTimeLine.Fill.ForeColor.ObjectThemeColor=Globals.ThisAddIn._GetColorIndex(myRed,myGreen);
+                        ElapsedTimeLine.Fill.BackColor.ObjectThemeColor=Globals.ThisAddIn._GetColorIndex(myRed,myGreen);
                     }
                     else
                     {
@@ -2082,8 +2088,8 @@ namespace MelneRia
                                 
                                 if (enable3d == true)
                                 {
-                                    ElapsedTimeLine1.Fill.ForeColor.ObjectThemeColor = Globals.ThisAddIn.ConvertToThemeEnum(myRed,myGreen);
-                                    ElapsedTimeLine1.Fill.BackColor.ObjectThemeColor = Globals.ThisAddIn.ConvertToThemeEnum(myRed,myGreen);
+                                    ElapsedTimeLine1.Fill.ForeColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(myRed,myGreen);
+                                    ElapsedTimeLine1.Fill.BackColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(myRed,myGreen);
                                 }
                                 else
                                 {
@@ -2255,7 +2261,7 @@ namespace MelneRia
             // The list is cleared first, so every call rebuilds it from the active slide instead
             // of appending.
             milestones.Clear();
-            Slide currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+            Slide currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
 
             //Milestones in the current slide
             if (currentSlide.Shapes.Count > 2)
@@ -2332,7 +2338,7 @@ namespace MelneRia
         public int GetMilestonesCount()
         {
             int count = 0;
-            Slide currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+            Slide currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
             //Milestones in the current slide
             if (currentSlide.Shapes.Count > 2)
             {
@@ -2358,7 +2364,7 @@ namespace MelneRia
         protected void GetIntervals()
         {
             intervals.Clear();
-            Slide currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+            Slide currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
 
             //Intervals in the current slide
             if (currentSlide.Shapes.Count > 0)
@@ -2392,7 +2398,7 @@ namespace MelneRia
                                 int tempB = Convert.ToInt32(temp3[2]);
                                 int tempD =Convert.ToInt32 (temp3[3]);
                                 bool tempTrans = Convert.ToBoolean(temp3[4]);
-                                Interval.IntervalColor tempColor1 = (Interval.IntervalColor)Convert.ToInt32(temp2[5]);
+                                Interval.IntervalFormat tempColor1 = (Interval.IntervalFormat)Convert.ToInt32(temp2[5]);
                                 string tempIntervalType = temp2[8];
                                 int tempIndex = Convert.ToInt32(temp2[9]);
                                 string tempIntervalAboveText = temp2[10];
@@ -2434,7 +2440,7 @@ namespace MelneRia
         public int GetIntervalsCount()
         {
             int count = 0;
-            Slide currentSlide = (Slide)Globals.ThisAddIn.PPtApplication.ActiveWindow.View.Slide;
+            Slide currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
 
             //Intervals in the current slide
             if (currentSlide.Shapes.Count > 0)

@@ -15,7 +15,7 @@ namespace MelneRia
 {
     public class SecondPage : WizardPage
     {
-        public Microsoft.Office.Interop.PowerPoint.Application PowerPointApp = Globals.ThisAddIn.z;
+        public Microsoft.Office.Interop.PowerPoint.Application PowerPointApp = Globals.ThisAddIn.Application;
         public Microsoft.Office.Interop.PowerPoint.Slide CurrentSlide = null;
         public static DateTime LatestDate = System.DateTime.Now;
         public static DateTime EarliestDate = System.DateTime.Now;
@@ -29,8 +29,8 @@ namespace MelneRia
         /// Static, so it is shared by every SecondPage instance and cleared and refilled on each
         /// validation.
         /// </summary>
-        public static List<ฎ> Milestones = new List<ฎ>();
-        List<ขข> itemList = new List<ขข>();
+        public static List<Milestone> Milestones = new List<Milestone>();
+        List<Interval> itemList = new List<Interval>();
         public Owf.Controls.ColorPlate office2007ColorPlate1;
 
         protected internal System.Windows.Forms.DataGridView dgvMileStone;
@@ -80,7 +80,7 @@ namespace MelneRia
             toolTip1.UseFading = true;
         }
 
-        public List<ฎ> GetMilestones()
+        public List<Milestone> GetMilestones()
         {
             return Milestones;
         }
@@ -95,7 +95,7 @@ namespace MelneRia
             return LatestDate;
         }
 
-        string addInValue = Globals.ThisAddIn.ab.ง;
+        string addInValue = Globals.ThisAddIn._Data.TimescalePoint;
         string errorMessage = "";
         DateTime date1 = System.DateTime.Now;
         DateTime date2 = System.DateTime.Now;
@@ -547,11 +547,11 @@ namespace MelneRia
             // 0, G 114, B 188, alpha 255) it reads "188,114,0,-16747844," followed by True or
             // False.
             row.Cells[0].Tag = Convert.ToString((office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor));
-            // New rows default to the Diamond marker. When ณ.hl is "Phases" or "Rounded", they
+            // New rows default to the Diamond marker. When WizardShell.TimelineType is "Phases" or "Rounded", they
             // also start below the timeline.
             row.Cells[7].Value = true;
 
-            if (MelneRia.ณ.hl == "Phases" || MelneRia.ณ.hl == "Rounded")
+            if (WizardShell.TimelineType == "Phases" || WizardShell.TimelineType == "Rounded")
             {
                 row.Cells[9].Value = true;
             }
@@ -637,7 +637,7 @@ namespace MelneRia
 
         private void Page2_Load(object sender, EventArgs e)
         {
-            ง v = new ง();
+            DataGridViewCustomDateColumn v = new DataGridViewCustomDateColumn();
             v.HeaderText = "Event Date";
             v.SortMode = DataGridViewColumnSortMode.Automatic;
             v.Resizable = DataGridViewTriState.False;
@@ -752,7 +752,7 @@ namespace MelneRia
                         // Passes Hide Milestone, Hide Date, Diamond and Below Timeline (cells 5,
                         // 6, 7 and 9). SortOrder2 is the row's position in the descending grid
                         // order, counting only accepted rows.
-                        ฎ mileStone = new ฎ(Milestone.Cells[3].Value.ToString(), Convert.ToString(Milestone.Cells[0].Tag), dtDate, Convert.ToBoolean(Milestone.Cells[5].Value), Convert.ToBoolean(Milestone.Cells[6].Value), Convert.ToBoolean(Milestone.Cells[7].Value), Convert.ToBoolean(Milestone.Cells[9].Value), "Calibri", 10, "Calibri", 10, SortOrder2);
+                        Milestone mileStone = new Milestone(Milestone.Cells[3].Value.ToString(), Convert.ToString(Milestone.Cells[0].Tag), dtDate, Convert.ToBoolean(Milestone.Cells[5].Value), Convert.ToBoolean(Milestone.Cells[6].Value), Convert.ToBoolean(Milestone.Cells[7].Value), Convert.ToBoolean(Milestone.Cells[9].Value), "Calibri", 10, "Calibri", 10, SortOrder2);
                         Milestones.Add(mileStone);
                         SortOrder2++;
                     }
@@ -761,15 +761,15 @@ namespace MelneRia
 
             // Reassigns Milestones to a new list, so a reference taken from GetMilestones before
             // validation does not see this result.
-            Milestones = Milestones.OrderByDescending(x => x.ฃ).ToList();
+            Milestones = Milestones.OrderByDescending(x => x.EventDate).ToList();
 
             //Determine Start date and End dates for GanttChart
             if ((Milestones.Count > 0) & (hasError == false))
             {
-                // After the descending order, the first item's ฃ goes to LatestDate and the last
+                // After the descending order, the first item's EventDate goes to LatestDate and the last
                 // item's to EarliestDate. With one milestone both take the same value.
-                LatestDate = Milestones[0].ฃ;
-                EarliestDate = Milestones[Milestones.Count - 1].ฃ;
+                LatestDate = Milestones[0].EventDate;
+                EarliestDate = Milestones[Milestones.Count - 1].EventDate;
             }
 
             return true;

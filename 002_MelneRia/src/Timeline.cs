@@ -62,7 +62,7 @@ public class Timeline
     /// <summary>
     /// CreateTimeline overwrites this from the slide's timescalepoint tag before it is used.
     /// </summary>
-    string Timescaleunit = Globals.ThisAddIn.user.nickname;
+    string Timescaleunit = Globals.ThisAddIn._Data.TimescalePoint;
     List<Milestone> pjMileStnList = new List<Milestone>();
 	List<Interval> pjotIntrvlJobjList = new List<Interval>();
 	
@@ -109,6 +109,20 @@ public class Timeline
 		
 	}
 	
+	
+	/// <summary>The milestones on the slide, as their tags hold them.</summary>
+	public List<Milestone> ReadMilestones()
+	{
+		readConfigureMilestones();
+		return pjMileStnList;
+	}
+
+	/// <summary>The intervals on the slide, as their tags hold them.</summary>
+	public List<Interval> ReadIntervals()
+	{
+		readConfigureIntervals();
+		return pjotIntrvlJobjList;
+	}
 	
 	/// <summary>
 	/// Writes the configured ranges under lower-case names. Tag names are case-insensitive, so
@@ -1892,7 +1906,7 @@ public class Timeline
                     textbox1.TextFrame2.HorizontalAnchor = MsoHorizontalAnchor.msoAnchorNone;
                     textbox1.TextFrame2.TextRange.Text = IntrvlJobjList[i_inc].IntrvlName.ToString();
                     textbox1.Name = "intervalshape";
-                    string svpjintrvlstr = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                    string svpjintrvlstr = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                             IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString()
                                                             + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" + ((int)IntrvlJobjList[i_inc].Format).ToString() + ";tbName;"
                                                           +i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() + ";"
@@ -1933,7 +1947,7 @@ public class Timeline
                     textbox2.TextFrame2.HorizontalAnchor = MsoHorizontalAnchor.msoAnchorNone;
                     textbox2.TextFrame2.TextRange.Text = IntrvlJobjList[i_inc].IntrvlName.ToString();
                     textbox2.Name = "intervalshape";
-                    string svpjintrvlstr12 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                    string svpjintrvlstr12 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                             IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString()
                                                             + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" + ((int)IntrvlJobjList[i_inc].Format).ToString() + ";tbName;" +
                                                           i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() + ";"
@@ -1946,7 +1960,7 @@ public class Timeline
                 
                 // Same five-part colour layout as milestones: blue, green, red, transparency,
                 // theme flag.
-                string[] intervalcoor = IntrvlJobjList[i_inc].IntervalColor.Split(new char[] { ',' });
+                string[] intervalcoor = IntrvlJobjList[i_inc].ColorRGB.Split(new char[] { ',' });
                 int ibredcolor = 0;
                 int igblue = 0;
                 int igreen = 0;
@@ -2202,7 +2216,7 @@ public class Timeline
                         // rendered width.
                         textbox3.Left = texty - textbox3.TextFrame2.TextRange.BoundWidth - 10;
                         textbox3.Name = "intervalshape";
-                        string svpjintrvlstr1 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                        string svpjintrvlstr1 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                                IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" +
                                                               ((int)IntrvlJobjList[i_inc].Format).ToString()
                                                                + ";tbStartDate;" + i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() +
@@ -2221,7 +2235,7 @@ public class Timeline
                         textbox4.TextFrame2.TextRange.Text = IntrvlJobjList[i_inc].FinishDate.ToString(valdate);
                         textbox4.TextFrame2.TextRange.ParagraphFormat.Alignment =  MsoParagraphAlignment.msoAlignLeft;
                         textbox4.TextFrame2.TextRange.Font.Fill.ForeColor.ObjectThemeColor = MsoThemeColorIndex.msoThemeColorDark1;
-                        string svpjintrvlstr121 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                        string svpjintrvlstr121 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                               IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" +
                               IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" + ((int)IntrvlJobjList[i_inc].Format).ToString() + ";tbFinishDate;" +
                                 i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() +
@@ -2247,7 +2261,7 @@ public class Timeline
                         textbox4.TextFrame2.TextRange.Text = IntrvlJobjList[i_inc].StartDate.ToString(valdate) + " - " + IntrvlJobjList[i_inc].FinishDate.ToString(valdate);
                         textbox4.TextFrame2.TextRange.ParagraphFormat.Alignment =  MsoParagraphAlignment.msoAlignLeft;
                         textbox4.Name = "intervalshape";
-                        string svpjintrvlstr123 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                        string svpjintrvlstr123 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                                IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" +
                                                               ((int)IntrvlJobjList[i_inc].Format).ToString()
                                                                + ";tbStartEndDate;" + i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() +
@@ -2271,7 +2285,7 @@ public class Timeline
                         textbox4.TextFrame2.WordWrap =  MsoTriState.msoFalse;
                         textbox4.TextFrame2.TextRange.Text = IntrvlJobjList[i_inc].StartDate.ToString(valdate) + " - " + IntrvlJobjList[i_inc].FinishDate.ToString(valdate);
                         textbox4.TextFrame2.TextRange.ParagraphFormat.Alignment =  MsoParagraphAlignment.msoAlignLeft;
-                        string svpjintrvlstr123 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                        string svpjintrvlstr123 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                                IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" +
                                                               ((int)IntrvlJobjList[i_inc].Format).ToString()
                                                                + ";tbStartEndDate;" + i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() +
@@ -2299,7 +2313,7 @@ public class Timeline
                     // name font and size, 10/11 start-date font and size, 12/13 finish-date font
                     // and size, 14 ID. readConfigureIntervals keeps only the Shape entry, so the
                     // bar's tag is the one full record per interval.
-                    string svpjintrvlshape1234 = IntrvlJobjList[i_inc].IntervalColor.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
+                    string svpjintrvlshape1234 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                                IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" +
                                                               ((int)IntrvlJobjList[i_inc].Format).ToString()
                                                                + ";Shape;" + i_inc + ";" + IntrvlJobjList[i_inc].IntervalNameFontFamily + ";" + IntrvlJobjList[i_inc].IntervalNameFontSize.ToString() +

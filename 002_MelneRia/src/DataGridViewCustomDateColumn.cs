@@ -1,0 +1,96 @@
+namespace MelneRia
+{
+    using System;
+    using System.Windows.Forms;
+
+    /// <summary>A grid column of dates, edited with a date picker.</summary>
+    public class DataGridViewCustomDateColumn : DataGridViewColumn
+    {
+        public DataGridViewCustomDateColumn() : base(new DateCell())
+        {
+        }
+
+        public override DataGridViewCell CellTemplate
+        {
+            get { return base.CellTemplate; }
+            set
+            {
+                if (value != null && !(value is DateCell))
+                    throw new InvalidCastException("The cells of a date column are date cells.");
+                base.CellTemplate = value;
+            }
+        }
+
+        public class DateCell : DataGridViewTextBoxCell
+        {
+            public DateCell()
+            {
+                Style.Format = "d";
+            }
+
+            public override Type EditType { get { return typeof(DateEditor); } }
+            public override Type ValueType { get { return typeof(DateTime); } }
+            public override object DefaultNewRowValue { get { return null; } }
+
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                var editor = (DateEditor)DataGridView.EditingControl;
+                object value = GetValue(rowIndex);
+                editor.Value = value is DateTime ? (DateTime)value : DateTime.Today;
+            }
+        }
+
+        public class DateEditor : DateTimePicker, IDataGridViewEditingControl
+        {
+            public DateEditor()
+            {
+                Format = DateTimePickerFormat.Short;
+            }
+
+            public DataGridView EditingControlDataGridView { get; set; }
+            public object EditingControlFormattedValue
+            {
+                get { return Value.ToShortDateString(); }
+                set { if (value is string) Value = DateTime.Parse((string)value); }
+            }
+            public int EditingControlRowIndex { get; set; }
+            public bool EditingControlValueChanged { get; set; }
+            public Cursor EditingPanelCursor { get { return Cursor; } }
+            public bool RepositionEditingControlOnValueChange { get { return false; } }
+
+            public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context)
+            {
+                return EditingControlFormattedValue;
+            }
+
+            public void ApplyCellStyleToEditingControl(DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                Font = dataGridViewCellStyle.Font;
+            }
+
+            public bool EditingControlWantsInputKey(Keys key, bool dataGridViewWantsInputKey)
+            {
+                switch (key & Keys.KeyCode)
+                {
+                    case Keys.Left: case Keys.Up: case Keys.Down: case Keys.Right:
+                    case Keys.Home: case Keys.End: case Keys.PageDown: case Keys.PageUp:
+                        return true;
+                    default:
+                        return !dataGridViewWantsInputKey;
+                }
+            }
+
+            public void PrepareEditingControlForEdit(bool selectAll)
+            {
+            }
+
+            protected override void OnValueChanged(EventArgs eventargs)
+            {
+                EditingControlValueChanged = true;
+                EditingControlDataGridView?.NotifyCurrentCellDirty(true);
+                base.OnValueChanged(eventargs);
+            }
+        }
+    }
+}

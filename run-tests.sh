@@ -6,4 +6,6 @@ dotnet build MelneRia.slnx -nologo -v q
 # The installer runs ngen.exe from the runtime directory: put the stand-in there.
 cp stubs/ngen/bin/Debug/ngen.exe /usr/lib/mono/4.5/ngen.exe
 export MONO_IOMAP=all
+# The add-in's registry settings go to a registry of the run's own.
+export MONO_REGISTRY_PATH=$(mktemp -d)
 mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe tests/*/bin/Debug/*.Tests.dll -parallel none -noshadow

@@ -16,6 +16,7 @@ namespace MelneRia.Tests
         /// <summary>Starts the host with the welcome screen turned off (or closed, when shown).</summary>
         public static Host Start(bool showIntro = false)
         {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\MelneRia", false);
             RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\MelneRia");
             key.SetValue("ShowIntro", showIntro ? "1" : "0");
             key.Close();

@@ -26,9 +26,14 @@ namespace TestSupport
                         continue;
                     handled.Add(form);
                     seen.Add(MessageOf(form));
-                    answer?.Invoke(form);
-                    if (!form.IsDisposed && form.Visible)
-                        form.DialogResult = DialogResult.Cancel;
+                    // Answered after this tick, so that the windows the answer opens are closed
+                    // by later ticks.
+                    form.BeginInvoke((Action)(() =>
+                    {
+                        answer?.Invoke(form);
+                        if (!form.IsDisposed && form.Visible)
+                            form.DialogResult = DialogResult.Cancel;
+                    }));
                 }
             };
             timer.Start();
@@ -53,6 +58,15 @@ namespace TestSupport
                     return;
                 }
             throw new InvalidOperationException("no button " + buttonText + " on " + form.Text);
+        }
+
+        /// <summary>The control of this name on the form (at any depth).</summary>
+        public static T Find<T>(Control parent, string name) where T : Control
+        {
+            foreach (Control c in All(parent))
+                if (c.Name == name && c is T)
+                    return (T)c;
+            throw new InvalidOperationException("no " + typeof(T).Name + " " + name + " on " + parent.Name);
         }
 
         public static IEnumerable<Control> All(Control parent)

@@ -17,6 +17,7 @@ namespace TestSupport
         {
             var seen = new List<string>();
             var handled = new HashSet<Form>();
+            Exception failure = null;
             var timer = new Timer { Interval = 150 };
             timer.Tick += (s, e) =>
             {
@@ -30,7 +31,8 @@ namespace TestSupport
                     // by later ticks.
                     form.BeginInvoke((Action)(() =>
                     {
-                        answer?.Invoke(form);
+                        try { answer?.Invoke(form); }
+                        catch (Exception e) { failure = failure ?? e; }
                         if (!form.IsDisposed && form.Visible)
                             form.DialogResult = DialogResult.Cancel;
                     }));
@@ -39,6 +41,9 @@ namespace TestSupport
             timer.Start();
             try { call(); }
             finally { timer.Stop(); timer.Dispose(); }
+            // An assertion that failed while a window was answered fails the test.
+            if (failure != null)
+                throw new Exception("answering a window failed: " + failure.Message, failure);
             return seen;
         }
 

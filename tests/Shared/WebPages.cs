@@ -35,10 +35,11 @@ namespace TestSupport
             oldFolder = null;
         }
 
-        /// <summary>What was opened so far (waits a little for the shell).</summary>
-        public static string Opened(string log)
+        /// <summary>What was opened so far (waits a little for the shell to open the page expected).</summary>
+        public static string Opened(string log, string expected = "")
         {
-            for (int i = 0; i < 50 && !File.Exists(log); i++) System.Threading.Thread.Sleep(100);
+            for (int i = 0; i < 50 && !(File.Exists(log) && File.ReadAllText(log).Contains(expected)); i++)
+                System.Threading.Thread.Sleep(100);
             return File.Exists(log) ? File.ReadAllText(log) : "";
         }
 

@@ -34,8 +34,10 @@ namespace MelneRia
 
             public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
             {
-                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-                var editor = (DateEditor)DataGridView.EditingControl;
+                // The text cell's own editing box is not wanted: the grid made a DateEditor.
+                var editor = DataGridView.EditingControl as DateEditor;
+                if (editor == null)
+                    return;
                 object value = GetValue(rowIndex);
                 editor.Value = value is DateTime ? (DateTime)value : DateTime.Today;
             }

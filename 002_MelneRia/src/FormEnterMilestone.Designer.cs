@@ -1048,6 +1048,7 @@ namespace MelneRia
                 this.dgvEnterMileStone.CommitEdit(System.Windows.Forms.DataGridViewDataErrorContexts.Commit);
             }
         }
+        private bool settingMarkerCells;
         /// <summary>
         /// Datagridvew chcekbox and below band event
         /// </summary>
@@ -1055,6 +1056,11 @@ namespace MelneRia
         /// <param name="e"></param>
         private void dgvEnterMileStone_CellValueChanged(object sender, System.Windows.Forms.DataGridViewCellEventArgs e)
         {
+            // Mono raises CellValueChanged also for a cell set to the value it holds, so the cells
+            // set below would raise this handler again without end.
+            if (settingMarkerCells)
+                return;
+            settingMarkerCells = true;
             if (e.RowIndex != -1 && e.ColumnIndex == 8)
             {
                 if (System.Convert.ToBoolean(this.dgvEnterMileStone.Rows[e.RowIndex].Cells[8].Value))
@@ -1086,6 +1092,7 @@ namespace MelneRia
                     this.dgvEnterMileStone.Rows[e.RowIndex].Cells[8].Value = true;
                 }
             }
+            settingMarkerCells = false;
         }
         #region "#### DGV cell events ####"
         /// <summary>

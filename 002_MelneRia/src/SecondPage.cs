@@ -817,6 +817,7 @@ namespace MelneRia
             }
         }
 
+        private bool settingMarkerCells;
         /// <summary>
         /// Keeps the marker checkboxes consistent. Flag and Diamond are kept opposite, so checking
         /// one clears the other and unchecking one checks the other. Below Timeline forces Diamond
@@ -824,6 +825,11 @@ namespace MelneRia
         /// </summary>
         private void dgvMileStone_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono raises CellValueChanged also for a cell set to the value it holds, so the cells
+            // set below would raise this handler again without end.
+            if (settingMarkerCells)
+                return;
+            settingMarkerCells = true;
             if (e.RowIndex != -1 && e.ColumnIndex == 8)
             {
                 if (Convert.ToBoolean(dgvMileStone.Rows[e.RowIndex].Cells[8].Value))
@@ -855,6 +861,7 @@ namespace MelneRia
                     dgvMileStone.Rows[e.RowIndex].Cells[8].Value = true;
                 }
             }
+            settingMarkerCells = false;
         }
 
         /// <summary>

@@ -40,7 +40,14 @@ namespace TestSupport
             };
             timer.Start();
             try { call(); }
-            finally { timer.Stop(); timer.Dispose(); }
+            finally
+            {
+                timer.Stop();
+                timer.Dispose();
+                // A window that was only hidden is let go here, not by the finalizer at exit.
+                foreach (Form form in handled)
+                    if (!form.IsDisposed) form.Dispose();
+            }
             // An assertion that failed while a window was answered fails the test.
             if (failure != null)
                 throw new Exception("answering a window failed: " + failure.Message, failure);

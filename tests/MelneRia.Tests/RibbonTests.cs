@@ -1,0 +1,130 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+using Microsoft.Win32;
+using PowerPointHost;
+using TestSupport;
+using Xunit;
+
+namespace MelneRia.Tests
+{
+    public class RibbonTests
+    {
+        static readonly DateTime Today = DateTime.Today;
+
+        [Fact]
+        public void StartLoadsTheRibbonShowsTheWelcomeScreenAndSetsUpTheHiddenTaskPane()
+        {
+            Registry.CurrentUser.DeleteSubKeyTree(@"Software\MelneRia", false);
+            var host = new Host();
+            var seen = TestDialogs.Run(host.Start);
+
+            Assert.Single(seen);
+            Assert.NotNull(Registry.CurrentUser.OpenSubKey(@"Software\MelneRia"));
+            Assert.Same(host.Ribbon, Globals.ThisAddIn.RibbonInstance);
+            Assert.Same(host, Globals.ThisAddIn.RibbonInstance.ribbon);
+            Assert.True(host.Invalidations > 0);
+            Assert.IsType<BoltOnsControl>(Globals.ThisAddIn.BoltOnsTaskPane.Control);
+            Assert.False(Globals.ThisAddIn.BoltOnsTaskPane.Visible);
+            Assert.NotNull(Globals.ThisAddIn.RibbonInstance.LoadImage("TLStandard_S.png"));
+        }
+
+        [Theory]
+        [InlineData("button7", "Standard")]
+        [InlineData("button31", "Rounded")]
+        [InlineData("button26", "Phases")]
+        [InlineData("button41", "Roadmap")]
+        public void ANewTimelineOfEachStyleComesAfterTheShownSlide(string button, string style)
+        {
+            Host host = AddIn.WithTimeline(button);
+            Slide slide = host.Shown();
+            Assert.Equal(2, slide.SlideIndex);
+            Assert.Equal(style, slide.Tags["timelinetype"]);
+            var texts = slide.ShapesList().Select(s => s.TextFrame2.TextRange.Text).ToList();
+            Assert.Contains(texts, t => t.StartsWith(Today.ToString("MMM")));
+            Assert.Contains("' " + Today.ToString("yy"), texts);
+            Assert.Equal(style == "Rounded" ? 0 : 1, texts.Count(t => t == "Today"));
+            Assert.Contains(slide.ShapesList(), s => s.Name.StartsWith("pgshape") && s.Type == MsoShapeType.msoAutoShape && s.Width > 500);
+            Assert.True((bool)host.State("btnMilestoneTable")["enabled"]);
+        }
+
+        [Fact]
+        public void EditMilestonesRefusesATitleWithoutADateAndOkDrawsTheMilestones()
+        {
+            Host host = AddIn.WithTimeline();
+            var seen = TestDialogs.Run(() => host.Click("btnMilestoneTable"), form =>
+            {
+                if (!(form is FormEnterMilestone)) return;
+                // The grid keeps a blank last row for the next milestone.
+                var grid = TestDialogs.Find<DataGridView>(form, "dgvEnterMileStone");
+                foreach (var (title, date) in new[] { ("Design", (DateTime?)Today.AddDays(5)), ("Ship", Today.AddDays(40)), ("Undated", null) })
+                {
+                    DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
+                    row.Cells[2].Value = date;
+                    row.Cells[3].Value = title;
+                    grid.Rows.Add(1);
+                }
+                TestDialogs.Find<Button>(form, "btnOK").PerformClick();
+                grid.Rows.Remove(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[3].Value == "Undated"));
+                TestDialogs.Find<Button>(form, "btnOK").PerformClick();
+            });
+            Assert.Contains("Milestone Date field cannot be blank.", seen);
+            var titles = host.Shown().Tagged("Milestone").Where(s => s.Fields()[7] == "tbName").Select(s => s.Fields()[2]);
+            Assert.Equal(new[] { "Design", "Ship" }, titles.OrderBy(t => t));
+        }
+
+        [Theory]
+        [InlineData("buttonTimelineTop", "timebandpos", "top", "buttonTimelineMiddle")]
+        [InlineData("button10", "Elapsedstyle", "wide", "button36")]
+        [InlineData("button49", "Todaymarker", "false", "button47")]
+        [InlineData("button39", "timebanddates", "left", "button38")]
+        [InlineData("btnThickIntervals", "Intervalthickband", "true", "btnThinIntervals")]
+        [InlineData("btnConnectorVert", "IntervalVertConnector", "true", null)]
+        [InlineData("button42", "Intervaltext", "left", "button43")]
+        [InlineData("button32", "intervaldate", "left", "button33")]
+        [InlineData("checkBox1", "milestonedate", "hide", null)]
+        public void EachLayoutToggleWritesItsTagRedrawsAndAnswersPressed(string id, string tag, string value, string other)
+        {
+            Host host = AddIn.WithTimeline();
+            host.Draw(new List<Milestone> { AddIn.Milestone("Launch", Today.AddDays(10), 0) },
+                new List<Interval> { AddIn.Interval("Build", Today.AddDays(-10), Today.AddDays(20), 0) });
+            if (other != null) host.Click(other);
+            int invalidations = host.Invalidations;
+
+            host.Click(id);
+
+            Slide slide = host.Shown();
+            Assert.Equal(value, slide.Tags[tag]);
+            Assert.Single(slide.Tagged("Milestone"), s => s.Fields()[7] == "tbName");
+            if (id != "checkBox1")
+                Assert.True((bool)host.State(id)["pressed"]);
+            if (other != null)
+                Assert.False((bool)host.State(other)["pressed"]);
+            Assert.True((bool)host.State(id)["enabled"]);
+            Assert.True(host.Invalidations > invalidations);
+        }
+
+        [Fact]
+        public void TheBoltOnsButtonShowsAndHidesThePaneAndThePaneButtonsWriteTagsAndRedraw()
+        {
+            Host host = AddIn.WithTimeline();
+            var pane = (BoltOnsControl)Globals.ThisAddIn.BoltOnsTaskPane.Control;
+
+            host.Click("BoltOnsRibbonButton");
+            Assert.True(Globals.ThisAddIn.BoltOnsTaskPane.Visible);
+            Assert.True((bool)host.State("BoltOnsRibbonButton")["pressed"]);
+            Assert.True(pane.rTodayBelow.Checked);
+
+            pane.btnDeleteTodayMarker.PerformClick();
+            Assert.Equal("false", host.Shown().Tags["Todaymarker"]);
+            Assert.DoesNotContain(host.Shown().ShapesList(), s => s.TextFrame2.TextRange.Text == "Today");
+
+            host.Click("BoltOnsRibbonButton");
+            Assert.False(Globals.ThisAddIn.BoltOnsTaskPane.Visible);
+            Assert.False((bool)host.State("BoltOnsRibbonButton")["pressed"]);
+        }
+    }
+}

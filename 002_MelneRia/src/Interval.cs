@@ -28,8 +28,18 @@ namespace MelneRia
         }
 
         public string IntrvlName;
-        /// <summary>"B,G,R,T,theme" or empty for the timeline's colour.</summary>
-        public string ColorRGB;
+        string colorRGB;
+
+        /// <summary>
+        /// "B,G,R,ARGB,theme". An interval whose colour was cleared (set to "") is drawn black, as
+        /// Timeline draws a colour it cannot split, and says so in the same five parts, which is
+        /// what every reader of the INTERVAL tag splits.
+        /// </summary>
+        public string ColorRGB
+        {
+            get { return colorRGB == "" ? "0,0,0,0,False" : colorRGB; }
+            set { colorRGB = value; }
+        }
         public string IntervalName;
         public DateTime StartDate;
         public DateTime FinishDate;

@@ -151,7 +151,8 @@ namespace Microsoft.Office.Interop.PowerPoint
             using (var picture = new Bitmap(width, height))
             {
                 using (Graphics g = Graphics.FromImage(picture)) g.Clear(Color.White);
-                picture.Save(FileName, format);
+                // The host takes Windows paths: a backslash separates folders.
+                picture.Save(FileName.Replace('\\', System.IO.Path.DirectorySeparatorChar), format);
             }
         }
     }

@@ -19,8 +19,19 @@ namespace TestSupport
             var handled = new HashSet<Form>();
             Exception failure = null;
             var timer = new Timer { Interval = 150 };
+            var answeredAt = new Dictionary<Form, int>();
+            int ticks = 0;
             timer.Tick += (s, e) =>
             {
+                ticks++;
+                // A window its answer left open (some close a moment after the click) is cancelled.
+                foreach (var answered in new List<KeyValuePair<Form, int>>(answeredAt))
+                    if (ticks - answered.Value >= 3)
+                    {
+                        answeredAt.Remove(answered.Key);
+                        if (!answered.Key.IsDisposed && answered.Key.Visible)
+                            answered.Key.DialogResult = DialogResult.Cancel;
+                    }
                 foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
                 {
                     if (!form.Modal || !form.Visible || handled.Contains(form))
@@ -33,8 +44,9 @@ namespace TestSupport
                     {
                         try { answer?.Invoke(form); }
                         catch (Exception e) { failure = failure ?? e; }
-                        if (!form.IsDisposed && form.Visible)
+                        if (answer == null && !form.IsDisposed && form.Visible)
                             form.DialogResult = DialogResult.Cancel;
+                        answeredAt[form] = ticks;
                     }));
                 }
             };

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.PowerPoint;
 using PowerPointHost;
@@ -40,21 +41,27 @@ namespace MelneRia.Tests
         }
 
         [Fact]
-        public void EditIntervalsAddsAnIntervalWidensTheRangeAndRedraws()
+        public void EditIntervalsAddsChangesAndDeletesIntervalsWidensTheRangeAndRedraws()
         {
-            Host host = WithMilestoneAndInterval();
+            Host host = AddIn.WithTimeline();
+            host.Draw(new List<Milestone> { AddIn.Milestone("Launch", Today.AddDays(10), 0) },
+                new List<Interval> { AddIn.Interval("Build", Today.AddDays(-10), Today.AddDays(20), 0), AddIn.Interval("Old", Today.AddDays(-5), Today, 1) });
             Slide slide = host.Shown();
             DateTime later = Today.AddMonths(4);
             TestDialogs.Run(() => host.Click("btnEditIntervalsTable"), form =>
             {
-                var editor = (EditIntervalsTable)form;
-                Assert.Equal("Build", editor.intervalGrid.dgvIntervals.Rows[0].Cells[1].Value);
-                AddRow(editor.intervalGrid, "Test", Today.AddDays(25), later);
-                editor.btnOK.PerformClick();
+                DataGridView grid = ((EditIntervalsTable)form).intervalGrid.dgvIntervals;
+                DataGridViewRow build = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Build");
+                build.Cells[3].Value = Today.AddDays(22);
+                int old = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Old").Index;
+                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, old) });
+                AddRow(((EditIntervalsTable)form).intervalGrid, "Test", Today.AddDays(25), later);
+                ((EditIntervalsTable)form).btnOK.PerformClick();
             });
 
-            var bars = slide.Tagged("Interval").Where(s => s.Fields()[6] == "Shape").Select(s => s.Fields()[4]).ToList();
-            Assert.Equal(new[] { "Build", "Test" }, bars.OrderBy(n => n));
+            var bars = slide.Tagged("Interval").Where(s => s.Fields()[6] == "Shape").ToList();
+            Assert.Equal(new[] { "Build", "Test" }, bars.Select(s => s.Fields()[4]).OrderBy(n => n));
+            Assert.Equal(Convert.ToString(Today.AddDays(22)), bars.Single(s => s.Fields()[4] == "Build").Fields()[3]);
             Assert.Equal(Convert.ToString(later), slide.Tags["IntervalTimescaleEndDate"]);
             Assert.Equal(Convert.ToString(later), slide.Tags["ConfigureTimescaleEndDate"]);
             Assert.Single(slide.Tagged("Milestone"), s => s.Fields()[7] == "tbName");

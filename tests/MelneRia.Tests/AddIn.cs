@@ -49,11 +49,34 @@ namespace MelneRia.Tests
         public static Interval Interval(string name, DateTime start, DateTime finish, int id) =>
             new Interval(name, "77,80,192,-4165459,False", "", start, finish, MelneRia.Interval.IntervalFormat.Square, "Calibri", 10, "Calibri", 10, "Calibri", 10, id);
 
+        /// <summary>A new Standard timeline with two milestones and an interval drawn on it.</summary>
+        public static Host WithMilestonesAndIntervals()
+        {
+            Host host = WithTimeline();
+            host.Draw(new List<Milestone> { Milestone("Design", DateTime.Today.AddDays(-30), 0), Milestone("Launch", DateTime.Today.AddDays(30), 1) },
+                new List<Interval> { Interval("Build", DateTime.Today.AddDays(-10), DateTime.Today.AddDays(20), 0) });
+            return host;
+        }
+
         /// <summary>Draws the milestones and intervals on the shown timeline slide, as the editors do.</summary>
         public static void Draw(this Host host, List<Milestone> milestones, List<Interval> intervals)
         {
             EditIntervalsTable.WriteTimescaleTags(host.Shown(), milestones, intervals);
             new Timeline().CreateTimeline(milestones, intervals);
+        }
+    }
+
+    /// <summary>Tests that need a folder of their own (and may catch web pages in it).</summary>
+    public abstract class WithFolder : IDisposable
+    {
+        protected readonly string folder = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "melneria-" + Guid.NewGuid().ToString("N"));
+
+        protected WithFolder() { System.IO.Directory.CreateDirectory(folder); }
+
+        public void Dispose()
+        {
+            WebPages.Release();
+            System.IO.Directory.Delete(folder, true);
         }
     }
 }

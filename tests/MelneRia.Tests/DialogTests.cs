@@ -11,27 +11,9 @@ using Xunit;
 
 namespace MelneRia.Tests
 {
-    public class DialogTests : IDisposable
+    public class DialogTests : WithFolder
     {
         static readonly DateTime Today = DateTime.Today;
-        readonly string folder = Path.Combine(Path.GetTempPath(), "dialogs-" + Guid.NewGuid().ToString("N"));
-
-        public DialogTests() { Directory.CreateDirectory(folder); }
-
-        public void Dispose()
-        {
-            WebPages.Release();
-            Directory.Delete(folder, true);
-        }
-
-        static Host WithMilestoneAndInterval()
-        {
-            Host host = AddIn.WithTimeline();
-            host.Draw(new List<Milestone> { AddIn.Milestone("Launch", Today.AddDays(10), 0) },
-                new List<Interval> { AddIn.Interval("Build", Today.AddDays(-10), Today.AddDays(20), 0) });
-            return host;
-        }
-
         static void AddRow(IntervalGrid grid, string name, DateTime? start, DateTime? finish)
         {
             int row = grid.dgvIntervals.Rows.Add();
@@ -70,7 +52,7 @@ namespace MelneRia.Tests
         [Fact]
         public void EditIntervalsRefusesARowWithoutADateOrStartingAfterItsFinishAndCancelChangesNothing()
         {
-            Host host = WithMilestoneAndInterval();
+            Host host = AddIn.WithMilestonesAndIntervals();
             Slide slide = host.Shown();
             string before = slide.Tags["IntervalTimescaleEndDate"];
             var seen = TestDialogs.Run(() => new EditIntervalsTable().ShowDialog(), form =>

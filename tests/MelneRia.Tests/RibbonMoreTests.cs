@@ -13,34 +13,16 @@ using Xunit;
 
 namespace MelneRia.Tests
 {
-    public class RibbonMoreTests : IDisposable
+    public class RibbonMoreTests : WithFolder
     {
         static readonly DateTime Today = DateTime.Today;
-        readonly string folder = Path.Combine(Path.GetTempPath(), "ribbon-" + Guid.NewGuid().ToString("N"));
-
-        public RibbonMoreTests() { Directory.CreateDirectory(folder); }
-
-        public void Dispose()
-        {
-            WebPages.Release();
-            Directory.Delete(folder, true);
-        }
-
-        static Host WithMilestonesAndIntervals()
-        {
-            Host host = AddIn.WithTimeline();
-            host.Draw(new List<Milestone> { AddIn.Milestone("Design", Today.AddDays(-30), 0), AddIn.Milestone("Launch", Today.AddDays(30), 1) },
-                new List<Interval> { AddIn.Interval("Build", Today.AddDays(-10), Today.AddDays(20), 0) });
-            return host;
-        }
-
         static List<Shape> Titles(Slide slide) => slide.Tagged("Milestone").Where(s => s.Fields()[7] == "tbName").ToList();
         static Shape Bar(Slide slide) => slide.Tagged("Interval").Single(s => s.Fields()[6] == "Shape");
 
         [Fact]
         public void ChangingTheStyleRewritesTypeColoursAndMilestonesAndTheStyleInUseChangesNothing()
         {
-            Host host = WithMilestonesAndIntervals();
+            Host host = AddIn.WithMilestonesAndIntervals();
             Slide slide = host.Shown();
             string before = string.Join(";", slide.ShapesList().Select(s => s.Name + s.Left));
             host.Click("galleryStyle=styleStandard");
@@ -65,7 +47,7 @@ namespace MelneRia.Tests
         [Fact]
         public void TheShapeGalleryRestylesSelectedIntervalsOnlyAndTheComboBoxesFollowTheirTags()
         {
-            Host host = WithMilestonesAndIntervals();
+            Host host = AddIn.WithMilestonesAndIntervals();
             Slide slide = host.Shown();
             host.Click("galleryIntervalShape=__id7");
             Assert.Equal(MsoAutoShapeType.msoShapeRectangle, Bar(slide).AutoShapeType);
@@ -89,7 +71,7 @@ namespace MelneRia.Tests
         [Fact]
         public void AllFlagsAllDiamondsNudgeAndAcceptChanges()
         {
-            Host host = WithMilestonesAndIntervals();
+            Host host = AddIn.WithMilestonesAndIntervals();
             Slide slide = host.Shown();
             host.Click("btnAllFlags");
             Assert.All(Titles(slide), s => Assert.Equal("False", s.Fields()[5]));
@@ -111,7 +93,7 @@ namespace MelneRia.Tests
         [Fact]
         public void ChronologyAddsASlideWithTablesAndAnEmptyTimelineGetsTheMessage()
         {
-            Host host = WithMilestonesAndIntervals();
+            Host host = AddIn.WithMilestonesAndIntervals();
             Slide timeline = host.Shown();
             host.Click("btnCreateChronology");
             Slide table = host.Shown();

@@ -88,9 +88,7 @@ namespace MelneRia.Tests
         [InlineData("checkBox1", "milestonedate", "hide", null)]
         public void EachLayoutToggleWritesItsTagRedrawsAndAnswersPressed(string id, string tag, string value, string other)
         {
-            Host host = AddIn.WithTimeline();
-            host.Draw(new List<Milestone> { AddIn.Milestone("Launch", Today.AddDays(10), 0) },
-                new List<Interval> { AddIn.Interval("Build", Today.AddDays(-10), Today.AddDays(20), 0) });
+            Host host = AddIn.WithMilestonesAndIntervals();
             if (other != null) host.Click(other);
             int invalidations = host.Invalidations;
 
@@ -98,7 +96,7 @@ namespace MelneRia.Tests
 
             Slide slide = host.Shown();
             Assert.Equal(value, slide.Tags[tag]);
-            Assert.Single(slide.Tagged("Milestone"), s => s.Fields()[7] == "tbName");
+            Assert.Equal(2, slide.Tagged("Milestone").Count(s => s.Fields()[7] == "tbName"));
             if (id != "checkBox1")
                 Assert.True((bool)host.State(id)["pressed"]);
             if (other != null)

@@ -185,7 +185,3 @@ namespace Microsoft.Office.Tools
         public int Width { get; set; } = 300;
     }
 }
-
-namespace Microsoft.Office.Tools.Ribbon
-{
-}

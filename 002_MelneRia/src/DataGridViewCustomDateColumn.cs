@@ -10,17 +10,6 @@ namespace MelneRia
         {
         }
 
-        public override DataGridViewCell CellTemplate
-        {
-            get { return base.CellTemplate; }
-            set
-            {
-                if (value != null && !(value is DateCell))
-                    throw new InvalidCastException("The cells of a date column are date cells.");
-                base.CellTemplate = value;
-            }
-        }
-
         public class DateCell : DataGridViewTextBoxCell
         {
             public DateCell()

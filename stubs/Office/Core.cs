@@ -69,12 +69,9 @@ namespace Microsoft.Office.Core
         public ColorFormat BackColor { get; } = new ColorFormat();
         public float Transparency { get; set; }
         public GradientStops GradientStops { get; } = new GradientStops();
-        public MsoGradientStyle? Gradient { get; private set; }
-
         /// <summary>A two-colour gradient starts with two stops.</summary>
         public void TwoColorGradient(MsoGradientStyle Style, int Variant)
         {
-            Gradient = Style;
             while (GradientStops.Count < 2) GradientStops.Insert(0, GradientStops.Count, 0, GradientStops.Count + 1);
         }
     }

@@ -33,8 +33,6 @@ namespace Microsoft.Office.Interop.PowerPoint
         readonly List<Presentation> items = new List<Presentation>();
         internal Presentations(Application application) { this.application = application; }
 
-        public int Count => items.Count;
-        public Presentation this[int Index] => items[Index - 1];
         public IEnumerator GetEnumerator() => items.GetEnumerator();
 
         /// <summary>A new presentation with one blank slide, shown in the window.</summary>
@@ -115,12 +113,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             this.presentation = presentation;
             SlideID = id;
-            Layout = layout;
             Shapes = new Shapes(this);
             if (layout == PpSlideLayout.ppLayoutTitleOnly || layout == PpSlideLayout.ppLayoutText)
                 Shapes.Placeholders.Add(Shapes.Add(new Shape(Shapes, MsoShapeType.msoPlaceholder, 36, 21.6f, 648, 90) { Name = "Title 1" }));
         }
-        public PpSlideLayout Layout { get; }
         public Tags Tags { get; } = new Tags();
         public Shapes Shapes { get; }
         public int SlideID { get; }
@@ -222,7 +218,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         readonly List<Shape> items = new List<Shape>();
         internal void Add(Shape shape) => items.Add(shape);
-        public int Count => items.Count;
         public Shape this[int Index] => items[Index - 1];
     }
 
@@ -339,7 +334,6 @@ namespace Microsoft.Office.Interop.PowerPoint
                 for (int c = 0; c < columns; c++)
                     cells[r, c] = new Cell(new Shape(layout, MsoShapeType.msoTextBox, 0, 0, 0, 0));
         }
-        public int Rows => cells.GetLength(0);
         public Columns Columns { get; }
         public Cell Cell(int Row, int Column) => cells[Row - 1, Column - 1];
     }
@@ -348,7 +342,6 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         readonly List<Column> items = new List<Column>();
         internal Columns(int count, float width) { for (int i = 0; i < count; i++) items.Add(new Column { Width = width }); }
-        public int Count => items.Count;
         public Column this[int Index] => items[Index - 1];
     }
 

@@ -10,6 +10,34 @@ namespace MelneRia
         {
         }
 
+        protected override void OnDataGridViewChanged()
+        {
+            base.OnDataGridViewChanged();
+            if (DataGridView != null)
+                DataGridView.Sorted += KeepBlankRowsLast;
+        }
+
+        /// <summary>
+        /// The grids keep their blank last row aside in SortCompare, which Mono's Sort(column,
+        /// direction) does not raise: after a descending sort there, the rows without a date come
+        /// first, and go back to the end. (On .NET they are last already.)
+        /// </summary>
+        void KeepBlankRowsLast(object sender, EventArgs e)
+        {
+            DataGridView grid = (DataGridView)sender;
+            if (grid.SortedColumn != this || grid.SortOrder != SortOrder.Descending)
+                return;
+            int blank = 0;
+            while (blank < grid.RowCount - 1 && grid.Rows[blank].Cells[Index].Value == null)
+                blank++;
+            for (int i = 0; i < blank; i++)
+            {
+                DataGridViewRow row = grid.Rows[0];
+                grid.Rows.RemoveAt(0);
+                grid.Rows.Add(row);
+            }
+        }
+
         public class DateCell : DataGridViewTextBoxCell
         {
             public DateCell()
@@ -18,7 +46,10 @@ namespace MelneRia
             }
 
             public override Type EditType { get { return typeof(DateEditor); } }
-            public override Type ValueType { get { return typeof(DateTime); } }
+            // Mono's Sort(column, direction) casts the value of a cell whose type is DateTime, so a
+            // cell without a date answers as an empty cell, which sorts after the dates. While it
+            // is edited it stays a date cell, so the date picked is parsed as a date.
+            public override Type ValueType { get { return RowIndex >= 0 && !IsInEditMode && Value == null ? typeof(object) : typeof(DateTime); } }
             public override object DefaultNewRowValue { get { return null; } }
 
             public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)

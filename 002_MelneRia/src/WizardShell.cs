@@ -22,7 +22,6 @@ namespace MelneRia
         public WizardShell()
         {
             this.Text = "New Timeline";
-            this.ClientSize = new Size(560, 480);
             this.Pages.AddRange(new WizardPage[] { firstPage, secondPage, thirdPage });
         }
 

@@ -5,6 +5,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace WizardDialog
@@ -27,6 +28,7 @@ namespace WizardDialog
     public class WizardSheet : Form
     {
         readonly Panel pagePanel = new Panel { Dock = DockStyle.Fill };
+        readonly FlowLayoutPanel buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
         protected readonly Button backButton = new Button { Name = "backButton", Text = "< &Back" };
         protected readonly Button nextButton = new Button { Name = "nextButton", Text = "&Next >" };
         protected readonly Button finishButton = new Button { Name = "finishButton", Text = "&Finish" };
@@ -37,7 +39,6 @@ namespace WizardDialog
 
         public WizardSheet()
         {
-            var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft };
             buttons.Controls.AddRange(new Control[] { cancelButton, finishButton, nextButton, backButton });
             Controls.Add(pagePanel);
             Controls.Add(buttons);
@@ -55,7 +56,10 @@ namespace WizardDialog
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            if (Pages.Count > 0) SetActivePage(Pages[0]);
+            if (Pages.Count == 0) return;
+            // As big as its largest page, above the row of buttons.
+            ClientSize = new Size(Pages.Max(p => p.Width), Pages.Max(p => p.Height) + buttons.Height);
+            SetActivePage(Pages[0]);
         }
 
         public void SetWizardButtons(WizardButton buttons)

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Office.Interop.PowerPoint;
 using Microsoft.Win32;
 using PowerPointHost;
@@ -43,6 +45,11 @@ namespace MelneRia.Tests
 
         public static string[] Fields(this Shape shape) => shape.Tags.Value(1).Split(';');
 
+        /// <summary>"title date" of each milestone drawn on the slide, in the order of their IDs.</summary>
+        public static IEnumerable<string> Milestones(this Slide slide) =>
+            slide.Tagged("Milestone").Where(s => s.Fields()[7] == "tbName").OrderBy(s => int.Parse(s.Fields()[13]))
+                .Select(s => s.Fields()[2] + " " + Convert.ToDateTime(s.Fields()[1]).ToShortDateString());
+
         public static Milestone Milestone(string title, DateTime date, int id, bool diamond = true) =>
             new Milestone(title, "189,129,79,-11566769,False", date, false, false, diamond, false, "Calibri", 10, "Calibri", 10, id);
 
@@ -64,6 +71,42 @@ namespace MelneRia.Tests
             EditIntervalsTable.WriteTimescaleTags(host.Shown(), milestones, intervals);
             new Timeline().CreateTimeline(milestones, intervals);
         }
+    }
+
+    /// <summary>What a user does in the milestone and interval grids.</summary>
+    public static class Grid
+    {
+        /// <summary>
+        /// Enters a milestone with the form's "+": the grid's blank last row becomes a milestone of
+        /// today and a new blank row follows it; the title is typed in the editor "+" opens, and the
+        /// date picked in the date cell's picker.
+        /// </summary>
+        public static void EnterMilestone(Control form, DateTime date, string title)
+        {
+            TestDialogs.Find<Button>(form, "btnAddRow").PerformClick();
+            DataGridView grid = TestDialogs.Find<DataGridView>(form, form is FormEnterMilestone ? "dgvEnterMileStone" : "dgvMileStone");
+            int row = grid.CurrentCell.RowIndex;
+            grid.EditingControl.Text = title;
+            grid.EndEdit();
+            grid.Edit(2, row, picker => ((DateTimePicker)picker).Value = date);
+        }
+
+        /// <summary>Makes the cell current and changes it in its editor.</summary>
+        public static void Edit(this DataGridView grid, int column, int row, Action<Control> change)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            change(grid.EditingControl);
+            grid.EndEdit();
+        }
+
+        /// <summary>Clicks the cell.</summary>
+        public static void ClickCell(this DataGridView grid, int column, int row) =>
+            typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
+
+        /// <summary>The titles in the grid's rows, in order ("" for the blank row).</summary>
+        public static string[] Titles(this DataGridView grid) =>
+            grid.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[3].Value)).ToArray();
     }
 
     /// <summary>Tests that need a folder of their own (and may catch web pages in it).</summary>

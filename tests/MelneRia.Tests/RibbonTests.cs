@@ -52,28 +52,38 @@ namespace MelneRia.Tests
         }
 
         [Fact]
-        public void EditMilestonesRefusesATitleWithoutADateAndOkDrawsTheMilestones()
+        public void EditMilestonesRefusesAMilestoneWithoutATitleAndOkDrawsTheMilestones()
         {
             Host host = AddIn.WithTimeline();
             var seen = TestDialogs.Run(() => host.Click("btnMilestoneTable"), form =>
             {
                 if (!(form is FormEnterMilestone)) return;
-                // The grid keeps a blank last row for the next milestone.
-                var grid = TestDialogs.Find<DataGridView>(form, "dgvEnterMileStone");
-                foreach (var (title, date) in new[] { ("Design", (DateTime?)Today.AddDays(5)), ("Ship", Today.AddDays(40)), ("Undated", null) })
-                {
-                    DataGridViewRow row = grid.Rows[grid.Rows.Count - 1];
-                    row.Cells[2].Value = date;
-                    row.Cells[3].Value = title;
-                    grid.Rows.Add(1);
-                }
+                Grid.EnterMilestone(form, Today.AddDays(40), "Ship");
+                Grid.EnterMilestone(form, Today.AddDays(5), "");
                 TestDialogs.Find<Button>(form, "btnOK").PerformClick();
-                grid.Rows.Remove(grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[3].Value == "Undated"));
+                TestDialogs.Find<DataGridView>(form, "dgvEnterMileStone").Edit(3, 1, title => title.Text = "Design");
                 TestDialogs.Find<Button>(form, "btnOK").PerformClick();
             });
-            Assert.Contains("Milestone Date field cannot be blank.", seen);
-            var titles = host.Shown().Tagged("Milestone").Where(s => s.Fields()[7] == "tbName").Select(s => s.Fields()[2]);
-            Assert.Equal(new[] { "Design", "Ship" }, titles.OrderBy(t => t));
+            Assert.Contains("Please enter a Title for your Miletone.", seen);
+            Assert.Equal(new[] { "Ship " + Today.AddDays(40).ToShortDateString(), "Design " + Today.AddDays(5).ToShortDateString() }, host.Shown().Milestones());
+        }
+
+        [Fact]
+        public void EditMilestonesOpensTheSlidesMilestonesByDateAndKeepsWhatWasChangedAndDeleted()
+        {
+            Host host = AddIn.WithMilestonesAndIntervals();
+            string[] loaded = null;
+            TestDialogs.Run(() => host.Click("btnMilestoneTable"), form =>
+            {
+                if (!(form is FormEnterMilestone)) return;
+                var grid = TestDialogs.Find<DataGridView>(form, "dgvEnterMileStone");
+                loaded = grid.Titles();
+                grid.ClickCell(4, 0);
+                grid.Edit(3, 0, title => title.Text = "Go live");
+                TestDialogs.Find<Button>(form, "btnOK").PerformClick();
+            });
+            Assert.Equal(new[] { "Design", "Launch", "" }, loaded);
+            Assert.Equal(new[] { "Go live " + Today.AddDays(30).ToShortDateString() }, host.Shown().Milestones());
         }
 
         [Theory]

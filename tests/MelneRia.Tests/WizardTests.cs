@@ -14,22 +14,26 @@ namespace MelneRia.Tests
     {
         static readonly DateTime Today = DateTime.Today;
 
-        /// <summary>Answers the wizard: the style, the milestones (a first try without a title is refused), the intervals.</summary>
+        /// <summary>
+        /// Answers the wizard: the style, the milestones (a first one without a title is refused;
+        /// the last is entered after going back from the intervals), the intervals.
+        /// </summary>
         static void Enter(WizardShell wizard, string style, (string title, DateTime date)[] milestones, (string name, DateTime start, DateTime finish)[] intervals)
         {
             wizard.firstPage.styles.Single(s => s.Name == style).Checked = true;
             TestDialogs.Find<Button>(wizard, "nextButton").PerformClick();
-            var grid = TestDialogs.Find<DataGridView>(wizard, "dgvMileStone");
-            grid.Rows[0].Cells[2].Value = milestones[0].date;
+            Grid.EnterMilestone(wizard, milestones[0].date, "");
             TestDialogs.Find<Button>(wizard, "nextButton").PerformClick();
             Assert.Same(wizard.secondPage, wizard.CurrentPage);
-            grid.EndEdit();
-            for (int i = 0; i < milestones.Length; i++)
-            {
-                if (i > 0) grid.Rows.Add(1);
-                grid.Rows[i].Cells[2].Value = milestones[i].date;
-                grid.Rows[i].Cells[3].Value = milestones[i].title;
-            }
+            var grid = TestDialogs.Find<DataGridView>(wizard, "dgvMileStone");
+            grid.Edit(3, 0, title => title.Text = milestones[0].title);
+            for (int i = 1; i < milestones.Length - 1; i++)
+                Grid.EnterMilestone(wizard, milestones[i].date, milestones[i].title);
+            TestDialogs.Find<Button>(wizard, "nextButton").PerformClick();
+            Assert.Same(wizard.thirdPage, wizard.CurrentPage);
+            TestDialogs.Find<Button>(wizard, "backButton").PerformClick();
+            Assert.Equal("", grid.Titles().Last());
+            Grid.EnterMilestone(wizard, milestones.Last().date, milestones.Last().title);
             TestDialogs.Find<Button>(wizard, "nextButton").PerformClick();
             Assert.Same(wizard.thirdPage, wizard.CurrentPage);
             foreach (var interval in intervals)
@@ -59,7 +63,7 @@ namespace MelneRia.Tests
             Assert.Equal(2, slide.SlideIndex);
             Assert.Equal("Phases", slide.Tags["timelinetype"]);
             Assert.Equal("Finish", slide.Tags["ShowFlagDialog"]);
-            Assert.Equal(new[] { "Build", "Design", "Launch" }, slide.Tagged("Milestone").Where(s => s.Fields()[7] == "tbName").Select(s => s.Fields()[2]).OrderBy(n => n));
+            Assert.Equal(new[] { "Launch " + Today.AddMonths(3).ToShortDateString(), "Build " + Today.AddMonths(1).ToShortDateString(), "Design " + Today.AddMonths(-2).ToShortDateString() }, slide.Milestones());
             Assert.Equal(new[] { "Alpha", "Beta" }, slide.Tagged("Interval").Where(s => s.Fields()[6] == "Shape").Select(s => s.Fields()[4]).OrderBy(n => n));
             Assert.True(Convert.ToDateTime(slide.Tags["ConfigureTimescaleStartDate"]) <= Today.AddMonths(-3));
             Assert.True(Convert.ToDateTime(slide.Tags["ConfigureTimescaleEndDate"]) >= Today.AddMonths(4));

@@ -26,7 +26,7 @@ namespace MelneRia
             dgvIntervals.Columns.Add(new DataGridViewCustomDateColumn { Name = "StartDate", HeaderText = "Start Date", Width = 95 });
             dgvIntervals.Columns.Add(new DataGridViewCustomDateColumn { Name = "FinishDate", HeaderText = "Finish Date", Width = 95 });
             dgvIntervals.Columns.Add(new DataGridViewButtonColumn { Name = "Delete", HeaderText = "", Text = "Delete", UseColumnTextForButtonValue = true, Width = 60 });
-            dgvIntervals.RowsAdded += dgvIntervals_RowsAdded;
+            dgvIntervals.CellBeginEdit += dgvIntervals_CellBeginEdit;
             dgvIntervals.CellClick += dgvIntervals_CellClick;
             office2007ColorPlate1.SelectedColor = Color.FromArgb(0, 114, 188);
             office2007ColorPlate1.Visible = false;
@@ -71,14 +71,11 @@ namespace MelneRia
             return color.B + "," + color.G + "," + color.R + "," + color.ToArgb() + "," + theme;
         }
 
-        private void dgvIntervals_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e)
+        private void dgvIntervals_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
-            // New rows take the plate's colour.
-            for (int i = e.RowIndex; i < e.RowIndex + e.RowCount; i++)
-            {
-                if (dgvIntervals.Rows[i].Cells[0].Tag == null)
-                    SetColor(dgvIntervals.Rows[i], ColorTag(office2007ColorPlate1.SelectedColor, office2007ColorPlate1.bColorTheme));
-            }
+            // A row the user enters takes the plate's colour, unless one was picked for it.
+            if (dgvIntervals.Rows[e.RowIndex].Cells[0].Tag == null)
+                SetColor(dgvIntervals.Rows[e.RowIndex], ColorTag(office2007ColorPlate1.SelectedColor, office2007ColorPlate1.bColorTheme));
         }
 
         private void dgvIntervals_CellClick(object sender, DataGridViewCellEventArgs e)
@@ -140,9 +137,10 @@ namespace MelneRia
                 if (start > finish)
                     return Refuse(row, 2, "The Start Date of the selected interval is after its Finish Date.");
                 var kept = row.Tag as Interval;
+                // The name is also the interval's description (tag field 1), which the chronology lists.
                 intervals.Add(kept == null
-                    ? new Interval(name, Convert.ToString(row.Cells[0].Tag), "", start, finish, Interval.IntervalFormat.Square, "Calibri", 10, "Calibri", 10, "Calibri", 10, nextId++)
-                    : new Interval(name, Convert.ToString(row.Cells[0].Tag), kept.IntervalName, start, finish, kept.Format, kept.IntervalNameFontFamily, kept.IntervalNameFontSize,
+                    ? new Interval(name, Convert.ToString(row.Cells[0].Tag), name, start, finish, Interval.IntervalFormat.Square, "Calibri", 10, "Calibri", 10, "Calibri", 10, nextId++)
+                    : new Interval(name, Convert.ToString(row.Cells[0].Tag), name == kept.IntrvlName ? kept.IntervalName : name, start, finish, kept.Format, kept.IntervalNameFontFamily, kept.IntervalNameFontSize,
                         kept.IntrvlNameStartDateFontFamily, kept.IntrvlNameStartDateFontSize, kept.IntrvlNameFinishDateFontFamily, kept.IntrvlNameFinishDateFontSize, kept.ID));
             }
             return intervals;

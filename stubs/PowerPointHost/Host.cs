@@ -26,6 +26,8 @@ namespace PowerPointHost
         public XDocument Markup { get; private set; }
         /// <summary>How often the add-in asked the ribbon to ask its controls again.</summary>
         public int Invalidations { get; private set; }
+        /// <summary>The state of each toggle or check box whose markup has no getPressed: the host keeps it, as Office does.</summary>
+        readonly Dictionary<string, bool> kept = new Dictionary<string, bool>();
 
         class Control : IRibbonControl
         {
@@ -103,7 +105,10 @@ namespace PowerPointHost
             {
                 case "toggleButton":
                 case "checkBox":
-                    Call(onAction, control, !Pressed(element));
+                    bool pressed = !Pressed(element);
+                    if (element.Attribute("getPressed") == null)
+                        kept[control.Id] = pressed;
+                    Call(onAction, control, pressed);
                     break;
                 case "gallery":
                 case "dropDown":
@@ -120,8 +125,10 @@ namespace PowerPointHost
 
         bool Pressed(XElement element)
         {
-            string getPressed = (string)element.Attribute("getPressed");
-            return getPressed != null && (bool)Call(getPressed, new Control { Id = (string)element.Attribute("id") });
+            string id = (string)element.Attribute("id"), getPressed = (string)element.Attribute("getPressed");
+            if (getPressed == null)
+                return kept.TryGetValue(id, out bool pressed) && pressed;
+            return (bool)Call(getPressed, new Control { Id = id });
         }
 
         List<string> Items(XElement element)
@@ -140,7 +147,7 @@ namespace PowerPointHost
             XElement element = Find(id);
             var control = new Control { Id = id };
             var state = new Dictionary<string, object>();
-            if (element.Attribute("getPressed") != null) state["pressed"] = Pressed(element);
+            if (element.Attribute("getPressed") != null || element.Name.LocalName == "toggleButton" || element.Name.LocalName == "checkBox") state["pressed"] = Pressed(element);
             if (element.Attribute("getEnabled") != null) state["enabled"] = Call((string)element.Attribute("getEnabled"), control);
             if (element.Attribute("getSelectedItemIndex") != null) state["selected"] = Call((string)element.Attribute("getSelectedItemIndex"), control);
             if (element.Attribute("getItemCount") != null) state["items"] = string.Join(",", Items(element));

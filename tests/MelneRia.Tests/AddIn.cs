@@ -91,6 +91,16 @@ namespace MelneRia.Tests
             grid.Edit(2, row, picker => ((DateTimePicker)picker).Value = date);
         }
 
+        /// <summary>Enters an interval as a user does, in the grid's row for a new interval (a date left out stays blank).</summary>
+        public static void EnterInterval(IntervalGrid intervals, string name, DateTime? start, DateTime? finish)
+        {
+            DataGridView grid = intervals.dgvIntervals;
+            int row = grid.RowCount - 1;
+            grid.Edit(1, row, box => box.Text = name);
+            if (start != null) grid.Edit(2, row, picker => ((DateTimePicker)picker).Value = start.Value);
+            if (finish != null) grid.Edit(3, row, picker => ((DateTimePicker)picker).Value = finish.Value);
+        }
+
         /// <summary>Makes the cell current and changes it in its editor.</summary>
         public static void Edit(this DataGridView grid, int column, int row, Action<Control> change)
         {

@@ -14,13 +14,6 @@ namespace MelneRia.Tests
     public class DialogTests : WithFolder
     {
         static readonly DateTime Today = DateTime.Today;
-        static void AddRow(IntervalGrid grid, string name, DateTime? start, DateTime? finish)
-        {
-            int row = grid.dgvIntervals.Rows.Add();
-            grid.dgvIntervals.Rows[row].Cells[1].Value = name;
-            grid.dgvIntervals.Rows[row].Cells[2].Value = start;
-            grid.dgvIntervals.Rows[row].Cells[3].Value = finish;
-        }
 
         [Fact]
         public void EditIntervalsAddsChangesAndDeletesIntervalsWidensTheRangeAndRedraws()
@@ -33,17 +26,19 @@ namespace MelneRia.Tests
             TestDialogs.Run(() => host.Click("btnEditIntervalsTable"), form =>
             {
                 DataGridView grid = ((EditIntervalsTable)form).intervalGrid.dgvIntervals;
-                DataGridViewRow build = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Build");
-                build.Cells[3].Value = Today.AddDays(22);
-                int old = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Old").Index;
-                typeof(DataGridView).GetMethod("OnCellClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new DataGridViewCellEventArgs(4, old) });
-                AddRow(((EditIntervalsTable)form).intervalGrid, "Test", Today.AddDays(25), later);
+                int build = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Build").Index;
+                grid.Edit(1, build, name => name.Text = "Construction");
+                grid.Edit(3, build, finish => ((DateTimePicker)finish).Value = Today.AddDays(22));
+                grid.ClickCell(4, grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells[1].Value == "Old").Index);
+                Grid.EnterInterval(((EditIntervalsTable)form).intervalGrid, "Test", Today.AddDays(25), later);
                 ((EditIntervalsTable)form).btnOK.PerformClick();
             });
 
+            // A renamed or new interval's name is its description too; a new one has the plate's colour.
             var bars = slide.Tagged("Interval").Where(s => s.Fields()[6] == "Shape").ToList();
-            Assert.Equal(new[] { "Build", "Test" }, bars.Select(s => s.Fields()[4]).OrderBy(n => n));
-            Assert.Equal(Convert.ToString(Today.AddDays(22)), bars.Single(s => s.Fields()[4] == "Build").Fields()[3]);
+            Assert.Equal(new[] { "Construction Construction", "Test Test" }, bars.Select(s => s.Fields()[4] + " " + s.Fields()[1]).OrderBy(n => n));
+            Assert.Equal(Convert.ToString(Today.AddDays(22)), bars.Single(s => s.Fields()[4] == "Construction").Fields()[3]);
+            Assert.Equal("188,114,0,-16747844,False", bars.Single(s => s.Fields()[4] == "Test").Fields()[0]);
             Assert.Equal(Convert.ToString(later), slide.Tags["IntervalTimescaleEndDate"]);
             Assert.Equal(Convert.ToString(later), slide.Tags["ConfigureTimescaleEndDate"]);
             Assert.Single(slide.Tagged("Milestone"), s => s.Fields()[7] == "tbName");
@@ -58,10 +53,10 @@ namespace MelneRia.Tests
             var seen = TestDialogs.Run(() => new EditIntervalsTable().ShowDialog(), form =>
             {
                 if (!(form is EditIntervalsTable editor)) return;
-                AddRow(editor.intervalGrid, "No finish", Today, null);
+                Grid.EnterInterval(editor.intervalGrid, "No finish", Today, null);
                 editor.btnOK.PerformClick();
                 Assert.Equal(3, editor.intervalGrid.dgvIntervals.CurrentCell.ColumnIndex);
-                editor.intervalGrid.dgvIntervals.Rows[1].Cells[3].Value = Today.AddDays(-5);
+                editor.intervalGrid.dgvIntervals.Edit(3, 1, finish => ((DateTimePicker)finish).Value = Today.AddDays(-5));
                 editor.btnOK.PerformClick();
                 Assert.Equal(2, editor.intervalGrid.dgvIntervals.CurrentCell.ColumnIndex);
                 editor.btnCancel.PerformClick();

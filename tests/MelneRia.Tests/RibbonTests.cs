@@ -95,7 +95,6 @@ namespace MelneRia.Tests
         [InlineData("btnConnectorVert", "IntervalVertConnector", "true", null)]
         [InlineData("button42", "Intervaltext", "left", "button43")]
         [InlineData("button32", "intervaldate", "left", "button33")]
-        [InlineData("checkBox1", "milestonedate", "hide", null)]
         public void EachLayoutToggleWritesItsTagRedrawsAndAnswersPressed(string id, string tag, string value, string other)
         {
             Host host = AddIn.WithMilestonesAndIntervals();
@@ -107,12 +106,25 @@ namespace MelneRia.Tests
             Slide slide = host.Shown();
             Assert.Equal(value, slide.Tags[tag]);
             Assert.Equal(2, slide.Tagged("Milestone").Count(s => s.Fields()[7] == "tbName"));
-            if (id != "checkBox1")
-                Assert.True((bool)host.State(id)["pressed"]);
+            Assert.True((bool)host.State(id)["pressed"]);
             if (other != null)
                 Assert.False((bool)host.State(other)["pressed"]);
             Assert.True((bool)host.State(id)["enabled"]);
             Assert.True(host.Invalidations > invalidations);
+        }
+
+        [Fact]
+        public void TheMilestoneDatesBoxHidesAndShowsTheDatesInTurn()
+        {
+            Host host = AddIn.WithMilestonesAndIntervals();
+            var seen = new List<string>();
+            for (int i = 0; i < 3; i++)
+            {
+                host.Click("checkBox1");
+                Slide slide = host.Shown();
+                seen.Add(slide.Tags["milestonedate"] + " " + slide.Tagged("Milestone").Count(s => s.Fields()[7] == "tbDate"));
+            }
+            Assert.Equal(new[] { "show 2", "hide 0", "show 2" }, seen);
         }
 
         [Fact]

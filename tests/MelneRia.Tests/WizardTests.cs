@@ -37,13 +37,7 @@ namespace MelneRia.Tests
             TestDialogs.Find<Button>(wizard, "nextButton").PerformClick();
             Assert.Same(wizard.thirdPage, wizard.CurrentPage);
             foreach (var interval in intervals)
-            {
-                DataGridViewRowCollection rows = wizard.thirdPage.intervalGrid.dgvIntervals.Rows;
-                int row = rows.Add();
-                rows[row].Cells[1].Value = interval.name;
-                rows[row].Cells[2].Value = interval.start;
-                rows[row].Cells[3].Value = interval.finish;
-            }
+                Grid.EnterInterval(wizard.thirdPage.intervalGrid, interval.name, interval.start, interval.finish);
             TestDialogs.Find<Button>(wizard, "finishButton").PerformClick();
         }
 

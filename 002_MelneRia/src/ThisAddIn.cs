@@ -136,10 +136,24 @@ namespace MelneRia
             RefreshTaskPane();
         }
 
-        /// <summary>After a new timeline: the pane follows the slide now shown.</summary>
+        /// <summary>
+        /// After a new timeline: the pane follows the slide now shown, and shows when the user asked
+        /// for it after every new timeline (ShowBoltonsTaskPane "1").
+        /// </summary>
         public void UpdateTaskPaneImageControl()
         {
-            RefreshTaskPane();
+            RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\MelneRia");
+            bool show = key != null && Convert.ToString(key.GetValue("ShowBoltonsTaskPane")) == "1";
+            key?.Close();
+            if (show)
+            {
+                ShowTaskPane();
+                SetBoltOnsButton(true);
+            }
+            else
+            {
+                RefreshTaskPane();
+            }
         }
 
         /// <summary>

@@ -168,17 +168,46 @@ namespace Microsoft.Office.Core
 
 namespace Microsoft.Office.Tools
 {
-    /// <summary>A task pane at the side of the host's window, holding one user control.</summary>
+    using System.Windows.Forms;
+
+    /// <summary>
+    /// A task pane at the side of the host's window, holding one user control: while it is visible,
+    /// the control is shown in a window with the pane's title. Closing that window hides the pane.
+    /// </summary>
     public class CustomTaskPane
     {
-        public CustomTaskPane(System.Windows.Forms.UserControl control, string title)
+        Form window;
+
+        public CustomTaskPane(UserControl control, string title)
         {
             Control = control;
             Title = title;
         }
-        public System.Windows.Forms.UserControl Control { get; }
+        public UserControl Control { get; }
         public string Title { get; }
-        public bool Visible { get; set; }
         public int Width { get; set; } = 300;
+
+        public bool Visible
+        {
+            get { return window != null && !window.IsDisposed && window.Visible; }
+            set
+            {
+                if (value == Visible)
+                    return;
+                if (!value)
+                {
+                    window.Hide();
+                    return;
+                }
+                if (window == null || window.IsDisposed)
+                {
+                    window = new Form { Text = Title, ClientSize = new System.Drawing.Size(Width, Control.Height), ShowInTaskbar = false };
+                    window.Controls.Add(Control);
+                    // The control outlives the window, for the next showing.
+                    window.FormClosing += (s, e) => window.Controls.Remove(Control);
+                }
+                window.Show();
+            }
+        }
     }
 }

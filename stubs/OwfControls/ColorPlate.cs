@@ -43,7 +43,18 @@ namespace Owf.Controls
                 if (ColorPaletteSelected != null && ColorPaletteSelected(ref color) == DialogResult.OK)
                     Pick(color, false);
             };
+            more.MouseLeave += (s, e) => OnMouseLeave(e);
             Controls.Add(more);
+        }
+
+        /// <summary>
+        /// Raised when the pointer leaves the plate. The swatches are controls of their own, so
+        /// moving onto one, or from one to another, does not leave it.
+        /// </summary>
+        protected override void OnMouseLeave(EventArgs e)
+        {
+            if (!ClientRectangle.Contains(PointToClient(Cursor.Position)))
+                base.OnMouseLeave(e);
         }
 
         void AddRow(string name, Color[] colors, int top, bool theme)
@@ -53,6 +64,7 @@ namespace Owf.Controls
                 Color color = colors[i];
                 var swatch = new Button { Name = name + i, BackColor = color, FlatStyle = FlatStyle.Flat, Location = new Point(4 + i * 19, top), Size = new Size(17, 17) };
                 swatch.Click += (s, e) => Pick(color, theme);
+                swatch.MouseLeave += (s, e) => OnMouseLeave(e);
                 Controls.Add(swatch);
             }
         }

@@ -3,8 +3,9 @@
 // ribbon markup from GetCustomUI and calls its onLoad; then each command-line word clicks the
 // control of that id by calling the callback the markup names, with the arguments Office passes
 // for that kind of control ("id=item" for galleries and drop-downs, "select=NAME" selects the
-// shapes of that name, "ribbon" prints each control with what its get-callbacks answer). At the
-// end it prints every slide: its tags, and each shape's name, type, position, size, text and tags.
+// shapes of that name, "ribbon" prints each control with what its get-callbacks answer). While a
+// task pane is shown after the words, it runs until the pane's window is closed. At the end it
+// prints every slide: its tags, and each shape's name, type, position, size, text and tags.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -50,6 +51,9 @@ namespace PowerPointHost
                     Console.WriteLine(word + ": " + e.InnerException.GetType().Name + ": " + e.InnerException.Message);
                 }
             }
+            // A task pane still shown keeps the host running, so the user can work in it, until its window is closed.
+            foreach (System.Windows.Forms.Form pane in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Visible).ToList())
+                System.Windows.Forms.Application.Run(pane);
             host.PrintSlides(Console.Out);
             return 0;
         }

@@ -37,6 +37,13 @@ namespace MelneRia.Tests
 
         public static Slide Shown(this Host host) => host.Application.ActiveWindow.View.Slide;
 
+        /// <summary>The window the add-in's task pane is shown in on the display, or null.</summary>
+        public static Form ShownPane()
+        {
+            Form window = Globals.ThisAddIn.BoltOnsTaskPane.Control.FindForm();
+            return window != null && window.Visible ? window : null;
+        }
+
         public static IEnumerable<Shape> ShapesList(this Slide slide) => slide.Shapes.Cast<Shape>();
 
         /// <summary>The shapes whose first tag starts with this prefix (as Timeline tags them).</summary>

@@ -131,20 +131,35 @@ namespace MelneRia.Tests
         public void TheBoltOnsButtonShowsAndHidesThePaneAndThePaneButtonsWriteTagsAndRedraw()
         {
             Host host = AddIn.WithTimeline();
-            var pane = (BoltOnsControl)Globals.ThisAddIn.BoltOnsTaskPane.Control;
+            Assert.Null(AddIn.ShownPane());
 
             host.Click("BoltOnsRibbonButton");
-            Assert.True(Globals.ThisAddIn.BoltOnsTaskPane.Visible);
+            Form pane = AddIn.ShownPane();
             Assert.True((bool)host.State("BoltOnsRibbonButton")["pressed"]);
-            Assert.True(pane.rTodayBelow.Checked);
+            Assert.True(TestDialogs.Find<RadioButton>(pane, "rTodayBelow").Checked);
 
-            pane.btnDeleteTodayMarker.PerformClick();
+            TestDialogs.Find<Button>(pane, "btnDeleteTodayMarker").PerformClick();
             Assert.Equal("false", host.Shown().Tags["Todaymarker"]);
             Assert.DoesNotContain(host.Shown().ShapesList(), s => s.TextFrame2.TextRange.Text == "Today");
 
             host.Click("BoltOnsRibbonButton");
-            Assert.False(Globals.ThisAddIn.BoltOnsTaskPane.Visible);
+            Assert.Null(AddIn.ShownPane());
             Assert.False((bool)host.State("BoltOnsRibbonButton")["pressed"]);
+        }
+
+        [Fact]
+        public void ANewTimelineShowsThePaneOnlyWhenTheUserAskedForIt()
+        {
+            Host host = AddIn.Start();
+            Registry.CurrentUser.OpenSubKey(@"Software\MelneRia", true).SetValue("ShowBoltonsTaskPane", "0");
+            host.Click("button7");
+            Assert.Null(AddIn.ShownPane());
+
+            Registry.CurrentUser.OpenSubKey(@"Software\MelneRia", true).SetValue("ShowBoltonsTaskPane", "1");
+            host.Click("button26");
+            Assert.NotNull(AddIn.ShownPane());
+            Assert.True((bool)host.State("BoltOnsRibbonButton")["pressed"]);
+            host.Click("BoltOnsRibbonButton");
         }
     }
 }

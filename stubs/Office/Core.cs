@@ -168,6 +168,7 @@ namespace Microsoft.Office.Core
 
 namespace Microsoft.Office.Tools
 {
+    using System.Linq;
     using System.Windows.Forms;
 
     /// <summary>
@@ -205,9 +206,35 @@ namespace Microsoft.Office.Tools
                     window.Controls.Add(Control);
                     // The control outlives the window, for the next showing.
                     window.FormClosing += (s, e) => window.Controls.Remove(Control);
+                    window.EnabledChanged += (s, e) =>
+                    {
+                        if (!window.Enabled)
+                            window.BeginInvoke((System.Action)(() => EnableAfter(window)));
+                    };
                 }
                 window.Show();
             }
+        }
+
+        /// <summary>
+        /// A modal dialog disables the window while it is shown. Mono enables it again when the
+        /// dialog is closed, not when it is hidden: on .NET hiding it ends the dialog and enables
+        /// the window too, and so does this.
+        /// </summary>
+        static void EnableAfter(Form disabled)
+        {
+            Form dialog = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
+            if (dialog == null)
+                return;
+            System.EventHandler ended = null;
+            ended = (s, e) =>
+            {
+                if (dialog.Visible)
+                    return;
+                dialog.VisibleChanged -= ended;
+                disabled.Enabled = true;
+            };
+            dialog.VisibleChanged += ended;
         }
     }
 }

@@ -161,5 +161,21 @@ namespace MelneRia.Tests
             Assert.True((bool)host.State("BoltOnsRibbonButton")["pressed"]);
             host.Click("BoltOnsRibbonButton");
         }
+
+        [Fact]
+        public void ThePaneCanStillBeUsedAfterTheSettingsDialogEndsWithOk()
+        {
+            Host host = AddIn.WithTimeline();
+            host.Click("BoltOnsRibbonButton");
+            TestDialogs.Run(() => host.Click("btnSettings"), form =>
+            {
+                if (form is ซ) TestDialogs.Find<Button>(form, "btnOK").PerformClick();
+            });
+            Form pane = AddIn.ShownPane();
+            Assert.True(pane.Enabled);
+            TestDialogs.Find<Button>(pane, "btnDeleteTodayMarker").PerformClick();
+            Assert.Equal("false", host.Shown().Tags["Todaymarker"]);
+            host.Click("BoltOnsRibbonButton");
+        }
     }
 }

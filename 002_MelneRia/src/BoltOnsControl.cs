@@ -35,7 +35,7 @@ namespace MelneRia
             try
             {
                 Microsoft.Win32.RegistryKey rkHKCU = Microsoft.Win32.Registry.CurrentUser;
-                Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia");
+                using Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia");
                 showBoltons = rkTestKey.GetValue("ShowBoltonsTaskPane").ToString();
             }
             catch(Exception) { }
@@ -301,7 +301,7 @@ namespace MelneRia
         #region Set Colors
         private DialogResult ShowMyCC(ref Color SelectedColor)
         {
-           System.Windows.Forms.ColorDialog MyCC = new ColorDialog();
+           using System.Windows.Forms.ColorDialog MyCC = new ColorDialog();
 
            // Determine whether the user selected a color.
            if (MyCC.ShowDialog() == DialogResult.OK)        {
@@ -427,7 +427,7 @@ namespace MelneRia
 
         private DialogResult officeColorPlateTimebandUseCC(ref Color SelectedColor)
         {
-            System.Windows.Forms.ColorDialog MyCC = new ColorDialog();
+            using System.Windows.Forms.ColorDialog MyCC = new ColorDialog();
 
             // Determine whether the user selected a color.
             if (MyCC.ShowDialog() == DialogResult.OK)
@@ -696,14 +696,14 @@ namespace MelneRia
                     // Opened writable. When the key does not exist, OpenSubKey returns null and
                     // nothing is saved. The value "0" written here is what FadeControl reads to
                     // hide the checkbox.
-                    Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia", true);
+                    using Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia", true);
                     if (rkTestKey != null) 
                         rkTestKey.SetValue("ShowBoltonsTaskPane", "0");
                 }
                 else
                 {
                     Microsoft.Win32.RegistryKey rkHKCU = Microsoft.Win32.Registry.CurrentUser;
-                    Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia",true);
+                    using Microsoft.Win32.RegistryKey rkTestKey = rkHKCU.OpenSubKey(@"Software\MelneRia",true);
                     if (rkTestKey != null) 
                         rkTestKey.SetValue("ShowBoltonsTaskPane", "1");
                 }

@@ -632,7 +632,7 @@ namespace MelneRia
         #region "#### ColorPicker color pallet - Select color from ColorPicker Dialog to change color of Milestone bullet ####"
         private System.Windows.Forms.DialogResult office2007ColorPlate1_ColorPaletteSelected(ref System.Drawing.Color selectedColor)
         {
-            System.Windows.Forms.ColorDialog colorDialog = new System.Windows.Forms.ColorDialog();
+            using System.Windows.Forms.ColorDialog colorDialog = new System.Windows.Forms.ColorDialog();
 
             if (colorDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
@@ -770,9 +770,9 @@ namespace MelneRia
                         int retvalDec = System.Convert.ToInt32(_tagcolor[3]);
                         bool chkbool = System.Convert.ToBoolean(_tagcolor[4]);
                         string Tags = _tag[9];
-                        int _font_size = System.Convert.ToInt32(_tag[10]);
+                        float _font_size = float.Parse(_tag[10]);
                         string _fontname = _tag[11];
-                        int _font_color = System.Convert.ToInt32(_tag[12]);
+                        float _font_color = float.Parse(_tag[12]);
                         int maparea = System.Convert.ToInt32(_tag[13]);
                         _couter += 1;
                         System.Windows.Forms.DataGridViewRow GridviewRow = new System.Windows.Forms.DataGridViewRow();
@@ -946,11 +946,11 @@ namespace MelneRia
                         bool chkbool = System.Convert.ToBoolean(_tagcolor[4]);
                         Interval.IntervalFormat IntervalType = (Interval.IntervalFormat)System.Convert.ToInt32(_tag[5]);
                         string _Tags = _tag[8];
-                        int _font_size = System.Convert.ToInt32(_tag[9]);
+                        float _font_size = float.Parse(_tag[9]);
                         string _fontname = _tag[10];
-                        int _font_color = System.Convert.ToInt32(_tag[11]);
+                        float _font_color = float.Parse(_tag[11]);
                         string _extraTag = _tag[12];
-                        int _extraValue1 = System.Convert.ToInt32(_tag[13]);
+                        float _extraValue1 = float.Parse(_tag[13]);
                         int _extraValue2 = System.Convert.ToInt32(_tag[14]);
                         if (_tag[6] == "Shape")
                         {
@@ -1035,8 +1035,16 @@ namespace MelneRia
         /// <param name="e"></param>
         private void dgvEnterMileStone_SortCompare(object sender, System.Windows.Forms.DataGridViewSortCompareEventArgs e)
         {
-            if (e.RowIndex1 == this.dgvEnterMileStone.RowCount - 1 || e.RowIndex2 == this.dgvEnterMileStone.RowCount - 1)
+            // The blank last row sorts after every other row in either direction (the grid negates
+            // a descending result). The grid moves rows while it sorts, so that row is known by its
+            // empty date, not by its index.
+            bool blank1 = this.dgvEnterMileStone.Rows[e.RowIndex1].Cells[2].Value == null;
+            bool blank2 = this.dgvEnterMileStone.Rows[e.RowIndex2].Cells[2].Value == null;
+            if (blank1 || blank2)
             {
+                e.SortResult = (blank1 ? 1 : 0) - (blank2 ? 1 : 0);
+                if (this.dgvEnterMileStone.SortOrder == System.Windows.Forms.SortOrder.Descending)
+                    e.SortResult = -e.SortResult;
                 e.Handled = true;
             }
         }
@@ -1102,6 +1110,9 @@ namespace MelneRia
         /// <param name="e"></param>
         private void dgvEnterMileStone_CellFormatting(object sender, System.Windows.Forms.DataGridViewCellFormattingEventArgs e)
         {
+            // A column header cell is formatted with row index -1.
+            if (e.RowIndex == -1)
+                return;
             System.Windows.Forms.DataGridViewCell evalCell = this.dgvEnterMileStone.Rows[e.RowIndex].Cells[3];
             evalCell.Style.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
         }
@@ -1142,7 +1153,7 @@ namespace MelneRia
                     ////////////if cell is not in delete column and is in the last row then add new row else if cell is in delete column then delete the row
                     if (this.dgvEnterMileStone.CurrentCell.ColumnIndex != 0)
                     {
-                        if (this.dgvEnterMileStone.CurrentCell.ColumnIndex != 4 && this.dgvEnterMileStone.CurrentCell.RowIndex == this.dgvEnterMileStone.RowCount - 1 || !isExist)
+                        if (this.dgvEnterMileStone.CurrentCell.ColumnIndex != 4 && (this.dgvEnterMileStone.CurrentCell.RowIndex == this.dgvEnterMileStone.RowCount - 1 || !isExist))
                         {
                             this.dgvEnterMileStone.Rows.Add(1);
                             if (crntRow >= 0)

@@ -187,27 +187,24 @@ namespace MelneRia
 
         private void chkDontShow_CheckedChanged(object sender, EventArgs e)
         {
-            // Only checking the box writes the setting. Unchecking it later does not restore it.
-            if (this.chkDontShow.Checked)
+            // Checking the box turns the welcome screen off, and unchecking it turns it on again.
+            try
             {
-                try
+                RegistryKey currentUser = Registry.CurrentUser;
+                // Opens the existing key for writing. If the key is absent, OpenSubKey returns
+                // null, so nothing is written and no message is shown.
+                using RegistryKey key2 = currentUser.OpenSubKey(@"Software\MelneRia", true);
+                if (key2 != null)
                 {
-                    RegistryKey currentUser = Registry.CurrentUser;
-                    // Opens the existing key for writing. If the key is absent, OpenSubKey returns
-                    // null, so nothing is written and no message is shown.
-                    RegistryKey key2 = currentUser.OpenSubKey(@"Software\MelneRia", true);
-                    if (key2 != null)
-                    {
-                        // Stored as the string "0", not as a number.
-                        key2.SetValue("ShowIntro", "0");
-                    }
+                    // Stored as the string "0" or "1", not as a number.
+                    key2.SetValue("ShowIntro", this.chkDontShow.Checked ? "0" : "1");
                 }
-                catch
-                {
-                    // Any exception from the registry calls lands here, including permission
-                    // failures.
-                    MessageBox.Show("There was an error accessing the registry.  You may not have permission to modify the registry.  Try running this application as an Administrator.", "MelneRia");
-                }
+            }
+            catch
+            {
+                // Any exception from the registry calls lands here, including permission
+                // failures.
+                MessageBox.Show("There was an error accessing the registry.  You may not have permission to modify the registry.  Try running this application as an Administrator.", "MelneRia");
             }
         }
 

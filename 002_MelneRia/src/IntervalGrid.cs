@@ -102,7 +102,7 @@ namespace MelneRia
 
         DialogResult office2007ColorPlate1_ColorPaletteSelected(ref Color color)
         {
-            ColorDialog dlgColor = new ColorDialog();
+            using ColorDialog dlgColor = new ColorDialog();
             if (dlgColor.ShowDialog() != DialogResult.OK)
                 return DialogResult.Cancel;
             color = dlgColor.Color;

@@ -792,11 +792,11 @@ namespace MelneRia
             ณ(null, null, null, null);
             FillDateFormats();
             // FillDateFormats must run before this. It rebuilds every list and forces index 1,
-            // which would overwrite the slide's stored formats. FindString returns -1 when nothing
-            // matches, which leaves the list with no selection.
-            cmbFormat.SelectedIndex = cmbFormat.FindString(currentSlide.Tags["MilestoneDateFormat"], 0);
-            cmbIndtformat.SelectedIndex = cmbIndtformat.FindString(currentSlide.Tags["IntervalDateFormat"], 0);
-            cmbTsdtformat.SelectedIndex = cmbTsdtformat.FindString(currentSlide.Tags["TimescaleDateFormat"], 0);
+            // which would overwrite the slide's stored formats. FindStringExact returns -1 when
+            // nothing matches, which leaves the list with no selection.
+            cmbFormat.SelectedIndex = cmbFormat.FindStringExact(currentSlide.Tags["MilestoneDateFormat"]);
+            cmbIndtformat.SelectedIndex = cmbIndtformat.FindStringExact(currentSlide.Tags["IntervalDateFormat"]);
+            cmbTsdtformat.SelectedIndex = cmbTsdtformat.FindStringExact(currentSlide.Tags["TimescaleDateFormat"]);
             new Timeline();
         }
         private void SelectApplicationTab(object sender, EventArgs e)
@@ -835,9 +835,9 @@ namespace MelneRia
                             Convert.ToInt32(positionParts[3]);
                             Convert.ToBoolean(positionParts[4]);
                             string part9 = parts[9];
-                            int part10 = Convert.ToInt32(parts[10]);
+                            float part10 = float.Parse(parts[10]);
                             string part11 = parts[11];
-                            int part12 = Convert.ToInt32(parts[12]);
+                            float part12 = float.Parse(parts[12]);
                             int part13 = Convert.ToInt32(parts[13]);
                             // Only records whose part 7 is "tbName" become milestones. Records
                             // with other values are parsed but not collected.
@@ -877,11 +877,11 @@ namespace MelneRia
                             Convert.ToInt32(positionParts[3]);
                             Convert.ToBoolean(positionParts[4]);
                             string part8 = parts[8];
-                            int part9 = Convert.ToInt32(parts[9]);
+                            float part9 = float.Parse(parts[9]);
                             string part10 = parts[10];
-                            int part11 = Convert.ToInt32(parts[11]);
+                            float part11 = float.Parse(parts[11]);
                             string part12 = parts[12];
-                            int part13 = Convert.ToInt32(parts[13]);
+                            float part13 = float.Parse(parts[13]);
                             int part14 = Convert.ToInt32(parts[14]);
                             // Only records whose part 6 is "Shape" become intervals.
                             if (parts[6] == "Shape")
@@ -1051,7 +1051,7 @@ namespace MelneRia
                 if (showIntro == null && showOverlapWarning == null && showBoltonsTaskPane == null && europeanDateFormat == null)
                 {
                     Microsoft.Win32.RegistryKey root = Microsoft.Win32.Registry.CurrentUser;
-                    Microsoft.Win32.RegistryKey key = root.OpenSubKey(@"Software\MelneRia");
+                    using Microsoft.Win32.RegistryKey key = root.OpenSubKey(@"Software\MelneRia");
                     showIntro = key.GetValue("ShowIntro").ToString();
                     if (showIntro == "1")
                     {
@@ -1100,7 +1100,7 @@ namespace MelneRia
                         Microsoft.Win32.RegistryKey introRoot = Microsoft.Win32.Registry.CurrentUser;
                         // The key is opened for writing but never created here. If it is absent,
                         // OpenSubKey returns null and the catch below drops the write.
-                        Microsoft.Win32.RegistryKey introKey = introRoot.OpenSubKey(@"Software\MelneRia", true);
+                        using Microsoft.Win32.RegistryKey introKey = introRoot.OpenSubKey(@"Software\MelneRia", true);
                         introKey.SetValue("ShowIntro", showIntro);
                         if (showIntro == "1")
                         {
@@ -1114,7 +1114,7 @@ namespace MelneRia
                     if (showOverlapWarning != null)
                     {
                         Microsoft.Win32.RegistryKey overlapRoot = Microsoft.Win32.Registry.CurrentUser;
-                        Microsoft.Win32.RegistryKey overlapKey = overlapRoot.OpenSubKey(@"Software\MelneRia", true);
+                        using Microsoft.Win32.RegistryKey overlapKey = overlapRoot.OpenSubKey(@"Software\MelneRia", true);
                         overlapKey.SetValue("ShowOverlapWarning", showOverlapWarning);
                         if (showOverlapWarning == "1")
                         {
@@ -1128,7 +1128,7 @@ namespace MelneRia
                     if (showBoltonsTaskPane != null)
                     {
                         Microsoft.Win32.RegistryKey boltonsRoot = Microsoft.Win32.Registry.CurrentUser;
-                        Microsoft.Win32.RegistryKey boltonsKey = boltonsRoot.OpenSubKey(@"Software\MelneRia", true);
+                        using Microsoft.Win32.RegistryKey boltonsKey = boltonsRoot.OpenSubKey(@"Software\MelneRia", true);
                         boltonsKey.SetValue("ShowBoltonsTaskPane", showBoltonsTaskPane);
                         if (showBoltonsTaskPane == "1")
                         {
@@ -1142,7 +1142,7 @@ namespace MelneRia
                     if (europeanDateFormat != null)
                     {
                         Microsoft.Win32.RegistryKey europeanRoot = Microsoft.Win32.Registry.CurrentUser;
-                        Microsoft.Win32.RegistryKey europeanKey = europeanRoot.OpenSubKey(@"Software\MelneRia", true);
+                        using Microsoft.Win32.RegistryKey europeanKey = europeanRoot.OpenSubKey(@"Software\MelneRia", true);
                         europeanKey.SetValue("EuropeanDateFormat", europeanDateFormat);
                         if (europeanDateFormat == "1")
                         {

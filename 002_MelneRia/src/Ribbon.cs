@@ -495,6 +495,11 @@ namespace MelneRia
             {
                 return;
             }
+            catch (FormatException)
+            {
+                // A slide that is not a timeline has no scale dates.
+                return;
+            }
            
             if (currentSlide != null && currentSlide.Tags["timelinetype"] != "")
             {
@@ -852,9 +857,9 @@ namespace MelneRia
                         currentSlideToggle.Tags.Add("IntervalHorizConnector", "true");
                         button15=true;
                         currentSlideToggle.Tags.Add("Intervaldate", "split");
-                        button20 = true;
-                        button21 = false;
-                        button22 = false;
+                        button19 = false;
+                        button16 = false;
+                        button33 = true;
                     }else{
                         currentSlideToggle.Tags.Add("IntervalHorizConnector", "false");
                         currentSlideToggle.Tags.Add("Intervaltext", "center");
@@ -1091,11 +1096,11 @@ namespace MelneRia
                                         // numeric value of the chosen shape. The value needs at
                                         // least 15 fields or indexing throws.
                                         string intervaltype = TagValues[8];
-                                        int index = System.Convert.ToInt32(TagValues[9]);
+                                        float index = float.Parse(TagValues[9]);
                                         string intervalabovetext = System.Convert.ToString(TagValues[10]);
-                                        int intervalabovetextcolor = System.Convert.ToInt32(TagValues[11]);
+                                        float intervalabovetextcolor = float.Parse(TagValues[11]);
                                         string intervalbelowtext = System.Convert.ToString(TagValues[12]);
-                                        int intervalbelowtextcolor = System.Convert.ToInt32(TagValues[13]);
+                                        float intervalbelowtextcolor = float.Parse(TagValues[13]);
                                         int gradient = System.Convert.ToInt32(TagValues[14]);
                                         String newTagValue = TagValues[0] + ";" + TagValues[1] + ";" + TagValues[2] + ";" + TagValues[3] + ";" + TagValues[4] + ";" + (int)(intervalShape) + ";" + TagValues[6] + ";" + TagValues[7] + ";" + intervaltype + ";" + index + ";" + intervalabovetext + ";" + intervalabovetextcolor + ";" + intervalbelowtext + ";" + intervalbelowtextcolor + ";" + gradient;
                                         //Tags are unable ot update if I update the tag itself
@@ -1133,11 +1138,11 @@ namespace MelneRia
 
                 case "button41":
                 case "inbutton41":
-                    // A false result means no presentation was open, and the ribbon state is left
-                    // as it is.
+                    // A false result means no presentation was open: nothing more is done, and the
+                    // ribbon state is left as it is.
                     if (CreateTimeline("Roadmap", true) == false)
                     {
-                        break;
+                        return;
                     }
                     else
                     {
@@ -1149,7 +1154,7 @@ namespace MelneRia
                 case "inbutton31":
                     if (CreateTimeline("Rounded", true) == false)
                         {
-                            break;
+                            return;
                         }
                     else
                         {
@@ -1161,7 +1166,7 @@ namespace MelneRia
                 case "inbutton26":
                     if (CreateTimeline("Phases", true) == false)
                         {
-                            break;
+                            return;
                         }
                     else
                         {
@@ -1173,7 +1178,7 @@ namespace MelneRia
                 case "inbutton7":
                     if (CreateTimeline("Standard", true) == false)
                     {
-                        break;
+                        return;
                     }else{
                         Globals.ThisAddIn.SetRibbonButtonState(true);
                         }
@@ -2300,9 +2305,9 @@ namespace MelneRia
                                 int tempD = Convert.ToInt32(temp4[3]);
                                 bool tempTrans = Convert.ToBoolean(temp4[4]);
                                 string tempCat = temp2[9];
-                                int tempInd = Convert.ToInt32(temp2[10]);
+                                float tempInd = float.Parse(temp2[10]);
                                 string tempType = temp2[11];
-                                int tempSId = Convert.ToInt32(temp2[12]);
+                                float tempSId = float.Parse(temp2[12]);
                                 int tempGradient = Convert.ToInt32(temp2[13]);
                                 // Every MILESTONE tag is fully parsed before this test, so any
                                 // such tag must be well formed. Only those whose field 7 is
@@ -2400,11 +2405,11 @@ namespace MelneRia
                                 bool tempTrans = Convert.ToBoolean(temp3[4]);
                                 Interval.IntervalFormat tempColor1 = (Interval.IntervalFormat)Convert.ToInt32(temp2[5]);
                                 string tempIntervalType = temp2[8];
-                                int tempIndex = Convert.ToInt32(temp2[9]);
+                                float tempIndex = float.Parse(temp2[9]);
                                 string tempIntervalAboveText = temp2[10];
-                                int tempIntervalAboveTextColor = Convert.ToInt32(temp2[11]);
+                                float tempIntervalAboveTextColor = float.Parse(temp2[11]);
                                 string tempIntervalBelowText = temp2[12];
-                                int tempIntervalBelowTextColor = Convert.ToInt32(temp2[13]);
+                                float tempIntervalBelowTextColor = float.Parse(temp2[13]);
                                 int tempGradient = Convert.ToInt32(temp2[14]);
 
                                 // All INTERVAL tags are parsed first. Only those whose field 6 is

@@ -519,7 +519,7 @@ namespace MelneRia
         DialogResult office2007ColorPlate1_ColorPaletteSelected(ref Color color)
         {
             // Leaves color unchanged and returns Cancel when the dialog is dismissed.
-            ColorDialog dlgColor = new ColorDialog();
+            using ColorDialog dlgColor = new ColorDialog();
             if (dlgColor.ShowDialog() == DialogResult.OK)
             {
                 color = dlgColor.Color;
@@ -798,11 +798,17 @@ namespace MelneRia
 
         private void dgvMileStone_SortCompare(object sender, DataGridViewSortCompareEventArgs e)
         {
-            // Any comparison that involves the placeholder row is marked handled with SortResult
-            // left at 0, so it counts as equal to every other row. All other pairs use the
-            // column's default comparison.
-            if ((e.RowIndex1 == dgvMileStone.RowCount - 1) || (e.RowIndex2 == dgvMileStone.RowCount - 1))
+            // The placeholder row sorts after every other row in either direction (the grid
+            // negates a descending result). The grid moves rows while it sorts, so the placeholder
+            // is known by its empty date, not by its index. All other pairs use the column's
+            // default comparison.
+            bool blank1 = dgvMileStone.Rows[e.RowIndex1].Cells[2].Value == null;
+            bool blank2 = dgvMileStone.Rows[e.RowIndex2].Cells[2].Value == null;
+            if (blank1 || blank2)
             {
+                e.SortResult = (blank1 ? 1 : 0) - (blank2 ? 1 : 0);
+                if (dgvMileStone.SortOrder == SortOrder.Descending)
+                    e.SortResult = -e.SortResult;
                 e.Handled = true;
             }
         }
@@ -934,10 +940,10 @@ namespace MelneRia
 
                     if (dgvMileStone.CurrentCell.ColumnIndex != 0)
                     {
-                        // Parses as (not the Delete column and last row) or no date in the next
-                        // row. In that case Enter appends a row, dates the row just below the
-                        // current one and recolors the current row with the plate's color.
-                        if (dgvMileStone.CurrentCell.ColumnIndex != 4 & dgvMileStone.CurrentCell.RowIndex == dgvMileStone.RowCount - 1 || IsNextValue == false) //enter when only in last row
+                        // Not the Delete column, and the last row or no date in the next row. In
+                        // that case Enter appends a row, dates the row just below the current one
+                        // and recolors the current row with the plate's color.
+                        if (dgvMileStone.CurrentCell.ColumnIndex != 4 & (dgvMileStone.CurrentCell.RowIndex == dgvMileStone.RowCount - 1 || IsNextValue == false)) //enter when only in last row
                         {
                             dgvMileStone.Rows.Add(1);
 

@@ -2046,7 +2046,7 @@ public class Timeline
 				   intervalshape.Fill.BackColor.RGB = Microsoft.VisualBasic.Information.RGB(ibredcolor, igreen, igblue);
 				}
 			
-				if(texty + texty_box_width >= (timebandleft + timebandwidth))
+				if(xEndPoint >= (timebandleft + timebandwidth))
 				{
 					intervalshape.Width = (timebandleft + timebandwidth) - intervalshape.Left;
 				}
@@ -2482,13 +2482,16 @@ public class Timeline
         }
 
         // When the user deleted the shape, the feature is switched off. "Todaymarker" and
-        // "Elapsed" are the same tags CreateTimeline reads in lower case.
-        if (!todaymarkerfound)
+        // "Elapsed" are the same tags CreateTimeline reads in lower case. Neither shape is drawn
+        // while today lies outside the drawn scale, and then both stay as they are.
+        DateTime today = DateTime.Today;
+        bool todayDrawn = (Convert.ToDateTime(pptCurrentSlide.Tags["ActualTimescaleStartDate"]) <= today) && (today <= Convert.ToDateTime(pptCurrentSlide.Tags["ActualTimescaleEndDate"]));
+        if (!todaymarkerfound && todayDrawn)
         {
             pptCurrentSlide.Tags.Add("Todaymarker", "false");
             pptCurrentSlide.Tags.Add("todaymarkerabove", "false");
         }
-        if (!elapsedfound)
+        if (!elapsedfound && todayDrawn)
         {
             pptCurrentSlide.Tags.Add("Elapsed", "false");
         }
@@ -2552,7 +2555,7 @@ public class Timeline
                             string namefont = sTargetCount[9];
                             float nameFontSize = float.Parse(sTargetCount[10]);
                             string dateFontName = sTargetCount[11];
-                            float dateFontSize = System.Convert.ToInt32(sTargetCount[12]);
+                            float dateFontSize = float.Parse(sTargetCount[12]);
                             int ID = System.Convert.ToInt32(sTargetCount[13]);
                             var lstMile = pjMileStnList.Where(d => d.ID == ID);
                             if (lstMile.Count() == 0)
@@ -2841,9 +2844,9 @@ public class Timeline
                             int Transparency = System.Convert.ToInt32(mColors[3]);
                             bool themeonly = System.Convert.ToBoolean(mColors[4]);
                             string namefont = sTargetCount[9];
-                            int nameFontSize = System.Convert.ToInt32(sTargetCount[10]);
+                            float nameFontSize = float.Parse(sTargetCount[10]);
                             string dateFontName = sTargetCount[11];
-                            int dateFontSize = System.Convert.ToInt32(sTargetCount[12]);
+                            float dateFontSize = float.Parse(sTargetCount[12]);
                             int ID = System.Convert.ToInt32(sTargetCount[13]);
                             if (sTargetCount[7] == "tbName")
                             {
@@ -2891,11 +2894,11 @@ public class Timeline
                             int transparency = Convert.ToInt32(strarray[3]);
                             bool themeOnly = Convert.ToBoolean(strarray[4]);
                             string intervalNameFont = sTargetCount[8];
-                            int intervalNameFontSize = Convert.ToInt32(sTargetCount[9]);
+                            float intervalNameFontSize = float.Parse(sTargetCount[9]);
                             string intervalStartDateFontName = sTargetCount[10];
-                            int intervalStartDateFontSize = Convert.ToInt32(sTargetCount[11]);
+                            float intervalStartDateFontSize = float.Parse(sTargetCount[11]);
                             string intervalEndDateFontName = sTargetCount[12];
-                            int intervalEndDateFontSize = Convert.ToInt32(sTargetCount[13]);
+                            float intervalEndDateFontSize = float.Parse(sTargetCount[13]);
                             int ID = Convert.ToInt32(sTargetCount[14]);
 
                             // Only the bar's Shape entry is taken, so each interval is added once.
@@ -3302,6 +3305,8 @@ public class Timeline
 
                                         MessageBox.Show("The interval date range \"" + startdate.ToShortDateString() + " - " + finishdate.ToShortDateString() + "\" is invalid.", "Interval Dates",
                                               MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                                        startdate = System.Convert.ToDateTime(sTargetCount[2]);
+                                        finishdate = System.Convert.ToDateTime(sTargetCount[3]);
                                         pjotIntrvlJobjList.Where(d => d.ID == ID).Do(d => { d.StartDate = startdate; d.FinishDate = finishdate; d.IntrvlNameStartDateFontFamily = intervalStartDateFontName; d.IntrvlNameStartDateFontSize = intervalStartDateFontSize; d.IntrvlNameFinishDateFontFamily = intervalEndDateFontName; d.IntrvlNameFinishDateFontSize = intervalEndDateFontSize; });
                                     }
                                     else
@@ -3581,7 +3586,7 @@ public class Timeline
 		
 		try{
 		RegistryKey oKey = Registry.CurrentUser;
-		RegistryKey oSubKey = oKey.OpenSubKey("Software\\MelneRia");
+		using RegistryKey oSubKey = oKey.OpenSubKey("Software\\MelneRia");
 		// A missing key leaves oSubKey null. The resulting exception is caught and treated as
 		// "off", the same as any value other than "1".
 		string tttt = oSubKey.GetValue("ShowOverlapWarning").ToString();

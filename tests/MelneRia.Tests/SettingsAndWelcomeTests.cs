@@ -18,6 +18,9 @@ namespace MelneRia.Tests
         {
             var host = AddIn.WithTimeline();
             Slide slide = host.Shown();
+            // The first (shortest) format of a list, which the user leaves as it is.
+            slide.Tags.Add("IntervalDateFormat", "M/d");
+            slide.Tags.Add("TimescaleDateFormat", "MM");
             var seen = new System.Collections.Generic.List<string>();
             TestDialogs.Run(() => host.Click("btnSettings"), form =>
             {
@@ -38,6 +41,8 @@ namespace MelneRia.Tests
             Assert.Equal("False", slide.Tags["ConfigureAutomaticflag"]);
             Assert.Equal("Weeks", slide.Tags["Timescalepoint"]);
             Assert.Equal("MM/dd/yyyy", slide.Tags["MilestoneDateFormat"]);
+            Assert.Equal("M/d", slide.Tags["IntervalDateFormat"]);
+            Assert.Equal("MM", slide.Tags["TimescaleDateFormat"]);
             Assert.Equal("Weeks", Globals.ThisAddIn._Data.TimescalePoint);
             // Sunday 4 January to Saturday 21 March: 11 weeks on the redrawn scale.
             Assert.Equal(11, slide.Tagged("TimeScalValueFont").Count);

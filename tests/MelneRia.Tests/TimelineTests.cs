@@ -54,6 +54,57 @@ namespace MelneRia.Tests
         }
 
         [Fact]
+        public void FontSizesWithAFractionEditedOnTheSlideAreReadBackByEveryRedraw()
+        {
+            var host = AddIn.WithMilestonesAndIntervals();
+            Slide slide = host.Shown();
+            foreach (Shape shape in slide.Tagged("Milestone").Concat(slide.Tagged("Interval")))
+                shape.TextFrame2.TextRange.Font.Size = 10.5f;
+
+            new Timeline().ConfigureElements();
+            new Timeline().ConfigureElements();
+            new Timeline().ReadConfigureElements();
+
+            Assert.All(slide.Tagged("Milestone"), s => Assert.Equal(new[] { "10.5", "10.5" }, new[] { s.Fields()[10], s.Fields()[12] }));
+            Assert.All(slide.Tagged("Interval"), s => Assert.Equal("10.5", s.Fields()[9]));
+        }
+
+        [Fact]
+        public void AnIntervalStartEditedPastItsFinishKeepsItsStoredDatesWithCentredTextAndSplitDates()
+        {
+            var host = AddIn.WithMilestonesAndIntervals();
+            Slide slide = host.Shown();
+            host.Click("btnConnectorHorizontal");
+            host.Click("comboIntervalDate=intervalDateSplit");
+            Shape bar = slide.Tagged("Interval").Single(s => s.Fields()[6] == "Shape");
+            string start = bar.Fields()[2], finish = bar.Fields()[3];
+            slide.Tagged("Interval").Single(s => s.Fields()[6] == "tbStartDate").TextFrame2.TextRange.Text = Today.AddDays(40).ToShortDateString();
+
+            var boxes = TestDialogs.Run(() => new Timeline().ConfigureElements());
+
+            Assert.Contains(boxes, b => b.StartsWith("The interval date range"));
+            bar = slide.Tagged("Interval").Single(s => s.Fields()[6] == "Shape");
+            Assert.Equal(new[] { start, finish }, new[] { bar.Fields()[2], bar.Fields()[3] });
+        }
+
+        [Fact]
+        public void TodayMarkerAndElapsedStayOnWhileTodayIsOutsideTheScale()
+        {
+            var host = AddIn.WithTimeline();
+            Slide slide = host.Shown();
+            slide.Tags.Add("ConfigureAutomaticflag", "False");
+            slide.Tags.Add("ConfigureTimescaleStartDate", Convert.ToString(Today.AddYears(-3)));
+            slide.Tags.Add("ConfigureTimescaleEndDate", Convert.ToString(Today.AddYears(-2)));
+            new Timeline().ReadConfigureElements();
+            Assert.Empty(slide.Tagged("TodayValueMarker1"));
+
+            new Timeline().ConfigureElements();
+
+            Assert.Equal("true", slide.Tags["todaymarker"]);
+            Assert.Equal("true", slide.Tags["elapsed"]);
+        }
+
+        [Fact]
         public void DocheckAndSetExemptionTurnsEveryMilestoneIntoAFlagOrADiamond()
         {
             var host = AddIn.WithTimeline();

@@ -54,7 +54,7 @@ namespace NGenCustomAction
             var ngenFramework = (System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory());
             string ngenPath = System.IO.Path.Combine(ngenFramework, "ngen.exe");
 
-            Process p = new Process();
+            using Process p = new Process();
             p.StartInfo.FileName = ngenPath;
 
             // Must be set by the installer context, otherwise the TrimEnd call throws.

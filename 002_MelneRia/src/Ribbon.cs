@@ -860,6 +860,9 @@ namespace MelneRia
                         button19 = false;
                         button16 = false;
                         button33 = true;
+                        button20 = true;
+                        button21 = false;
+                        button22 = false;
                     }else{
                         currentSlideToggle.Tags.Add("IntervalHorizConnector", "false");
                         currentSlideToggle.Tags.Add("Intervaltext", "center");

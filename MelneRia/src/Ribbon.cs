@@ -1216,7 +1216,7 @@ namespace MelneRia
 
         public void btnSettings_Click(Office.IRibbonControl control)
         {
-            ซ ass = new ซ();
+            FormConfigureTimeline ass = new FormConfigureTimeline();
             ass.ShowDialog();
         }
 
@@ -1757,8 +1757,8 @@ namespace MelneRia
             currentSlide.Tags.Add("ConfigureAutomaticflag", "True");
             currentSlide.Tags.Add("Timescalepoint", "Months");
             string dateLocale;
-            ซ loc = new ซ();
-            dateLocale = loc.ฒ();
+            FormConfigureTimeline loc = new FormConfigureTimeline();
+            dateLocale = loc.GetSelectedLocale();
             loc.Dispose();
             // A locale setting of "0" selects month-first dates. Any other value, including an
             // empty one, gives day-first.

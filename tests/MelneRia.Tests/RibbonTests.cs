@@ -169,7 +169,7 @@ namespace MelneRia.Tests
             host.Click("BoltOnsRibbonButton");
             TestDialogs.Run(() => host.Click("btnSettings"), form =>
             {
-                if (form is ซ) TestDialogs.Find<Button>(form, "btnOK").PerformClick();
+                if (form is FormConfigureTimeline) TestDialogs.Find<Button>(form, "btnOK").PerformClick();
             });
             Form pane = AddIn.ShownPane();
             Assert.True(pane.Enabled);

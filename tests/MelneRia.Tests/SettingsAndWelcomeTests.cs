@@ -24,7 +24,7 @@ namespace MelneRia.Tests
             var seen = new System.Collections.Generic.List<string>();
             TestDialogs.Run(() => host.Click("btnSettings"), form =>
             {
-                if (!(form is ซ)) return;
+                if (!(form is FormConfigureTimeline)) return;
                 Assert.True(TestDialogs.Find<CheckBox>(form, "chkautotimescale").Checked);
                 Assert.Equal(3, TestDialogs.Find<TrackBar>(form, "trkbrTimeScale").Value);
                 Assert.Equal("M/d/yy", TestDialogs.Find<ComboBox>(form, "cmbFormat").Text);
@@ -54,9 +54,9 @@ namespace MelneRia.Tests
             var host = AddIn.WithTimeline();
             Slide slide = host.Shown();
             string start = slide.Tags["ConfigureTimescaleStartDate"];
-            var boxes = TestDialogs.Run(() => new ซ().ShowDialog(), form =>
+            var boxes = TestDialogs.Run(() => new FormConfigureTimeline().ShowDialog(), form =>
             {
-                if (!(form is ซ)) return;
+                if (!(form is FormConfigureTimeline)) return;
                 TestDialogs.Find<CheckBox>(form, "chkautotimescale").Checked = false;
                 TestDialogs.Find<DateTimePicker>(form, "usrDateTimeStartDate").Value = new DateTime(2026, 5, 1);
                 TestDialogs.Find<DateTimePicker>(form, "usrDateTimeEndDate").Value = new DateTime(2026, 2, 1);
@@ -72,22 +72,22 @@ namespace MelneRia.Tests
         {
             AddIn.WithTimeline();
             string[] usFormats = null, europeanFormats = null;
-            TestDialogs.Run(() => new ซ().ShowDialog(), form =>
+            TestDialogs.Run(() => new FormConfigureTimeline().ShowDialog(), form =>
             {
-                if (!(form is ซ)) return;
+                if (!(form is FormConfigureTimeline)) return;
                 var formats = TestDialogs.Find<ComboBox>(form, "cmbFormat");
-                usFormats = formats.Items.Cast<ซ.Item>().Select(i => i.Value).ToArray();
+                usFormats = formats.Items.Cast<FormConfigureTimeline.Item>().Select(i => i.Value).ToArray();
                 TestDialogs.Find<CheckBox>(form, "checkShowWelcomeScreen").Checked = true;
                 TestDialogs.Find<CheckBox>(form, "chkMileOverlap").Checked = true;
                 TestDialogs.Find<CheckBox>(form, "chkShowBoltonsTaskPane").Checked = true;
                 TestDialogs.Find<CheckBox>(form, "chkEuropeanDateFormat").Checked = true;
-                europeanFormats = formats.Items.Cast<ซ.Item>().Select(i => i.Value).ToArray();
+                europeanFormats = formats.Items.Cast<FormConfigureTimeline.Item>().Select(i => i.Value).ToArray();
             });
             Assert.Equal("1", Setting("ShowIntro"));
             Assert.Equal("1", Setting("ShowOverlapWarning"));
             Assert.Equal("1", Setting("ShowBoltonsTaskPane"));
             Assert.Equal("1", Setting("EuropeanDateFormat"));
-            Assert.Equal("1", new ซ().ฒ());
+            Assert.Equal("1", new FormConfigureTimeline().GetSelectedLocale());
             Assert.Contains("M/d/yy", usFormats);
             Assert.Contains("d/M/yy", europeanFormats);
             Assert.DoesNotContain("M/d/yy", europeanFormats);

@@ -13,7 +13,7 @@ namespace MelneRia
     /// Settings dialog for the timeline on the current slide. It also holds the add-in's user
     /// preferences on the application tab.
     /// </summary>
-    public class ซ : Form
+    public class FormConfigureTimeline : Form
     {
         PPT.Application pptApplication = Globals.ThisAddIn.Application;
         /// <summary>
@@ -55,16 +55,16 @@ namespace MelneRia
         private TrackBar trkbrTimeScale;
         private ComboBox cmbFormat;
         private Label lblDateFormat;
-        public Label bx;
-        public Label bz;
-        public Label ต;
-        public Label ถ;
-        public Label ท;
+        public Label lblDays;
+        public Label lblWeeks;
+        public Label lblMonths;
+        public Label lblQuarters;
+        public Label lblYears;
         private Label lblTimeScale;
         private Label lblEndDate;
         private Label lblStartDate;
-        public DateTimePicker ขก;
-        public DateTimePicker ขข;
+        public DateTimePicker usrDateTimeEndDate;
+        public DateTimePicker usrDateTimeStartDate;
         private CheckBox chkautotimescale;
         private Label lblAutoScale;
         private TabControl tbctrlMain;
@@ -81,7 +81,7 @@ namespace MelneRia
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ซ));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FormConfigureTimeline));
             this.label1 = new System.Windows.Forms.Label();
             this.imgListSettingsDialog = new System.Windows.Forms.ImageList(this.components);
             this.btnOK = new System.Windows.Forms.Button();
@@ -101,16 +101,16 @@ namespace MelneRia
             this.trkbrTimeScale = new System.Windows.Forms.TrackBar();
             this.cmbFormat = new System.Windows.Forms.ComboBox();
             this.lblDateFormat = new System.Windows.Forms.Label();
-            this.bx = new System.Windows.Forms.Label();
-            this.bz = new System.Windows.Forms.Label();
-            this.ต = new System.Windows.Forms.Label();
-            this.ถ = new System.Windows.Forms.Label();
-            this.ท = new System.Windows.Forms.Label();
+            this.lblDays = new System.Windows.Forms.Label();
+            this.lblWeeks = new System.Windows.Forms.Label();
+            this.lblMonths = new System.Windows.Forms.Label();
+            this.lblQuarters = new System.Windows.Forms.Label();
+            this.lblYears = new System.Windows.Forms.Label();
             this.lblTimeScale = new System.Windows.Forms.Label();
             this.lblEndDate = new System.Windows.Forms.Label();
             this.lblStartDate = new System.Windows.Forms.Label();
-            this.ขก = new System.Windows.Forms.DateTimePicker();
-            this.ขข = new System.Windows.Forms.DateTimePicker();
+            this.usrDateTimeEndDate = new System.Windows.Forms.DateTimePicker();
+            this.usrDateTimeStartDate = new System.Windows.Forms.DateTimePicker();
             this.chkautotimescale = new System.Windows.Forms.CheckBox();
             this.lblAutoScale = new System.Windows.Forms.Label();
             this.tbctrlMain = new System.Windows.Forms.TabControl();
@@ -242,16 +242,16 @@ namespace MelneRia
             this.tabPage1.Controls.Add(this.trkbrTimeScale);
             this.tabPage1.Controls.Add(this.cmbFormat);
             this.tabPage1.Controls.Add(this.lblDateFormat);
-            this.tabPage1.Controls.Add(this.bx);
-            this.tabPage1.Controls.Add(this.bz);
-            this.tabPage1.Controls.Add(this.ต);
-            this.tabPage1.Controls.Add(this.ถ);
-            this.tabPage1.Controls.Add(this.ท);
+            this.tabPage1.Controls.Add(this.lblDays);
+            this.tabPage1.Controls.Add(this.lblWeeks);
+            this.tabPage1.Controls.Add(this.lblMonths);
+            this.tabPage1.Controls.Add(this.lblQuarters);
+            this.tabPage1.Controls.Add(this.lblYears);
             this.tabPage1.Controls.Add(this.lblTimeScale);
             this.tabPage1.Controls.Add(this.lblEndDate);
             this.tabPage1.Controls.Add(this.lblStartDate);
-            this.tabPage1.Controls.Add(this.ขก);
-            this.tabPage1.Controls.Add(this.ขข);
+            this.tabPage1.Controls.Add(this.usrDateTimeEndDate);
+            this.tabPage1.Controls.Add(this.usrDateTimeStartDate);
             this.tabPage1.Controls.Add(this.chkautotimescale);
             this.tabPage1.Controls.Add(this.lblAutoScale);
             this.tabPage1.ImageKey = "AppIconFinal.ico";
@@ -335,54 +335,54 @@ namespace MelneRia
             // 
             // lblDays
             // 
-            this.bx.AutoSize = true;
-            this.bx.ForeColor = System.Drawing.Color.Black;
-            this.bx.Location = new System.Drawing.Point(202, 94);
-            this.bx.Name = "lblDays";
-            this.bx.Size = new System.Drawing.Size(31, 13);
-            this.bx.TabIndex = 140;
-            this.bx.Text = "Days";
+            this.lblDays.AutoSize = true;
+            this.lblDays.ForeColor = System.Drawing.Color.Black;
+            this.lblDays.Location = new System.Drawing.Point(202, 94);
+            this.lblDays.Name = "lblDays";
+            this.lblDays.Size = new System.Drawing.Size(31, 13);
+            this.lblDays.TabIndex = 140;
+            this.lblDays.Text = "Days";
             // 
             // lblWeeks
             // 
-            this.bz.AutoSize = true;
-            this.bz.ForeColor = System.Drawing.Color.Black;
-            this.bz.Location = new System.Drawing.Point(202, 116);
-            this.bz.Name = "lblWeeks";
-            this.bz.Size = new System.Drawing.Size(41, 13);
-            this.bz.TabIndex = 141;
-            this.bz.Text = "Weeks";
+            this.lblWeeks.AutoSize = true;
+            this.lblWeeks.ForeColor = System.Drawing.Color.Black;
+            this.lblWeeks.Location = new System.Drawing.Point(202, 116);
+            this.lblWeeks.Name = "lblWeeks";
+            this.lblWeeks.Size = new System.Drawing.Size(41, 13);
+            this.lblWeeks.TabIndex = 141;
+            this.lblWeeks.Text = "Weeks";
             // 
             // lblMonths
             // 
-            this.ต.AutoSize = true;
-            this.ต.ForeColor = System.Drawing.Color.Black;
-            this.ต.Location = new System.Drawing.Point(202, 138);
-            this.ต.Name = "lblMonths";
-            this.ต.Size = new System.Drawing.Size(42, 13);
-            this.ต.TabIndex = 142;
-            this.ต.Text = "Months";
+            this.lblMonths.AutoSize = true;
+            this.lblMonths.ForeColor = System.Drawing.Color.Black;
+            this.lblMonths.Location = new System.Drawing.Point(202, 138);
+            this.lblMonths.Name = "lblMonths";
+            this.lblMonths.Size = new System.Drawing.Size(42, 13);
+            this.lblMonths.TabIndex = 142;
+            this.lblMonths.Text = "Months";
             // 
             // lblQuarters
             // 
-            this.ถ.AutoSize = true;
-            this.ถ.ForeColor = System.Drawing.Color.Black;
-            this.ถ.Location = new System.Drawing.Point(202, 159);
-            this.ถ.Name = "lblQuarters";
-            this.ถ.Size = new System.Drawing.Size(47, 13);
-            this.ถ.TabIndex = 136;
-            this.ถ.Text = "Quarters";
+            this.lblQuarters.AutoSize = true;
+            this.lblQuarters.ForeColor = System.Drawing.Color.Black;
+            this.lblQuarters.Location = new System.Drawing.Point(202, 159);
+            this.lblQuarters.Name = "lblQuarters";
+            this.lblQuarters.Size = new System.Drawing.Size(47, 13);
+            this.lblQuarters.TabIndex = 136;
+            this.lblQuarters.Text = "Quarters";
             // 
             // lblYears
             // 
-            this.ท.AutoSize = true;
-            this.ท.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.ท.ForeColor = System.Drawing.Color.Black;
-            this.ท.Location = new System.Drawing.Point(202, 182);
-            this.ท.Name = "lblYears";
-            this.ท.Size = new System.Drawing.Size(34, 13);
-            this.ท.TabIndex = 135;
-            this.ท.Text = "Years";
+            this.lblYears.AutoSize = true;
+            this.lblYears.Font = new System.Drawing.Font("Microsoft Sans Serif", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lblYears.ForeColor = System.Drawing.Color.Black;
+            this.lblYears.Location = new System.Drawing.Point(202, 182);
+            this.lblYears.Name = "lblYears";
+            this.lblYears.Size = new System.Drawing.Size(34, 13);
+            this.lblYears.TabIndex = 135;
+            this.lblYears.Text = "Years";
             // 
             // lblTimeScale
             // 
@@ -413,29 +413,29 @@ namespace MelneRia
             // 
             // usrDateTimeEndDate
             // 
-            this.ขก.CalendarMonthBackground = System.Drawing.Color.LightYellow;
-            this.ขก.CustomFormat = "dddd, MMMM, d, yyyy  hh:mm:ss tt";
-            this.ขก.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.ขก.Location = new System.Drawing.Point(268, 61);
-            this.ขก.MaxDate = new System.DateTime(2030, 12, 31, 0, 0, 0, 0);
-            this.ขก.Name = "usrDateTimeEndDate";
-            this.ขก.Size = new System.Drawing.Size(92, 20);
-            this.ขก.TabIndex = 4;
-            this.ขก.Value = new System.DateTime(2012, 12, 1, 0, 0, 0, 0);
-            this.ขก.KeyDown += new System.Windows.Forms.KeyEventHandler(this.control_KeyDown);
+            this.usrDateTimeEndDate.CalendarMonthBackground = System.Drawing.Color.LightYellow;
+            this.usrDateTimeEndDate.CustomFormat = "dddd, MMMM, d, yyyy  hh:mm:ss tt";
+            this.usrDateTimeEndDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.usrDateTimeEndDate.Location = new System.Drawing.Point(268, 61);
+            this.usrDateTimeEndDate.MaxDate = new System.DateTime(2030, 12, 31, 0, 0, 0, 0);
+            this.usrDateTimeEndDate.Name = "usrDateTimeEndDate";
+            this.usrDateTimeEndDate.Size = new System.Drawing.Size(92, 20);
+            this.usrDateTimeEndDate.TabIndex = 4;
+            this.usrDateTimeEndDate.Value = new System.DateTime(2012, 12, 1, 0, 0, 0, 0);
+            this.usrDateTimeEndDate.KeyDown += new System.Windows.Forms.KeyEventHandler(this.control_KeyDown);
             // 
             // usrDateTimeStartDate
             // 
-            this.ขข.CalendarMonthBackground = System.Drawing.Color.LightYellow;
-            this.ขข.CustomFormat = "dddd, MMMM, d, yyyy  hh:mm:ss tt";
-            this.ขข.Format = System.Windows.Forms.DateTimePickerFormat.Short;
-            this.ขข.Location = new System.Drawing.Point(153, 61);
-            this.ขข.MaxDate = new System.DateTime(2030, 12, 31, 0, 0, 0, 0);
-            this.ขข.Name = "usrDateTimeStartDate";
-            this.ขข.Size = new System.Drawing.Size(92, 20);
-            this.ขข.TabIndex = 3;
-            this.ขข.Value = new System.DateTime(2011, 1, 1, 0, 0, 0, 0);
-            this.ขข.KeyDown += new System.Windows.Forms.KeyEventHandler(this.control_KeyDown);
+            this.usrDateTimeStartDate.CalendarMonthBackground = System.Drawing.Color.LightYellow;
+            this.usrDateTimeStartDate.CustomFormat = "dddd, MMMM, d, yyyy  hh:mm:ss tt";
+            this.usrDateTimeStartDate.Format = System.Windows.Forms.DateTimePickerFormat.Short;
+            this.usrDateTimeStartDate.Location = new System.Drawing.Point(153, 61);
+            this.usrDateTimeStartDate.MaxDate = new System.DateTime(2030, 12, 31, 0, 0, 0, 0);
+            this.usrDateTimeStartDate.Name = "usrDateTimeStartDate";
+            this.usrDateTimeStartDate.Size = new System.Drawing.Size(92, 20);
+            this.usrDateTimeStartDate.TabIndex = 3;
+            this.usrDateTimeStartDate.Value = new System.DateTime(2011, 1, 1, 0, 0, 0, 0);
+            this.usrDateTimeStartDate.KeyDown += new System.Windows.Forms.KeyEventHandler(this.control_KeyDown);
             // 
             // chkautotimescale
             // 
@@ -535,7 +535,7 @@ namespace MelneRia
         /// view has no slide, reading it throws, and the first slide of the active presentation is
         /// used instead.
         /// </summary>
-        public ซ()
+        public FormConfigureTimeline()
         {
             try
             {
@@ -579,19 +579,19 @@ namespace MelneRia
                 // read from the slide tags.
                 if (dataStartDate.Year != 1 || dataEndDate.Year != 1)
                 {
-                    ขข.Value = dataStartDate;
-                    ขก.Value = dataEndDate;
+                    usrDateTimeStartDate.Value = dataStartDate;
+                    usrDateTimeEndDate.Value = dataEndDate;
                 }
                 else
                 {
-                    ขข.Value = actualStartDate;
-                    ขก.Value = actualEndDate;
+                    usrDateTimeStartDate.Value = actualStartDate;
+                    usrDateTimeEndDate.Value = actualEndDate;
                 }
             }
             else
             {
                 // This returns with the dialog still open, so the user can correct the dates.
-                if (ขข.Value > ขก.Value)
+                if (usrDateTimeStartDate.Value > usrDateTimeEndDate.Value)
                 {
                     MessageBox.Show("Timeline start date should be earlier than the end date.", "MelneRia 2010");
                     return;
@@ -602,13 +602,13 @@ namespace MelneRia
                     // A manual range must enclose every plotted date. Answering Yes replaces it
                     // with the data range and switches to automatic. Setting Checked raises
                     // chkautotimescale_CheckedChanged, which disables the pickers.
-                    if (ขข.Value > Convert.ToDateTime(dataStartDate) || ขก.Value < Convert.ToDateTime(dataEndDate))
+                    if (usrDateTimeStartDate.Value > Convert.ToDateTime(dataStartDate) || usrDateTimeEndDate.Value < Convert.ToDateTime(dataEndDate))
                     {
                         DialogResult result = MessageBox.Show("The existing timeline data cannot be plotted using the given start and end dates. Timeline can be drawn using Automatic timescale.", "MelneRia 2010", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                         if (result == DialogResult.Yes)
                         {
-                            ขข.Value = dataStartDate;
-                            ขก.Value = dataEndDate;
+                            usrDateTimeStartDate.Value = dataStartDate;
+                            usrDateTimeEndDate.Value = dataEndDate;
                             chkautotimescale.Checked = true;
                         }
                         else
@@ -654,8 +654,8 @@ namespace MelneRia
             LoadIntervals();
             // Time of day is dropped. Tags are written with Convert.ToString and read back in the
             // Load handler with Convert.ToDateTime, so both use the current culture's date format.
-            DateTime endDay = new DateTime(ขก.Value.Year, ขก.Value.Month, ขก.Value.Day);
-            DateTime startDay = new DateTime(ขข.Value.Year, ขข.Value.Month, ขข.Value.Day);
+            DateTime endDay = new DateTime(usrDateTimeEndDate.Value.Year, usrDateTimeEndDate.Value.Month, usrDateTimeEndDate.Value.Day);
+            DateTime startDay = new DateTime(usrDateTimeStartDate.Value.Year, usrDateTimeStartDate.Value.Month, usrDateTimeStartDate.Value.Day);
             // Tags.Add replaces the value of a tag that already exists, so repeated OKs keep one
             // tag per name.
             currentSlide.Tags.Add("ConfigureTimescaleEndDate", Convert.ToString(endDay));
@@ -749,12 +749,12 @@ namespace MelneRia
             // The pickers always open on the actual dates, not the configured ones. A
             // DateTimePicker throws when Value falls outside MinDate..MaxDate, and MaxDate is
             // 12/31/2030.
-            ขข.Value = actualStartDate;
-            ขก.Value = actualEndDate;
+            usrDateTimeStartDate.Value = actualStartDate;
+            usrDateTimeEndDate.Value = actualEndDate;
             if (chkautotimescale.Checked)
             {
-                ขข.Enabled = false;
-                ขก.Enabled = false;
+                usrDateTimeStartDate.Enabled = false;
+                usrDateTimeEndDate.Enabled = false;
             }
             // The reverse mapping of the one in btnOK_Click. Any other stored point leaves the
             // trackbar at its designer value of 1, which is Years.
@@ -789,7 +789,7 @@ namespace MelneRia
             // Loading the preferences sets the check boxes, and their handlers write the same
             // values straight back to the registry. This must run before FillDateFormats so the
             // lists follow the European setting that was just loaded.
-            ณ(null, null, null, null);
+            LoadOrSavePreferences(null, null, null, null);
             FillDateFormats();
             // FillDateFormats must run before this. It rebuilds every list and forces index 1,
             // which would overwrite the slide's stored formats. FindStringExact returns -1 when
@@ -905,13 +905,13 @@ namespace MelneRia
         {
             if (chkautotimescale.Checked)
             {
-                ขข.Enabled = false;
-                ขก.Enabled = false;
+                usrDateTimeStartDate.Enabled = false;
+                usrDateTimeEndDate.Enabled = false;
             }
             else
             {
-                ขข.Enabled = true;
-                ขก.Enabled = true;
+                usrDateTimeStartDate.Enabled = true;
+                usrDateTimeEndDate.Enabled = true;
             }
         }
         /// <summary>
@@ -959,33 +959,33 @@ namespace MelneRia
         {
             if (chkMileOverlap.Checked)
             {
-                ณ(null, "1", null, null);
+                LoadOrSavePreferences(null, "1", null, null);
             }
             else
             {
-                ณ(null, "0", null, null);
+                LoadOrSavePreferences(null, "0", null, null);
             }
         }
         private void checkShowWelcomeScreen_CheckedChanged(object sender, EventArgs e)
         {
             if (checkShowWelcomeScreen.Checked)
             {
-                ณ("1", null, null, null);
+                LoadOrSavePreferences("1", null, null, null);
             }
             else
             {
-                ณ("0", null, null, null);
+                LoadOrSavePreferences("0", null, null, null);
             }
         }
         private void chkShowBoltonsTaskPane_CheckedChanged(object sender, EventArgs e)
         {
             if (chkShowBoltonsTaskPane.Checked)
             {
-                ณ(null, null, "1", null);
+                LoadOrSavePreferences(null, null, "1", null);
             }
             else
             {
-                ณ(null, null, "0", null);
+                LoadOrSavePreferences(null, null, "0", null);
             }
         }
         /// <summary>
@@ -995,11 +995,11 @@ namespace MelneRia
         {
             if (chkShowBoltonsTaskPane.Checked)
             {
-                ณ(null, null, "1", null);
+                LoadOrSavePreferences(null, null, "1", null);
             }
             else
             {
-                ณ(null, null, "0", null);
+                LoadOrSavePreferences(null, null, "0", null);
             }
         }
         /// <summary>
@@ -1010,11 +1010,11 @@ namespace MelneRia
         {
             if (chkEuropeanDateFormat.Checked)
             {
-                ณ(null, null, null, "1");
+                LoadOrSavePreferences(null, null, null, "1");
             }
             else
             {
-                ณ(null, null, null, "0");
+                LoadOrSavePreferences(null, null, null, "0");
             }
             FillDateFormats();
         }
@@ -1022,7 +1022,7 @@ namespace MelneRia
         /// Returns the stored EuropeanDateFormat value, or "0" when the key or value cannot be
         /// read.
         /// </summary>
-        public string ฒ()
+        public string GetSelectedLocale()
         {
             string value = null;
             try
@@ -1044,7 +1044,7 @@ namespace MelneRia
         /// method when a box changes. The loop stops because assigning Checked the value it already
         /// has raises no CheckedChanged.
         /// </summary>
-        public void ณ(string showIntro, string showOverlapWarning, string showBoltonsTaskPane, string europeanDateFormat)
+        public void LoadOrSavePreferences(string showIntro, string showOverlapWarning, string showBoltonsTaskPane, string europeanDateFormat)
         {
             try
             {

@@ -821,29 +821,29 @@ namespace MelneRia
                             // ','-separated list: four integers and a boolean. A missing or
                             // malformed part throws here.
                             string[] parts = tagValue.Split(new char[] { ';' });
-                            string position = parts[0];
+                            string color = parts[0];
                             DateTime date = Convert.ToDateTime(parts[1]);
                             string name = parts[2];
-                            bool flag1 = Convert.ToBoolean(parts[3]);
-                            bool flag2 = Convert.ToBoolean(parts[4]);
-                            bool flag3 = Convert.ToBoolean(parts[5]);
-                            bool flag4 = Convert.ToBoolean(parts[6]);
-                            string[] positionParts = position.Split(new char[] { ',' });
-                            Convert.ToInt32(positionParts[0]);
-                            Convert.ToInt32(positionParts[1]);
-                            Convert.ToInt32(positionParts[2]);
-                            Convert.ToInt32(positionParts[3]);
-                            Convert.ToBoolean(positionParts[4]);
-                            string part9 = parts[9];
-                            float part10 = float.Parse(parts[10]);
-                            string part11 = parts[11];
-                            float part12 = float.Parse(parts[12]);
-                            int part13 = Convert.ToInt32(parts[13]);
+                            bool excludeFromPosition = Convert.ToBoolean(parts[3]);
+                            bool elapsedMarker = Convert.ToBoolean(parts[4]);
+                            bool pointingUpRight = Convert.ToBoolean(parts[5]);
+                            bool pointingDownLeft = Convert.ToBoolean(parts[6]);
+                            string[] colorParts = color.Split(new char[] { ',' });
+                            Convert.ToInt32(colorParts[0]);
+                            Convert.ToInt32(colorParts[1]);
+                            Convert.ToInt32(colorParts[2]);
+                            Convert.ToInt32(colorParts[3]);
+                            Convert.ToBoolean(colorParts[4]);
+                            string fontName = parts[9];
+                            float fontSize = float.Parse(parts[10]);
+                            string dateFontName = parts[11];
+                            float dateFontSize = float.Parse(parts[12]);
+                            int id = Convert.ToInt32(parts[13]);
                             // Only records whose part 7 is "tbName" become milestones. Records
                             // with other values are parsed but not collected.
                             if (parts[7] == "tbName")
                             {
-                                milestones.Add(new Milestone(name, position, date, flag1, flag2, flag3, flag4, part9, part10, part11, part12, part13));
+                                milestones.Add(new Milestone(name, color, date, excludeFromPosition, elapsedMarker, pointingUpRight, pointingDownLeft, fontName, fontSize, dateFontName, dateFontSize, id));
                             }
                         }
                     }
@@ -863,30 +863,30 @@ namespace MelneRia
                         {
                             string tagValue = shape.Tags.Value(1);
                             string[] parts = tagValue.Split(new char[] { ';' });
-                            string position = parts[0];
-                            string text = parts[1];
+                            string color = parts[0];
+                            string description = parts[1];
                             DateTime startDate = Convert.ToDateTime(parts[2]);
                             DateTime endDate = Convert.ToDateTime(parts[3]);
                             string name = parts[4];
                             // Part 5 is stored as an integer and cast to the enum.
-                            Interval.IntervalFormat intervalType = (Interval.IntervalFormat)Convert.ToInt32(parts[5]);
-                            string[] positionParts = position.Split(new char[] { ',' });
-                            Convert.ToInt32(positionParts[0]);
-                            Convert.ToInt32(positionParts[1]);
-                            Convert.ToInt32(positionParts[2]);
-                            Convert.ToInt32(positionParts[3]);
-                            Convert.ToBoolean(positionParts[4]);
-                            string part8 = parts[8];
-                            float part9 = float.Parse(parts[9]);
-                            string part10 = parts[10];
-                            float part11 = float.Parse(parts[11]);
-                            string part12 = parts[12];
-                            float part13 = float.Parse(parts[13]);
-                            int part14 = Convert.ToInt32(parts[14]);
+                            Interval.IntervalFormat format = (Interval.IntervalFormat)Convert.ToInt32(parts[5]);
+                            string[] colorParts = color.Split(new char[] { ',' });
+                            Convert.ToInt32(colorParts[0]);
+                            Convert.ToInt32(colorParts[1]);
+                            Convert.ToInt32(colorParts[2]);
+                            Convert.ToInt32(colorParts[3]);
+                            Convert.ToBoolean(colorParts[4]);
+                            string nameFont = parts[8];
+                            float nameFontSize = float.Parse(parts[9]);
+                            string startDateFont = parts[10];
+                            float startDateFontSize = float.Parse(parts[11]);
+                            string finishDateFont = parts[12];
+                            float finishDateFontSize = float.Parse(parts[13]);
+                            int id = Convert.ToInt32(parts[14]);
                             // Only records whose part 6 is "Shape" become intervals.
                             if (parts[6] == "Shape")
                             {
-                                intervals.Add(new Interval(name, position, text, startDate, endDate, intervalType, part8, part9, part10, part11, part12, part13, part14));
+                                intervals.Add(new Interval(name, color, description, startDate, endDate, format, nameFont, nameFontSize, startDateFont, startDateFontSize, finishDateFont, finishDateFontSize, id));
                             }
                         }
                     }

@@ -21,23 +21,23 @@ namespace MelneRia
         public int ID;
 
         /// <summary>
-        /// shapeSize comes before colorName here, unlike the field order, so callers must pass them
-        /// in this order.
+        /// fontSize comes before dateFontName here, unlike the field order, so callers must pass
+        /// them in this order.
         /// </summary>
-        public Milestone(string title, string description, DateTime date, bool showTitle, bool showDate, bool showConnector, bool isHighlighted, string shape, float shapeSize, string colorName, float offset, int index)
+        public Milestone(string milestoneName, string milestoneColor, DateTime eventDate, bool excludeFromPosition, bool elapsedMarkerValue, bool pointingUpRight, bool pointingDownLeft, string fontName, float fontSize, string dateFontName, float dateFontSize, int id)
         {
-            this.MileStonename = title;
-            this.MilestoneColor = description;
-            this.EventDate = date;
-            this.ExcludeFromPosition = showTitle;
-            this.ElapsedMarkerValu = showDate;
-            this.Pointing_Up_Right = showConnector;
-            this.Pointing_Down_Left = isHighlighted;
-            this.FontNameMilestone = shape;
-            this.FontNameMilestoneDate = colorName;
-            this.FntSizeMilestone = shapeSize;
-            this.FntSizeMilestoneDate = offset;
-            this.ID = index;
+            this.MileStonename = milestoneName;
+            this.MilestoneColor = milestoneColor;
+            this.EventDate = eventDate;
+            this.ExcludeFromPosition = excludeFromPosition;
+            this.ElapsedMarkerValu = elapsedMarkerValue;
+            this.Pointing_Up_Right = pointingUpRight;
+            this.Pointing_Down_Left = pointingDownLeft;
+            this.FontNameMilestone = fontName;
+            this.FontNameMilestoneDate = dateFontName;
+            this.FntSizeMilestone = fontSize;
+            this.FntSizeMilestoneDate = dateFontSize;
+            this.ID = id;
         }
 
         /// <summary>

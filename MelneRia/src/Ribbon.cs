@@ -169,8 +169,8 @@ namespace MelneRia
 
         public void btnEditIntervalsTable_Click(Office.IRibbonControl control)
         {
-            EditIntervalsTable eii = new EditIntervalsTable();
-            eii.ShowDialog();
+            EditIntervalsTable intervalsTable = new EditIntervalsTable();
+            intervalsTable.ShowDialog();
 
         }
         #region Boltons*
@@ -225,8 +225,8 @@ namespace MelneRia
             // Only the four known timeline types are rebuilt. Other slides just keep the new tag.
             if (currentSlide.Tags["timelinetype"] == "Roadmap" || currentSlide.Tags["timelinetype"] == "Standard" || currentSlide.Tags["timelinetype"] == "Phases" || currentSlide.Tags["timelinetype"] == "Rounded")
             {
-                Timeline oii = new Timeline();
-                oii.CreateTimeline(milestones, intervals);
+                Timeline timeline = new Timeline();
+                timeline.CreateTimeline(milestones, intervals);
                 Globals.ThisAddIn.TaskPaneCanvasBitmap();
             }
         }
@@ -430,17 +430,17 @@ namespace MelneRia
             if (currentSlide.Tags["BoltOnsTaskPaneEnabled"] == "true"){
                 Globals.ThisAddIn.RefreshTaskPane();
             }
-            Timeline oii = new Timeline();
-            oii.CreateTimeline(milestones, intervals);
+            Timeline timeline = new Timeline();
+            timeline.CreateTimeline(milestones, intervals);
             Globals.ThisAddIn.DrawTimeline();
             Globals.ThisAddIn.SetRibbonButtonState(true);
         }
 
         public void btnAcceptChanges_Click(Office.IRibbonControl control)
         {
-            Timeline oii = new Timeline();
+            Timeline timeline = new Timeline();
             // Changes are accepted before the slide is read and the pane and timeline are redrawn.
-            oii.ConfigureElements();
+            timeline.ConfigureElements();
             Slide currentSlide = (Slide)PPTapp.ActiveWindow.View.Slide;
             if (currentSlide.Tags["BoltOnsTaskPaneEnabled"] == "true"){
                 Globals.ThisAddIn.HideTaskPane();
@@ -454,8 +454,8 @@ namespace MelneRia
 
         public void btnAboutMelneRia_Click(Office.IRibbonControl control)
         {
-            AboutMelneRia af = new AboutMelneRia();
-            af.ShowDialog();
+            AboutMelneRia about = new AboutMelneRia();
+            about.ShowDialog();
         }
 
         public void btnCreateChronology_Click(Office.IRibbonControl control)
@@ -464,14 +464,11 @@ namespace MelneRia
             Slide currentSlide;
             Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.Application;
             string titleText = "";
-            // The roles of these variables are as follows. dateX is the tables' left edge and
-            // timeX the top of the next table. yOffset is the caption's top and InvYoffset the
-            // table width. slideIndex is a shape index on the new slide.
-            float dateX = 120;
-            float timeX = 133;
-            float yOffset = 105;
-            float InvYoffset = 0;
-            int slideIndex = 2;
+            float tableLeft = 120;
+            float tableTop = 133;
+            float captionTop = 105;
+            float tableWidth = 0;
+            int shapeIndex = 2;
             string sourceStart = "";
             string sourceEnd = "";
 
@@ -503,7 +500,7 @@ namespace MelneRia
            
             if (currentSlide != null && currentSlide.Tags["timelinetype"] != "")
             {
-                int root = currentSlide.SlideNumber;
+                int slideNumber = currentSlide.SlideNumber;
                 try
                 {
                     // A slide without a usable title placeholder leaves the new slide's title
@@ -526,23 +523,23 @@ namespace MelneRia
                 }
                 // Tables span 90% of the slide width and are centred with 5% on each side. A 720
                 // pt slide gives 648 pt wide, starting at 36.
-                InvYoffset = currentPresentation.PageSetup.SlideWidth * 0.9f;
-                dateX = (currentPresentation.PageSetup.SlideWidth - InvYoffset) / 2;
+                tableWidth = currentPresentation.PageSetup.SlideWidth * 0.9f;
+                tableLeft = (currentPresentation.PageSetup.SlideWidth - tableWidth) / 2;
                 
                 //auto Slide layout types is 11
-                currentSlide = currentPresentation.Slides.Add(root + 1, PpSlideLayout.ppLayoutTitleOnly);
+                currentSlide = currentPresentation.Slides.Add(slideNumber + 1, PpSlideLayout.ppLayoutTitleOnly);
                 currentSlide.Shapes.Placeholders[1].TextFrame.TextRange.Text = titleText;
                 if (milestones.Count > 0)
                 {
                     // There are two rows beyond the milestones: a merged heading row and a
                     // column-heading row. Data therefore starts at row 3, and each row is 20 pt.
-                    Microsoft.Office.Interop.PowerPoint.Shape tblMstones = currentSlide.Shapes.AddTable(milestones.Count + 2, 2, dateX, timeX, InvYoffset, (milestones.Count + 2) * 20);
+                    Microsoft.Office.Interop.PowerPoint.Shape tblMstones = currentSlide.Shapes.AddTable(milestones.Count + 2, 2, tableLeft, tableTop, tableWidth, (milestones.Count + 2) * 20);
                     // The next table starts 30 pt below this table's nominal bottom. Three
                     // milestones give 5 rows, so 133 + 100 + 30 = 263.
-                    timeX = tblMstones.Top + ((milestones.Count + 2) * 20) + 30;
+                    tableTop = tblMstones.Top + ((milestones.Count + 2) * 20) + 30;
                     //use the shape no
-                    var table = currentSlide.Shapes[slideIndex].Table;
-                    slideIndex += 1;
+                    var table = currentSlide.Shapes[shapeIndex].Table;
+                    shapeIndex += 1;
                         table.Columns[1].Width = 100;
                         table.Cell(1, 1).Merge(table.Cell(1, 2));
                         table.Cell(1, 1).Shape.TextFrame2.TextRange.Text = "Milestone(s)";
@@ -554,57 +551,57 @@ namespace MelneRia
                         table.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
                         table.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
 
-                        int interval=3;
+                        int row=3;
                         for (int j = 0; j < milestones.Count; j++)
                         {
-                            table.Cell(interval, 1).Shape.TextFrame2.TextRange.Text = milestones[j].EventDate.ToShortDateString();
-                            table.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = milestones[j].MileStonename;
+                            table.Cell(row, 1).Shape.TextFrame2.TextRange.Text = milestones[j].EventDate.ToShortDateString();
+                            table.Cell(row, 2).Shape.TextFrame2.TextRange.Text = milestones[j].MileStonename;
              
-                            table.Cell(interval, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
-                            table.Cell(interval, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
+                            table.Cell(row, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
+                            table.Cell(row, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
                        
-                            interval++;
+                            row++;
                         }
                 }
                 if (intervals.Count > 0)
                 {
-                    currentSlide.Shapes.AddTable(intervals.Count + 2, 3, dateX, timeX, InvYoffset, (intervals.Count + 2) * 20);
-                    var tl2 = currentSlide.Shapes[slideIndex].Table;
-                    slideIndex += 1;
-                        tl2.Columns[1].Width = 100;
-                        tl2.Columns[2].Width = 110;
-                        tl2.Cell(1, 1).Merge(tl2.Cell(1,3));												
-                        tl2.Cell(1, 1).Shape.TextFrame2.TextRange.Text = "Interval(s)";
-						tl2.Cell(2, 1).Shape.TextFrame2.TextRange.Text = "Start Date";
-						tl2.Cell(2, 2).Shape.TextFrame2.TextRange.Text = "End Date";
-						tl2.Cell(2, 3).Shape.TextFrame2.TextRange.Text = "Description";
+                    currentSlide.Shapes.AddTable(intervals.Count + 2, 3, tableLeft, tableTop, tableWidth, (intervals.Count + 2) * 20);
+                    var intervalTable = currentSlide.Shapes[shapeIndex].Table;
+                    shapeIndex += 1;
+                        intervalTable.Columns[1].Width = 100;
+                        intervalTable.Columns[2].Width = 110;
+                        intervalTable.Cell(1, 1).Merge(intervalTable.Cell(1,3));												
+                        intervalTable.Cell(1, 1).Shape.TextFrame2.TextRange.Text = "Interval(s)";
+						intervalTable.Cell(2, 1).Shape.TextFrame2.TextRange.Text = "Start Date";
+						intervalTable.Cell(2, 2).Shape.TextFrame2.TextRange.Text = "End Date";
+						intervalTable.Cell(2, 3).Shape.TextFrame2.TextRange.Text = "Description";
                         //Formatting
-                        tl2.Cell(1, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
-                        tl2.Cell(2, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
-                        tl2.Cell(2, 1).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;											
-                        tl2.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
-                        tl2.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
-                        tl2.Cell(2, 3).Shape.TextFrame2.TextRange.Font.Size = 12;												
-                        tl2.Cell(2, 3).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
+                        intervalTable.Cell(1, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
+                        intervalTable.Cell(2, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
+                        intervalTable.Cell(2, 1).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;											
+                        intervalTable.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
+                        intervalTable.Cell(2, 2).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
+                        intervalTable.Cell(2, 3).Shape.TextFrame2.TextRange.Font.Size = 12;												
+                        intervalTable.Cell(2, 3).Shape.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
                         //Fill the cells
-                        int interval = 3;
+                        int row = 3;
                         for (int i = 0; i < intervals.Count; i++)
                         {
-                            tl2.Cell(interval, 1).Shape.TextFrame2.TextRange.Text = intervals[i].StartDate.ToShortDateString();
-                            tl2.Cell(interval, 2).Shape.TextFrame2.TextRange.Text = intervals[i].FinishDate.ToShortDateString();
-                            tl2.Cell(interval, 3).Shape.TextFrame2.TextRange.Text = intervals[i].IntervalName;
+                            intervalTable.Cell(row, 1).Shape.TextFrame2.TextRange.Text = intervals[i].StartDate.ToShortDateString();
+                            intervalTable.Cell(row, 2).Shape.TextFrame2.TextRange.Text = intervals[i].FinishDate.ToShortDateString();
+                            intervalTable.Cell(row, 3).Shape.TextFrame2.TextRange.Text = intervals[i].IntervalName;
                             //Formatting
-                            tl2.Cell(interval, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
-                            tl2.Cell(interval, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
-                            tl2.Cell(interval, 3).Shape.TextFrame2.TextRange.Font.Size = 12;
-                            interval++;
+                            intervalTable.Cell(row, 1).Shape.TextFrame2.TextRange.Font.Size = 12;
+                            intervalTable.Cell(row, 2).Shape.TextFrame2.TextRange.Font.Size = 12;
+                            intervalTable.Cell(row, 3).Shape.TextFrame2.TextRange.Font.Size = 12;
+                            row++;
                         }
                 }
             }
 
             // The date-range caption sits 105 pt from the top at the tables' left margin, just
             // above the first table at 133.
-            Microsoft.Office.Interop.PowerPoint.Shape titleBox = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, dateX, yOffset, 400, 50);
+            Microsoft.Office.Interop.PowerPoint.Shape titleBox = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, tableLeft, captionTop, 400, 50);
             titleBox.TextFrame.TextRange.Text = "Timeline: " + sourceStart + " - " + sourceEnd;
             titleBox.TextFrame.TextRange.Font.Size = 14;
 
@@ -626,9 +623,9 @@ namespace MelneRia
             // Export is offered only for slides that carry a timeline type.
             if (currentSlide != null && currentSlide.Tags["timelinetype"] != "")
                 {
-                            int root = currentSlide.SlideNumber;
+                            int slideNumber = currentSlide.SlideNumber;
 
-                            string imgName = "slide" + System.Convert.ToString(root);
+                            string imgName = "slide" + System.Convert.ToString(slideNumber);
                             SaveFileDialog fileDialog = new SaveFileDialog();
                             //default to Png
                             fileDialog.DefaultExt = "png";
@@ -643,7 +640,7 @@ namespace MelneRia
                                 // Slide width and height in points are passed as pixel sizes, so a
                                 // 720 x 540 pt slide exports at 720 x 540 pixels. The filter name
                                 // passed is the chosen file's extension.
-                                Globals.ThisAddIn.Application.ActivePresentation.Slides[root].Export(fileInfo.DirectoryName + "\\" + fileInfo.Name, fileInfo.Extension, System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideWidth), System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideHeight));
+                                Globals.ThisAddIn.Application.ActivePresentation.Slides[slideNumber].Export(fileInfo.DirectoryName + "\\" + fileInfo.Name, fileInfo.Extension, System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideWidth), System.Convert.ToInt32(Globals.ThisAddIn.Application.ActivePresentation.PageSetup.SlideHeight));
                             }
 
                 }
@@ -680,8 +677,8 @@ namespace MelneRia
                     PowerPointSlide.flag3d = "true";
                 }
 
-            Timeline oii = new Timeline();
-            oii.CreateTimeline(milestones, intervals);
+            Timeline timeline = new Timeline();
+            timeline.CreateTimeline(milestones, intervals);
         }
 
         /// <summary>
@@ -692,7 +689,7 @@ namespace MelneRia
         /// </summary>
         public void OnToggleButton(Office.IRibbonControl control, bool pressed)
         {
-            Timeline oii = new Timeline();
+            Timeline timeline = new Timeline();
             Slide currentSlideToggle;
             bool refreshTimeline = true;
 
@@ -928,7 +925,7 @@ namespace MelneRia
             // refreshTimeline is never cleared in this method, so every toggle redraws.
             if (refreshTimeline)
             {
-                oii.ReadConfigureElements();
+                timeline.ReadConfigureElements();
             }
             
             Globals.ThisAddIn.SetRibbonButtonState(true);
@@ -1098,14 +1095,14 @@ namespace MelneRia
                                         // to 14 are copied back unchanged, and field 5 gets the
                                         // numeric value of the chosen shape. The value needs at
                                         // least 15 fields or indexing throws.
-                                        string intervaltype = TagValues[8];
-                                        float index = float.Parse(TagValues[9]);
-                                        string intervalabovetext = System.Convert.ToString(TagValues[10]);
-                                        float intervalabovetextcolor = float.Parse(TagValues[11]);
-                                        string intervalbelowtext = System.Convert.ToString(TagValues[12]);
-                                        float intervalbelowtextcolor = float.Parse(TagValues[13]);
-                                        int gradient = System.Convert.ToInt32(TagValues[14]);
-                                        String newTagValue = TagValues[0] + ";" + TagValues[1] + ";" + TagValues[2] + ";" + TagValues[3] + ";" + TagValues[4] + ";" + (int)(intervalShape) + ";" + TagValues[6] + ";" + TagValues[7] + ";" + intervaltype + ";" + index + ";" + intervalabovetext + ";" + intervalabovetextcolor + ";" + intervalbelowtext + ";" + intervalbelowtextcolor + ";" + gradient;
+                                        string nameFont = TagValues[8];
+                                        float nameFontSize = float.Parse(TagValues[9]);
+                                        string startDateFont = TagValues[10];
+                                        float startDateFontSize = float.Parse(TagValues[11]);
+                                        string finishDateFont = TagValues[12];
+                                        float finishDateFontSize = float.Parse(TagValues[13]);
+                                        int id = System.Convert.ToInt32(TagValues[14]);
+                                        String newTagValue = TagValues[0] + ";" + TagValues[1] + ";" + TagValues[2] + ";" + TagValues[3] + ";" + TagValues[4] + ";" + (int)(intervalShape) + ";" + TagValues[6] + ";" + TagValues[7] + ";" + nameFont + ";" + nameFontSize + ";" + startDateFont + ";" + startDateFontSize + ";" + finishDateFont + ";" + finishDateFontSize + ";" + id;
                                         //Tags are unable ot update if I update the tag itself
                                          oShape.Tags.Add(tagName, newTagValue);
                                         // Tags.Add with an existing name replaces that tag's
@@ -1122,8 +1119,8 @@ namespace MelneRia
                             // only for the four known timeline types.
                             if (currentSlideGallery.Tags["timelinetype"] == "Roadmap" || currentSlideGallery.Tags["timelinetype"] == "Standard" || currentSlideGallery.Tags["timelinetype"] == "Phases" || currentSlideGallery.Tags["timelinetype"] == "Rounded")
                             {
-                                Timeline oii = new Timeline();
-                                oii.ReadConfigureElements();
+                                Timeline timeline = new Timeline();
+                                timeline.ReadConfigureElements();
                             }
                         }
         }
@@ -1216,8 +1213,8 @@ namespace MelneRia
 
         public void btnSettings_Click(Office.IRibbonControl control)
         {
-            FormConfigureTimeline ass = new FormConfigureTimeline();
-            ass.ShowDialog();
+            FormConfigureTimeline settings = new FormConfigureTimeline();
+            settings.ShowDialog();
         }
 
         public void button50_Click(Office.IRibbonControl control)
@@ -1367,8 +1364,8 @@ namespace MelneRia
 
             if (refreshTimeline)
             {
-                Timeline oii = new Timeline();
-                oii.ReadConfigureElements();
+                Timeline timeline = new Timeline();
+                timeline.ReadConfigureElements();
             }
 
         }
@@ -1451,8 +1448,8 @@ namespace MelneRia
 
             if (refreshTimeline)
             {
-                Timeline oii = new Timeline();
-                oii.ReadConfigureElements();
+                Timeline timeline = new Timeline();
+                timeline.ReadConfigureElements();
             }
             
         }
@@ -1552,8 +1549,8 @@ namespace MelneRia
             }
            if (oSlide.Tags["timelinetype"] == "Roadmap" || oSlide.Tags["timelinetype"] == "Standard" || oSlide.Tags["timelinetype"] == "Phases" || oSlide.Tags["timelinetype"] == "Rounded")
            { 
-                Timeline oii = new Timeline();
-                oii.CreateTimeline(milestones, intervals);
+                Timeline timeline = new Timeline();
+                timeline.CreateTimeline(milestones, intervals);
            }
         }
 
@@ -1588,8 +1585,8 @@ namespace MelneRia
 
             if (oSlide.Tags["timelinetype"] == "Roadmap" || oSlide.Tags["timelinetype"] == "Standard" || oSlide.Tags["timelinetype"] == "Phases" || oSlide.Tags["timelinetype"] == "Rounded")
            { 
-                Timeline oii = new Timeline();
-                oii.CreateTimeline(milestones, intervals);
+                Timeline timeline = new Timeline();
+                timeline.CreateTimeline(milestones, intervals);
             }
         }
 
@@ -1631,8 +1628,8 @@ namespace MelneRia
 
             if (currentSlide.Tags["timelinetype"] == "Roadmap" || currentSlide.Tags["timelinetype"] == "Standard" || currentSlide.Tags["timelinetype"] == "Phases" || currentSlide.Tags["timelinetype"] == "Rounded")
             { 
-                 Timeline oii = new Timeline();
-                oii.ReadConfigureElements();
+                 Timeline timeline = new Timeline();
+                timeline.ReadConfigureElements();
             }
         }
         #endregion
@@ -1757,9 +1754,9 @@ namespace MelneRia
             currentSlide.Tags.Add("ConfigureAutomaticflag", "True");
             currentSlide.Tags.Add("Timescalepoint", "Months");
             string dateLocale;
-            FormConfigureTimeline loc = new FormConfigureTimeline();
-            dateLocale = loc.GetSelectedLocale();
-            loc.Dispose();
+            FormConfigureTimeline settings = new FormConfigureTimeline();
+            dateLocale = settings.GetSelectedLocale();
+            settings.Dispose();
             // A locale setting of "0" selects month-first dates. Any other value, including an
             // empty one, gives day-first.
             if (dateLocale == "0")
@@ -2286,38 +2283,37 @@ namespace MelneRia
                             // Only the first tag of each shape is read, and its name must begin
                             // with "MILESTONE". The value layout is as follows. Field 0 is five
                             // comma parts: four integers, then a boolean. Field 1 is a date, 2 is
-                            // text, and 3 to 6 are booleans. Field 7 is a kind marker, 9 a
-                            // category, 10 an index and 11 a type. Fields 12 and 13 are integers.
+                            // text, and 3 to 6 are booleans. Field 7 is a kind marker, 9 and 11
+                            // the name and date fonts, 10 and 12 their sizes, and 13 the ID.
                             // Fewer than 14 fields throws.
                             if (oiShape.Tags.Name(1).Substring(0, 9) == "MILESTONE")
                             {
                                 String temp = oiShape.Tags.Value(1);
                                 String[] temp2 = temp.Split(';');
-                                String tempDate = temp2[0];
-                                DateTime tempName = Convert.ToDateTime(temp2[1]); //1 is date
-                                String tempText = temp2[2]; // 2 is text
-                                bool tempAboveText = Convert.ToBoolean(temp2[3]);
-                                bool tempTab = Convert.ToBoolean(temp2[4]);
-                                bool tempInt = Convert.ToBoolean(temp2[5]);
-                                bool tempImageSt = Convert.ToBoolean(temp2[6]);
-                                string temp3 = temp2[0];
-                                string[] temp4 = temp3.Split(',');
-                                int tempR = Convert.ToInt32(temp4[0]);
-                                int tempG = Convert.ToInt32(temp4[1]);
-                                int tempB = Convert.ToInt32(temp4[2]);
-                                int tempD = Convert.ToInt32(temp4[3]);
-                                bool tempTrans = Convert.ToBoolean(temp4[4]);
-                                string tempCat = temp2[9];
-                                float tempInd = float.Parse(temp2[10]);
-                                string tempType = temp2[11];
-                                float tempSId = float.Parse(temp2[12]);
-                                int tempGradient = Convert.ToInt32(temp2[13]);
+                                String tempColor = temp2[0];
+                                DateTime tempDate = Convert.ToDateTime(temp2[1]); //1 is date
+                                String tempName = temp2[2]; // 2 is text
+                                bool tempExcludeFromPosition = Convert.ToBoolean(temp2[3]);
+                                bool tempElapsedMarker = Convert.ToBoolean(temp2[4]);
+                                bool tempPointingUpRight = Convert.ToBoolean(temp2[5]);
+                                bool tempPointingDownLeft = Convert.ToBoolean(temp2[6]);
+                                string[] tempColorParts = tempColor.Split(',');
+                                int tempR = Convert.ToInt32(tempColorParts[0]);
+                                int tempG = Convert.ToInt32(tempColorParts[1]);
+                                int tempB = Convert.ToInt32(tempColorParts[2]);
+                                int tempD = Convert.ToInt32(tempColorParts[3]);
+                                bool tempTrans = Convert.ToBoolean(tempColorParts[4]);
+                                string tempFontName = temp2[9];
+                                float tempFontSize = float.Parse(temp2[10]);
+                                string tempDateFontName = temp2[11];
+                                float tempDateFontSize = float.Parse(temp2[12]);
+                                int tempId = Convert.ToInt32(temp2[13]);
                                 // Every MILESTONE tag is fully parsed before this test, so any
                                 // such tag must be well formed. Only those whose field 7 is
                                 // "tbName" become milestones.
                                 if (temp2[7] == "tbName")
                                 {
-                                    milestones.Add(new Milestone(tempText, tempDate, tempName, tempAboveText, tempTab, tempInt, tempImageSt, tempCat, tempInd, tempType, tempSId, tempGradient));
+                                    milestones.Add(new Milestone(tempName, tempColor, tempDate, tempExcludeFromPosition, tempElapsedMarker, tempPointingUpRight, tempPointingDownLeft, tempFontName, tempFontSize, tempDateFontName, tempDateFontSize, tempId));
                                 }
                             }
                         }
@@ -2388,10 +2384,10 @@ namespace MelneRia
                             {
                                 // The interval tag value has these fields: 0 is five comma parts,
                                 // 1 a description, 2 and 3 start and end dates, and 4 a name.
-                                // Field 5 is read as the colour enum and 6 as the kind. Field 8 is
-                                // a type and 9 an index. Fields 10 and 12 are texts above and
-                                // below, with integer colours at 11 and 13. Field 14 is the
-                                // gradient. Fewer than 15 fields throws.
+                                // Field 5 is read as the format and 6 as the kind. Fields 8, 10
+                                // and 12 are the fonts of the name, start and finish dates, with
+                                // their sizes at 9, 11 and 13. Field 14 is the ID. Fewer than 15
+                                // fields throws.
                                 String temp = oiShape.Tags.Value(1);
                                 String[] temp2 = temp.Split(';');
                                 String tempColor = temp2[0];
@@ -2400,26 +2396,26 @@ namespace MelneRia
                                 DateTime tempE = Convert.ToDateTime(temp2[3]);
                                 String tempName = temp2[4];
                                 
-                                string[] temp3 = tempColor.Split (',');
-                                int tempR = Convert.ToInt32(temp3[0]);
-                                int tempG = Convert.ToInt32(temp3[1]);
-                                int tempB = Convert.ToInt32(temp3[2]);
-                                int tempD =Convert.ToInt32 (temp3[3]);
-                                bool tempTrans = Convert.ToBoolean(temp3[4]);
-                                Interval.IntervalFormat tempColor1 = (Interval.IntervalFormat)Convert.ToInt32(temp2[5]);
-                                string tempIntervalType = temp2[8];
-                                float tempIndex = float.Parse(temp2[9]);
-                                string tempIntervalAboveText = temp2[10];
-                                float tempIntervalAboveTextColor = float.Parse(temp2[11]);
-                                string tempIntervalBelowText = temp2[12];
-                                float tempIntervalBelowTextColor = float.Parse(temp2[13]);
-                                int tempGradient = Convert.ToInt32(temp2[14]);
+                                string[] tempColorParts = tempColor.Split (',');
+                                int tempR = Convert.ToInt32(tempColorParts[0]);
+                                int tempG = Convert.ToInt32(tempColorParts[1]);
+                                int tempB = Convert.ToInt32(tempColorParts[2]);
+                                int tempD =Convert.ToInt32 (tempColorParts[3]);
+                                bool tempTrans = Convert.ToBoolean(tempColorParts[4]);
+                                Interval.IntervalFormat tempFormat = (Interval.IntervalFormat)Convert.ToInt32(temp2[5]);
+                                string tempNameFont = temp2[8];
+                                float tempNameFontSize = float.Parse(temp2[9]);
+                                string tempStartDateFont = temp2[10];
+                                float tempStartDateFontSize = float.Parse(temp2[11]);
+                                string tempFinishDateFont = temp2[12];
+                                float tempFinishDateFontSize = float.Parse(temp2[13]);
+                                int tempId = Convert.ToInt32(temp2[14]);
 
                                 // All INTERVAL tags are parsed first. Only those whose field 6 is
                                 // "Shape" become intervals.
                                 if (temp2[6] == "Shape")
                                 {
-                                    intervals.Add(new Interval(tempName, tempColor, tempDesc, tempS, tempE, tempColor1, tempIntervalType, tempIndex, tempIntervalAboveText, tempIntervalAboveTextColor, tempIntervalBelowText, tempIntervalBelowTextColor, tempGradient));
+                                    intervals.Add(new Interval(tempName, tempColor, tempDesc, tempS, tempE, tempFormat, tempNameFont, tempNameFontSize, tempStartDateFont, tempStartDateFontSize, tempFinishDateFont, tempFinishDateFontSize, tempId));
                                 }
                             }
                         }

@@ -23,7 +23,7 @@ namespace MelneRia
     [ComVisible(true)]
     public class Ribbon : Microsoft.Office.Core.IRibbonExtensibility
     {
-        #region Memebers *
+        #region Members
 
         public Microsoft.Office.Core.IRibbonUI ribbon;
         /// <summary>
@@ -143,28 +143,20 @@ namespace MelneRia
             switch (imageName)
             {
                 case "TLStandard_S.png":
-                    System.Drawing.Bitmap bookmarkimage1 = new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLStandard_S);
-                    return bookmarkimage1;
+                    return new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLStandard_S);
                 case "TLPhases_S.png":
-                    System.Drawing.Bitmap bookmarkimage2 = new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLPhases_S);
-
-                    return bookmarkimage2;
+                    return new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLPhases_S);
                 case "TLGantt_S.png":
-                    System.Drawing.Bitmap bookmarkimage3 = new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLGantt_S);
-
-                    return bookmarkimage3;
+                    return new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLGantt_S);
                 case "TLIntervals_S.png":
-                    System.Drawing.Bitmap bookmarkimage4 = new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLIntervals_S);
-
-                    return bookmarkimage4;
-
+                    return new System.Drawing.Bitmap(MelneRia.Properties.Resources.TLIntervals_S);
             }
 
             System.Reflection.Assembly myAssembly = System.Reflection.Assembly.GetExecutingAssembly();
             System.IO.Stream myStream = myAssembly.GetManifestResourceStream("MelneRia.Resources." + imageName);
-            var Image19 = new System.Drawing.Icon(myStream).ToBitmap();
+            var image = new System.Drawing.Icon(myStream).ToBitmap();
             myStream.Close();
-            return Image19;
+            return image;
         }
 
         public void btnEditIntervalsTable_Click(Office.IRibbonControl control)
@@ -173,7 +165,7 @@ namespace MelneRia
             intervalsTable.ShowDialog();
 
         }
-        #region Boltons*
+        #region Boltons
         
         public bool IsTaskPaneVisible
         {
@@ -1124,7 +1116,7 @@ namespace MelneRia
                             }
                         }
         }
-        #region Event Hanlders *
+        #region Event Handlers
         public void splitButtonNewTimeline_Click(Office.IRibbonControl control)
         {
             switch (control.Id)
@@ -1634,7 +1626,7 @@ namespace MelneRia
         }
         #endregion
 
-        #region Get Enabled Events*
+        #region Get Enabled Events
         /// <summary>
         /// The three time band position buttons share button57. Controls not listed follow
         /// enableButtonGroup.
@@ -1691,16 +1683,16 @@ namespace MelneRia
         }
         #endregion
         #endregion
-        #region Helpers *
+        #region Helpers
         public bool CreateTimeline(string TimelineType, bool addToOpenPresentation)
         {
             bool enable3d = false;
             float width;
             float height;
-            float xpos=0;
-            float xtextpos2=0;
-            float ytextpos1=0;
-            float heightSame=0;
+            float bandWidth=0;
+            float bandLeft=0;
+            float bandTop=0;
+            float bandHeight=0;
             int slideIndex = 1;
 
            Microsoft.Office.Interop.PowerPoint.Application PPTapp = Globals.ThisAddIn.Application;
@@ -1793,13 +1785,13 @@ namespace MelneRia
             txtTempWatermark1.TextFrame.TextRange.Font.Size = 10;
             txtTempWatermark1.ActionSettings[PpMouseActivation.ppMouseClick].Hyperlink.Address = "http://www.product-site.example";
             ////Timeband Widths and Positions
-            heightSame = 40;
+            bandHeight = 40;
             // The band is 74% of the slide width, truncated to whole points. It is centred by
             // halving the remainder with integer division. A 725 pt slide gives 725 * 0.74 =
             // 536.5, so 536 wide, and (int)189 / 2 = 94 pt from the left.
-            xpos = (int)(width * 0.74);
-            xtextpos2 = (int)(width - xpos) / 2;
-            ytextpos1 = 250;
+            bandWidth = (int)(width * 0.74);
+            bandLeft = (int)(width - bandWidth) / 2;
+            bandTop = 250;
             
             MsoAutoShapeType newShape = MsoAutoShapeType.msoShapeRoundedRectangle;
 
@@ -1808,16 +1800,16 @@ namespace MelneRia
             // already set this tag for the type.
             if (currentSlide.Tags["timebandpos"] == "down")
             {
-                xtextpos2 = (int)(width - xpos) / 2;
-                ytextpos1 = height - 120;
+                bandLeft = (int)(width - bandWidth) / 2;
+                bandTop = height - 120;
             }else if (currentSlide.Tags["timebandpos"]=="top")
             {
-                xtextpos2 = (int)(width - xpos) / 2;
-                ytextpos1 = 120;
+                bandLeft = (int)(width - bandWidth) / 2;
+                bandTop = 120;
             }
 
             //add this to help reposition when needed
-            currentSlide.Tags.Add("timebandposvalue", System.Convert.ToString(ytextpos1));
+            currentSlide.Tags.Add("timebandposvalue", System.Convert.ToString(bandTop));
 
 
 
@@ -1842,10 +1834,10 @@ namespace MelneRia
             {
                 // A thin band is 20 pt tall instead of 40. The month-label height and the
                 // year-label offset follow from this below.
-                heightSame = 20;
+                bandHeight = 20;
             }
             ArrayList shapes = new ArrayList();
-            Microsoft.Office.Interop.PowerPoint.Shape Rectangle = currentSlide.Shapes.AddShape(newShape, (float)xtextpos2, ytextpos1, (float)xpos, (float)heightSame);
+            Microsoft.Office.Interop.PowerPoint.Shape Rectangle = currentSlide.Shapes.AddShape(newShape, bandLeft, bandTop, bandWidth, bandHeight);
             Rectangle.Line.Visible = MsoTriState.msoFalse;
             int color = 0;
             int colorOutline = 0;
@@ -1858,12 +1850,12 @@ namespace MelneRia
                 Rectangle.ThreeD.BevelTopDepth = 3;
                 Rectangle.ThreeD.LightAngle = 145;
                 Rectangle.Shadow.Visible = MsoTriState.msoTrue;
-                Rectangle.Shadow.Transparency = (float)0.5;
+                Rectangle.Shadow.Transparency = 0.5f;
                 Rectangle.Shadow.Size = 100;
-                Rectangle.Shadow.Blur = (float)3.5;
+                Rectangle.Shadow.Blur = 3.5f;
                 Rectangle.Shadow.RotateWithShape = MsoTriState.msoTrue;
-                Rectangle.Shadow.OffsetX = (float)2.2;
-                Rectangle.Shadow.OffsetY = (float)2.2;
+                Rectangle.Shadow.OffsetX = 2.2f;
+                Rectangle.Shadow.OffsetY = 2.2f;
                 // Phases gets a black and mid-grey diagonal gradient; the other types get a grey
                 // horizontal one. The band outline is hidden in both cases.
                 if (currentSlide.Tags["timelinetype"] != "Phases")
@@ -1871,9 +1863,9 @@ namespace MelneRia
                     color = Information.RGB(125, 125, 125);
                     colorOutline = Information.RGB(65, 65, 65);
                     Rectangle.Fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
-                    Rectangle.Fill.GradientStops.Insert(color, (float)0.25, (float)0.48, 1);
-                    Rectangle.Fill.GradientStops.Insert(colorOutline, (float)0.6, (float)0.28, 2);
-                    Rectangle.Fill.GradientStops.Insert(color, (float)1, (float)(0.00), 3);
+                    Rectangle.Fill.GradientStops.Insert(color, 0.25f, 0.48f, 1);
+                    Rectangle.Fill.GradientStops.Insert(colorOutline, 0.6f, 0.28f, 2);
+                    Rectangle.Fill.GradientStops.Insert(color, 1, 0f, 3);
                     //Remove Obsolete gradient stops
                     Rectangle.Fill.GradientStops.Delete(4);
                     Rectangle.Fill.GradientStops.Delete(4);
@@ -1883,9 +1875,9 @@ namespace MelneRia
                     color = Information.RGB(0, 0, 0);
                     colorOutline = Information.RGB(127, 127, 127);
                     Rectangle.Fill.TwoColorGradient(MsoGradientStyle.msoGradientDiagonalDown, 1);
-                    Rectangle.Fill.GradientStops.Insert(color, (float)0.77, (float)0.87, 1);
-                    Rectangle.Fill.GradientStops.Insert(colorOutline, (float)0.17, (float)(0.27), 2);
-                    Rectangle.Fill.GradientStops.Insert(color, (float)1, (float)0.76, 3);
+                    Rectangle.Fill.GradientStops.Insert(color, 0.77f, 0.87f, 1);
+                    Rectangle.Fill.GradientStops.Insert(colorOutline, 0.17f, 0.27f, 2);
+                    Rectangle.Fill.GradientStops.Insert(color, 1, 0.76f, 3);
                     //Remove Obsolete gradient stops
                     Rectangle.Fill.GradientStops.Delete(4);
                     Rectangle.Fill.GradientStops.Delete(4);
@@ -1902,22 +1894,16 @@ namespace MelneRia
 
             Rectangle.Name = "pgshape1";
             
-            float xpos2 = xtextpos2 ;
-            float xpos3 = xpos ;
-            float height1 = heightSame ;
             float xposDivider = 0;
-            float ypos6 = ytextpos1;
-            float ypos7 = ytextpos1;
+            float yearLabelTop = bandTop;
             if (System.Convert.ToBoolean(currentSlide.Tags["timebandthin"]))
             {
-                ypos6 = ytextpos1;
-                height1 = 20;
-                ypos7 = ytextpos1 - 10;
+                yearLabelTop = bandTop - 10;
             }
             Microsoft.Office.Interop.PowerPoint.Shape txtDate;
             if (currentSlide.Tags["timebanddates"] == "left" || currentSlide.Tags["timebanddates"] == "both")
             {
-                txtDate = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, (float)xpos2 - 50, ypos7, (float)50, (float)(heightSame));
+                txtDate = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, bandLeft - 50, yearLabelTop, 50, bandHeight);
                 txtDate.TextFrame2.TextRange.Font.Size = 24;
                 txtDate.TextFrame2.TextRange.Font.Name = "Calibri";
                 txtDate.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
@@ -1951,28 +1937,28 @@ namespace MelneRia
             DateTime helperDate = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
             TimeSpan elapDateSpan = helperDate.Subtract(startDate);
             int TodayDateDay = elapDateSpan.Days;
-            float todaypos = (xpos2 + (mWidth * TodayDateDay));
+            float todaypos = (bandLeft + (mWidth * TodayDateDay));
 
             // A missing today-marker tag counts as on. Names match without regard to case, so this
             // reads the "Todaymarker" tag that SetTimelineTypeProperties writes. todaymarkerabove
             // must hold "true" or "false", because Convert.ToBoolean rejects an empty string.
             if (currentSlide.Tags["todaymarker"] == "" || System.Convert.ToBoolean(currentSlide.Tags["todaymarker"]))
             {
-                float ypos2 =0;
-                float ypos3 =0;
+                float markerTop =0;
+                float markerLabelTop =0;
                 // When the marker is above, the triangle sits 9 pt over the band and is turned
                 // 180° to point down at it, with the label 28 pt up. When it is below, the
                 // triangle starts at the band's bottom edge and the label sits 10 pt under it.
                 if (System.Convert.ToBoolean(currentSlide.Tags["todaymarkerabove"])){
-                    ypos2 = ytextpos1 - 9;
-                    ypos3 = ytextpos1 - 28 ;
+                    markerTop = bandTop - 9;
+                    markerLabelTop = bandTop - 28 ;
                 }else{
-                    ypos2 = ytextpos1 + heightSame;
-                    ypos3 = ytextpos1 + heightSame + 10;
+                    markerTop = bandTop + bandHeight;
+                    markerLabelTop = bandTop + bandHeight + 10;
                 }
                 // The 10 pt triangle and the 50 pt label are centred on todaypos by offsetting
                 // them 5 and 25 pt.
-                Microsoft.Office.Interop.PowerPoint.Shape DownArrow = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeIsoscelesTriangle, todaypos - 5, ypos2, 10, 11);
+                Microsoft.Office.Interop.PowerPoint.Shape DownArrow = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeIsoscelesTriangle, todaypos - 5, markerTop, 10, 11);
                 if (System.Convert.ToBoolean(currentSlide.Tags["todaymarkerabove"])){
                     DownArrow.Rotation = 180;
                 }
@@ -1982,7 +1968,7 @@ namespace MelneRia
                 DownArrow.Name = "pgshape3";
                 //Create Marker text
                 Microsoft.Office.Interop.PowerPoint.Shape txtToday;
-                txtToday = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, todaypos - 25, ypos3, 50, 10);
+                txtToday = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, todaypos - 25, markerLabelTop, 50, 10);
                 txtToday.TextFrame.TextRange.Text = "Today";
                 txtToday.TextFrame.TextRange.Font.Size = 11;
                 txtToday.TextFrame.TextRange.Font.Name = "Calibri";
@@ -2026,7 +2012,7 @@ namespace MelneRia
                     // The wide style spans from the band's left edge to today at full band height.
                     // On the first of the month its width is 0. An empty Elapsedstyle counts as
                     // wide.
-                    ElapsedTimeLine = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, (float)xpos2, ypos6, todaypos - xpos2, (float)heightSame);
+                    ElapsedTimeLine = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, bandLeft, bandTop, todaypos - bandLeft, bandHeight);
                     if (enable3d == true)
                     {
                         ElapsedTimeLine.Fill.ForeColor.ObjectThemeColor=Globals.ThisAddIn._GetColorIndex(myRed,myGreen);
@@ -2038,7 +2024,7 @@ namespace MelneRia
                         ElapsedTimeLine.Fill.BackColor.RGB = Information.RGB(myBlue,myGreen,myRed);
                     }
                     ElapsedTimeLine.Line.Visible = MsoTriState.msoFalse;
-                    ElapsedTimeLine.Fill.Transparency = (float)0.7;
+                    ElapsedTimeLine.Fill.Transparency = 0.7f;
                     ElapsedTimeLine.Name = "pgshape5";
 
 
@@ -2046,7 +2032,7 @@ namespace MelneRia
                     { 
                         // Phases adds a 76 pt tall panel directly above the band. It is sent
                         // behind every other shape so it does not cover labels.
-                        Microsoft.Office.Interop.PowerPoint.Shape Elapsed3dTimeLine = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, (float)xpos2, ytextpos1 - 76, todaypos - xpos2, 76);
+                        Microsoft.Office.Interop.PowerPoint.Shape Elapsed3dTimeLine = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRectangle, bandLeft, bandTop - 76, todaypos - bandLeft, 76);
                         int tempColor1 = 0;
                         int tempColor2 = 0;
                         //apply Gradient
@@ -2055,15 +2041,15 @@ namespace MelneRia
                         Elapsed3dTimeLine.Fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
 
 
-                        Elapsed3dTimeLine.Fill.GradientStops.Insert(tempColor1, (float)1, (float)0, 1);
-                        Elapsed3dTimeLine.Fill.GradientStops.Insert(tempColor2, (float)0, (float)1, 2);
+                        Elapsed3dTimeLine.Fill.GradientStops.Insert(tempColor1, 1, 0, 1);
+                        Elapsed3dTimeLine.Fill.GradientStops.Insert(tempColor2, 0, 1, 2);
 
                         //Remove Obsolete gradient stops
                         Elapsed3dTimeLine.Fill.GradientStops.Delete(3);
                         Elapsed3dTimeLine.Fill.GradientStops.Delete(3);
 
                         Elapsed3dTimeLine.Line.Visible = MsoTriState.msoFalse;
-                        Elapsed3dTimeLine.Fill.Transparency = (float)0.70;
+                        Elapsed3dTimeLine.Fill.Transparency = 0.70f;
                         //Send to Back
                         Elapsed3dTimeLine.ZOrder(MsoZOrderCmd.msoSendToBack);
                         Elapsed3dTimeLine.Name = "pgshape";
@@ -2076,20 +2062,20 @@ namespace MelneRia
                     // Otherwise it sits 6 pt above the bottom edge.
                     if (System.Convert.ToBoolean(currentSlide.Tags["todaymarkerabove"]))
                             {
-                                yTemp = ytextpos1;
+                                yTemp = bandTop;
                             }
                             else
                             {
-                                yTemp = ytextpos1 + heightSame - (float)(6);
+                                yTemp = bandTop + bandHeight - 6;
                             }
                           
                     // The strip is drawn only when today is more than 2 pt past the band's left
                     // edge. It starts 2 pt in, so AddShape never receives a zero or negative
                     // width.
-                    if (todaypos > xpos2 + 2)
+                    if (todaypos > bandLeft + 2)
                             {
-                                Microsoft.Office.Interop.PowerPoint.Shape ElapsedTimeLine1 = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, (float)xpos2 + 2, yTemp, todaypos - (xpos2 + 2), 5);
-                                ElapsedTimeLine1.Fill.Transparency = (float)0.25;
+                                Microsoft.Office.Interop.PowerPoint.Shape ElapsedTimeLine1 = currentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeRoundedRectangle, bandLeft + 2, yTemp, todaypos - (bandLeft + 2), 5);
+                                ElapsedTimeLine1.Fill.Transparency = 0.25f;
                                 
                                 if (enable3d == true)
                                 {
@@ -2111,15 +2097,14 @@ namespace MelneRia
                 //Proceed and save the colors
                 currentSlide.Tags.Add("MarkerColor", myRed + "," + myGreen + "," + myBlue + "," + Convert.ToString(enable3d));
             }
-            int ix = 0;
             System.DateTime lastdt = startDate;
             int ixRect;
 
             for (ixRect = 0; ixRect < NrOfMonths;ixRect++)
             {
-                // ix always equals ixRect. With a single month, the divider position is the band's
-                // left edge and the month label spans the full band width xpos3.
-                xposDivider = ix * xpos3 + xpos2;
+                // With a single month, the divider position is the band's left edge and the month
+                // label spans the full band width.
+                xposDivider = ixRect * bandWidth + bandLeft;
                 if (!System.Convert.ToBoolean(currentSlide.Tags["timebandthin"]))
                 {
                     if (currentSlide.Tags["timelinetype"] != "Phases")
@@ -2129,7 +2114,7 @@ namespace MelneRia
                         {
                             // Divider lines are drawn only from the second month on, so the single
                             // pass here draws none.
-                            Microsoft.Office.Interop.PowerPoint.Shape Connector = currentSlide.Shapes.AddLine(xposDivider, ypos6 + (float)(12), xposDivider, ypos6 + (float)(28));
+                            Microsoft.Office.Interop.PowerPoint.Shape Connector = currentSlide.Shapes.AddLine(xposDivider, bandTop + 12, xposDivider, bandTop + 28);
                             Connector.Line.ForeColor.RGB = Color.FromArgb(220, 220, 220).ToArgb();
                             if (currentSlide.Tags["timelinetype"] == "Phases")
                             {
@@ -2147,7 +2132,7 @@ namespace MelneRia
                     Microsoft.Office.Interop.PowerPoint.Shape Connector = null;
                     // The thin-band tick rises 10 pt above the band's top edge at the divider
                     // position.
-                    Connector = currentSlide.Shapes.AddLine(xposDivider, ypos6, xposDivider, ypos6 - 10);
+                    Connector = currentSlide.Shapes.AddLine(xposDivider, bandTop, xposDivider, bandTop - 10);
                     Connector.Line.ForeColor.RGB = Color.FromArgb(125, 125, 125).ToArgb();
                     if (currentSlide.Tags["timelinetype"] == "Phases")
                     {
@@ -2165,7 +2150,7 @@ namespace MelneRia
                             Microsoft.Office.Interop.PowerPoint.Shape txtYearRect;
                             //conditional on the year.
 
-                            txtYearRect = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, xposDivider, ypos6 - 20, xpos3, 10);
+                            txtYearRect = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, xposDivider, bandTop - 20, bandWidth, 10);
                             txtYearRect.TextFrame2.TextRange.Font.Name = "Calibri";
                             txtYearRect.TextFrame2.TextRange.Font.Size = 11;
                             txtYearRect.TextFrame2.WordWrap = MsoTriState.msoCTrue;
@@ -2186,7 +2171,7 @@ namespace MelneRia
                     Microsoft.Office.Interop.PowerPoint.Shape txtDate1;
                     // The box is created 10 pt taller than the band, then set back to the band
                     // height once autosize is off.
-                    txtDate1 = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, xposDivider, ypos6, (float)xpos3, (float)(height1+10));
+                    txtDate1 = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, xposDivider, bandTop, bandWidth, bandHeight+10);
                     txtDate1.TextFrame2.TextRange.Font.Name = "Calibri";
                     txtDate1.TextFrame2.WordWrap = MsoTriState.msoCTrue;
                     if (System.Convert.ToBoolean(currentSlide.Tags["timebandthin"]))
@@ -2210,7 +2195,7 @@ namespace MelneRia
                     // AutoSize must be off before the height is set, or the box would resize
                     // itself to the two-line text.
                     txtDate1.TextFrame2.AutoSize = MsoAutoSize.msoAutoSizeNone;
-                    txtDate1.Height = height1;
+                    txtDate1.Height = bandHeight;
                     txtDate1.TextFrame2.VerticalAnchor = MsoVerticalAnchor.msoAnchorMiddle;
                     txtDate1.TextFrame2.HorizontalAnchor = MsoHorizontalAnchor.msoAnchorCenter;
                     if (!System.Convert.ToBoolean(currentSlide.Tags["timebandthin"]))
@@ -2237,12 +2222,11 @@ namespace MelneRia
                         startDate = startDate.AddMonths(1);
                     }
                 }
-                ix = ix + 1;
             }
 
             if (currentSlide.Tags["timebanddates"] == "right" || currentSlide.Tags["timebanddates"] == "both")
             {
-                Microsoft.Office.Interop.PowerPoint.Shape txtYearBegin = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, Rectangle.Left + Rectangle.Width + 5, ypos7, 50, (float)heightSame);
+                Microsoft.Office.Interop.PowerPoint.Shape txtYearBegin = currentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, Rectangle.Left + Rectangle.Width + 5, yearLabelTop, 50, bandHeight);
                 txtYearBegin.TextFrame2.TextRange.Font.Size = 24;
                 txtYearBegin.TextFrame2.TextRange.Font.Name = "Calibri";
                 txtYearBegin.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;

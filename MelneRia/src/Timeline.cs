@@ -47,9 +47,9 @@ public class Timeline
 	private bool mile_show_bottom = false;
 	private bool firstflag_found = false;
 
-	private float userheight;
+	private float labelheight;
 	private float timebandwidth;
-	private float userwidth;
+	private float timebandheight;
 	private float timebandleft;
 	private float timeband_y;
 	private float timescaleTextCounts;
@@ -179,12 +179,12 @@ public class Timeline
         {
             // First month of the start date's quarter. May (5) gives 1 + 3 * (4 / 3) = 4.
             var firstMonthOfQuarter = 1 + (3 * ((dtStartTmln.Month - 1) / 3));
-            // Despite its name, this holds a month number: the last month of the end date's
-            // quarter. May gives 3 * (5 / 3 + 1) = 6, June stays 6, and July gives 9.
-            int lastyear = (dtEndTmln.Month % 3) > 0 ? 3 * ((dtEndTmln.Month / 3) + 1) : dtEndTmln.Month;
-            int lastmonthdays = DateTime.DaysInMonth(dtEndTmln.Year, lastyear);
+            // The last month of the end date's quarter. May gives 3 * (5 / 3 + 1) = 6, June stays
+            // 6, and July gives 9.
+            int lastMonthOfQuarter = (dtEndTmln.Month % 3) > 0 ? 3 * ((dtEndTmln.Month / 3) + 1) : dtEndTmln.Month;
+            int lastmonthdays = DateTime.DaysInMonth(dtEndTmln.Year, lastMonthOfQuarter);
             startdate = new DateTime(dtStartTmln.Year, firstMonthOfQuarter, 1);
-            enddate = new DateTime(dtEndTmln.Year, lastyear, lastmonthdays);
+            enddate = new DateTime(dtEndTmln.Year, lastMonthOfQuarter, lastmonthdays);
             Timetogo = DM.getQuaters(startdate, enddate);
         }
         else if (Timescaleunit == "Years")
@@ -238,7 +238,7 @@ public class Timeline
         // 532.
         timebandwidth = (int)(usablewidth * 0.74);
 
-        userwidth = 40;
+        timebandheight = 40;
 
         // The band is centred. On a 720 pt slide, (720 - 532) / 2 = 94.
         timebandleft = (int)(usablewidth - timebandwidth) / 2;
@@ -307,13 +307,13 @@ public class Timeline
         if (Convert.ToBoolean(pptCurrentSlide.Tags["timebandthin"]))
         {
 
-            userwidth = 20;
+            timebandheight = 20;
             timebandYAxis = timeband_y-10 ;
             
         }
 
 
-        PowerPoint.Shape timebandShp = pptCurrentSlide.Shapes.AddShape(TimebandType, timebandleft, timeband_y, timebandwidth, userwidth);
+        PowerPoint.Shape timebandShp = pptCurrentSlide.Shapes.AddShape(TimebandType, timebandleft, timeband_y, timebandwidth, timebandheight);
 
         timebandShp.Line.Visible = MsoTriState.msoFalse;
 
@@ -325,11 +325,11 @@ public class Timeline
         Green = 0;
         Blue = 0;
         int endColorred = 0;
-        int fifyperredcolor = 0;
+        int midColorred = 0;
         int endColorgreen = 0;
-        int fifyperGreen = 0;
+        int midColorgreen = 0;
         int endColorblue = 0;
-        int fifyperBlue = 0;
+        int midColorblue = 0;
 
         // The TimebandColor tag holds blue, green, red and a flag, in that order, which is why the
         // indexes below run backwards.
@@ -366,7 +366,6 @@ public class Timeline
         if (TimeBandColorTmp != "")
         {
 
-            Color.FromArgb(Redcolor, Green, Blue);
             Color BackgroundCoor = cColorConverter.ConvertLighterShade(Redcolor, Green, Blue, 0.50);
 
             endColorred = BackgroundCoor.R;
@@ -380,7 +379,6 @@ public class Timeline
                 Redcolor=115;
                 Green=115;
                 Blue=115;
-            Color.FromArgb(Redcolor, Green, Blue);
             Color BackgroundCoor = cColorConverter.ConvertLighterShade(Redcolor, Green, Blue, 0.50);
 
             endColorred = BackgroundCoor.R;
@@ -415,13 +413,13 @@ public class Timeline
             endColorgreen = FunctColor.G;
             endColorblue = FunctColor.B;
 
-            Color FB = cColorConverter.ConvertLighterShade(Redcolor, Green, Blue, 0.95);
-            fifyperredcolor = FB.R;
-            fifyperGreen = FB.G;
-            fifyperBlue = FB.B;
+            Color midColor = cColorConverter.ConvertLighterShade(Redcolor, Green, Blue, 0.95);
+            midColorred = midColor.R;
+            midColorgreen = midColor.G;
+            midColorblue = midColor.B;
 
             bgColorint = Microsoft.VisualBasic.Information.RGB(Redcolor, Green, Blue);
-            int midColorint = Microsoft.VisualBasic.Information.RGB(fifyperredcolor, fifyperGreen, fifyperBlue);
+            int midColorint = Microsoft.VisualBasic.Information.RGB(midColorred, midColorgreen, midColorblue);
             foreColorint = Microsoft.VisualBasic.Information.RGB(endColorred, endColorgreen, endColorblue);
 
             timebandShp.Fill.TwoColorGradient(MsoGradientStyle.msoGradientHorizontal, 1);
@@ -480,7 +478,7 @@ public class Timeline
         {
             string leftdatefont = pptCurrentSlide.Tags["LeftBandDate"];
             string[] leftdatestr = leftdatefont.Split(new char[] { ';' });
-            PowerPoint.Shape leftd = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timebandleft - 50, timebandYAxis, 50, userwidth);
+            PowerPoint.Shape leftd = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timebandleft - 50, timebandYAxis, 50, timebandheight);
             leftd.TextFrame2.TextRange.Font.Size = float.Parse(leftdatestr[1]);
             leftd.TextFrame2.TextRange.Font.Name = leftdatestr[0];
             leftd.TextFrame2.TextRange.Font.Bold =  MsoTriState.msoTrue;
@@ -685,7 +683,7 @@ public class Timeline
             string rightdatefont = pptCurrentSlide.Tags["RightBandDate"];
             string[] rightdatestr = rightdatefont.Split(new char[] { ';' });
 
-            PowerPoint.Shape rightd = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timebandShp.Left + timebandShp.Width +5 , timebandYAxis, 50, userwidth);
+            PowerPoint.Shape rightd = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timebandShp.Left + timebandShp.Width +5 , timebandYAxis, 50, timebandheight);
             rightd.TextFrame2.TextRange.Font.Size = float.Parse(rightdatestr[1]);
             rightd.TextFrame2.TextRange.Font.Name = rightdatestr[0];
             rightd.TextFrame2.TextRange.Font.Bold = MsoTriState.msoTrue;
@@ -746,16 +744,16 @@ public class Timeline
 		}
 		
         // Today at midnight, so subtracting the scale start gives whole days.
-        DateTime ActualMaxTime = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+        DateTime todayDate = new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
 		
 		// The elapsed fill and the today marker are drawn only when today falls inside the drawn
 		// scale, including any end padding.
-		if((elapsed == true) && (CalculatedEndDate >= ActualMaxTime) && (CalculatedStartDate <= ActualMaxTime))   
+		if((elapsed == true) && (CalculatedEndDate >= todayDate) && (CalculatedStartDate <= todayDate))   
 		{
 			ElapsedFillRectangle(CalculatedStartDate, Daywidth, lastTimescaleX, Redcolor, Green, Blue);
         }
         
-        if ((todaymarker) && (CalculatedEndDate >= ActualMaxTime) && (CalculatedStartDate <= ActualMaxTime))
+        if ((todaymarker) && (CalculatedEndDate >= todayDate) && (CalculatedStartDate <= todayDate))
 		{
             TodayMarker(CalculatedStartDate, Daywidth, lastTimescaleX);
 			
@@ -780,9 +778,9 @@ public class Timeline
 	{
 		
 		float elapsed_x = 0;
-		DateTime actualmaxtime=new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+		DateTime todayDate=new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
 		
-		TimeSpan timevalue = actualmaxtime.Subtract(xmin);
+		TimeSpan timevalue = todayDate.Subtract(xmin);
 		int diffdaysInt=timevalue.Days;
 
 		elapsed_x = timescaleX + Daywidth * diffdaysInt;
@@ -807,7 +805,7 @@ public class Timeline
                 elasshapetype = MsoAutoShapeType.msoShapeRectangle;
             }
 
-            PowerPoint.Shape elapshape1 = pptCurrentSlide.Shapes.AddShape(elasshapetype, timescaleX, timeband_y, elapsed_x - timescaleX, userwidth);
+            PowerPoint.Shape elapshape1 = pptCurrentSlide.Shapes.AddShape(elasshapetype, timescaleX, timeband_y, elapsed_x - timescaleX, timebandheight);
             if (ElpasedMarkerIsACustomThemeColor)
             {
 
@@ -879,39 +877,39 @@ public class Timeline
             {
                 // The strip is 5 pt tall and sits inside the bottom edge of the band, or at the
                 // band top when the Today label is above.
-                elapsed_y = timeband_y + userwidth - 6;
+                elapsed_y = timeband_y + timebandheight - 6;
 
             }
 
             float elapsed_x_2 = timescaleX + 2;
 
-            PowerPoint.Shape ellipse1 = pptCurrentSlide.Shapes.AddShape(Microsoft.Office.Core.MsoAutoShapeType.msoShapeRoundedRectangle, elapsed_x_2, elapsed_y, elapsed_x - elapsed_x_2, 5f);
-            ellipse1.Fill.Transparency = 0.25f;
+            PowerPoint.Shape elapsedstrip = pptCurrentSlide.Shapes.AddShape(Microsoft.Office.Core.MsoAutoShapeType.msoShapeRoundedRectangle, elapsed_x_2, elapsed_y, elapsed_x - elapsed_x_2, 5f);
+            elapsedstrip.Fill.Transparency = 0.25f;
             if (ElpasedMarkerIsACustomThemeColor)
             {
                 
-                ellipse1.Fill.ForeColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(Blue, Green);
-                ellipse1.Fill.BackColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(Blue, Green);
+                elapsedstrip.Fill.ForeColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(Blue, Green);
+                elapsedstrip.Fill.BackColor.ObjectThemeColor = Globals.ThisAddIn._GetColorIndex(Blue, Green);
             }
             else
             {
 
-                ellipse1.Fill.ForeColor.RGB = Microsoft.VisualBasic.Information.RGB(Redcolor, Green, Blue);
-                ellipse1.Fill.BackColor.RGB = Microsoft.VisualBasic.Information.RGB(Redcolor, Green, Blue);
+                elapsedstrip.Fill.ForeColor.RGB = Microsoft.VisualBasic.Information.RGB(Redcolor, Green, Blue);
+                elapsedstrip.Fill.BackColor.RGB = Microsoft.VisualBasic.Information.RGB(Redcolor, Green, Blue);
             }
-            ellipse1.Line.Visible = MsoTriState.msoFalse;
-            ellipse1.Name = "pgshape";
-            ellipse1.Tags.Add("ElapsedMarkerValu", "yes");
+            elapsedstrip.Line.Visible = MsoTriState.msoFalse;
+            elapsedstrip.Name = "pgshape";
+            elapsedstrip.Tags.Add("ElapsedMarkerValu", "yes");
 
             if (Convert.ToBoolean(pptCurrentSlide.Tags["3deffect"]))
             {
 
-                ellipse1.ThreeD.BevelTopType = Microsoft.Office.Core.MsoBevelType.msoBevelCircle;
-                ellipse1.ThreeD.PresetLighting = Microsoft.Office.Core.MsoLightRigType.msoLightRigThreePoint;
-                ellipse1.ThreeD.PresetMaterial = Microsoft.Office.Core.MsoPresetMaterial.msoMaterialWarmMatte;
-                ellipse1.ThreeD.BevelTopInset = 7f;
-                ellipse1.ThreeD.BevelTopDepth = 0.3f;
-                ellipse1.ThreeD.LightAngle = 0f;
+                elapsedstrip.ThreeD.BevelTopType = Microsoft.Office.Core.MsoBevelType.msoBevelCircle;
+                elapsedstrip.ThreeD.PresetLighting = Microsoft.Office.Core.MsoLightRigType.msoLightRigThreePoint;
+                elapsedstrip.ThreeD.PresetMaterial = Microsoft.Office.Core.MsoPresetMaterial.msoMaterialWarmMatte;
+                elapsedstrip.ThreeD.BevelTopInset = 7f;
+                elapsedstrip.ThreeD.BevelTopDepth = 0.3f;
+                elapsedstrip.ThreeD.LightAngle = 0f;
 
             }
 		
@@ -928,8 +926,8 @@ public class Timeline
 		int regularColorBLUE=255;
 
 		//Draw Today Marker
-		DateTime actualmaxtime=new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
-		TimeSpan timevalue = actualmaxtime.Subtract(sDate);
+		DateTime todayDate=new DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day);
+		TimeSpan timevalue = todayDate.Subtract(sDate);
 		int diffdaysInt=timevalue.Days;
 
 		float TodayMarkerShapeX = timescaleX + Daywidth * diffdaysInt;
@@ -952,8 +950,8 @@ public class Timeline
         else
         {
 
-            dayheightAxisTop = timeband_y + userwidth;
-            dayheightAxisbot = timeband_y + userwidth + 10;
+            dayheightAxisTop = timeband_y + timebandheight;
+            dayheightAxisbot = timeband_y + timebandheight + 10;
 
         }
 
@@ -1037,7 +1035,7 @@ public class Timeline
         }
 
 
-        userheight = userwidth;
+        labelheight = timebandheight;
 
         
         float yaxispos = timeband_y;
@@ -1045,11 +1043,11 @@ public class Timeline
         if (Convert.ToBoolean(pptCurrentSlide.Tags["timebandthin"]))
         {
             yaxispos = timeband_y;
-            userheight = 20; // for thin timeline, small height for rectangle
+            labelheight = 20; // for thin timeline, small height for rectangle
 
         }
 
-        PowerPoint.Shape textb = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timescaleVal, yaxispos, timescaleTextCounts, userheight);
+        PowerPoint.Shape textb = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, timescaleVal, yaxispos, timescaleTextCounts, labelheight);
         textb.TextFrame2.TextRange.Font.Name = timeValueFont;
         textb.TextFrame2.WordWrap = MsoTriState.msoCTrue;
         textb.TextFrame2.TextRange.Font.Fill.ForeColor.RGB = Color.FromArgb(255, 255, 255).ToArgb();
@@ -1069,7 +1067,7 @@ public class Timeline
         // ReadMarkerSettings reads the scale font back from the first shape with this tag.
         textb.Tags.Add("TimeScalValueFont", "Yes");
         textb.TextFrame2.AutoSize = MsoAutoSize.msoAutoSizeNone;
-        textb.Height = userheight;
+        textb.Height = labelheight;
         string TimescaleDateFormat;
 
         if (Tunits == "Months")
@@ -1164,8 +1162,8 @@ public class Timeline
         Boolean ispointing_up = false;
         Boolean ispointing_dn = false;
         float y_mmile = timeband_y - 30;
-        int mfontsize_curr = 71;
-        int mfontsize_prev = 30;
+        int minflagwidth = 71;
+        int minmarkergap = 30;
         float dx_start = 0;
         string dupemiletext = string.Empty;
         float mx_start = 0;
@@ -1177,24 +1175,24 @@ public class Timeline
 
         if (pptCurrentSlide.Tags["milestonedate"] == "hide")
             mile_plot_start = false;
-        // Longer milestone date formats get larger values for the minimum flag width
-        // (mfontsize_curr) and the neighbour spacing (mfontsize_prev).
+        // Longer milestone date formats get larger values for the minimum flag width and the
+        // neighbour spacing.
         if (pptCurrentSlide.Tags["MilestoneDateFormat"] == "ddd, MMM d, yyyy")
         {
 
-            mfontsize_curr = 93;
-            mfontsize_prev = 70;
+            minflagwidth = 93;
+            minmarkergap = 70;
         }
         else if (pptCurrentSlide.Tags["MilestoneDateFormat"] == "MM/dd/yyyy")
         {
 
-            mfontsize_prev = 45;
+            minmarkergap = 45;
         }
         else if (pptCurrentSlide.Tags["MilestoneDateFormat"] == "dddd, MMMM d, yyyy")
         {
 
-            mfontsize_curr = 150;
-            mfontsize_prev = 95;
+            minflagwidth = 150;
+            minmarkergap = 95;
         }
 
         // Latest date first, then ties by name. The loop therefore works right to left, and
@@ -1263,15 +1261,15 @@ public class Timeline
                         {
 
                             // Average name length of this milestone and its right-hand neighbour.
-                            // A gap under mfontsize_prev, an average over 50 characters, or a gap
+                            // A gap under minmarkergap, an average over 50 characters, or a gap
                             // under 4.2 pt per average character counts as an overlap. Example:
                             // names of 20 and 30 characters average 25, so the markers need at
                             // least 105 pt between them.
-                            int avrg_mangos = (MileStnJobjList[i].MileStonename.Length + miletext.Length) / 2;
+                            int avrg_namelength = (MileStnJobjList[i].MileStonename.Length + miletext.Length) / 2;
                             float mil_diff = mx_start - milex;
 
-                            if ((mil_diff < mfontsize_prev)
-                               || (avrg_mangos > 50) || (mil_diff<(avrg_mangos*4.2)))
+                            if ((mil_diff < minmarkergap)
+                               || (avrg_namelength > 50) || (mil_diff<(avrg_namelength*4.2)))
                             {
                                 pptCurrentSlide.Tags.Add("ShowFlagDialog", "Rearrange");
 
@@ -1285,9 +1283,9 @@ public class Timeline
                             float dil_diff = flag_start - milex;
 
                             // The flag text to the right must be at least 3.1 pt per character of
-                            // this name away, and at least mfontsize_prev + 1. Any name longer
+                            // this name away, and at least minmarkergap + 1. Any name longer
                             // than 100 characters always counts as an overlap.
-                            if ((dil_diff < (mfontsize_prev  + 1)) || (all_length > 100) || (dil_diff<(all_length*3.1)))
+                            if ((dil_diff < (minmarkergap  + 1)) || (all_length > 100) || (dil_diff<(all_length*3.1)))
                             {
                                 pptCurrentSlide.Tags.Add("ShowFlagDialog", "Rearrange");
 
@@ -1300,10 +1298,10 @@ public class Timeline
                     if ((ispointing_dn)&&(dx_start != 0))
                     {
 
-                            int avrg_mangos = (MileStnJobjList[i].MileStonename.Length + dupemiletext.Length) / 2;
+                            int avrg_namelength = (MileStnJobjList[i].MileStonename.Length + dupemiletext.Length) / 2;
                             float mil_diff1 = dx_start - milex;
 
-                            if ((mil_diff1 < mfontsize_prev) || (avrg_mangos > 50) || (mil_diff1<(avrg_mangos*4.2)))
+                            if ((mil_diff1 < minmarkergap) || (avrg_namelength > 50) || (mil_diff1<(avrg_namelength*4.2)))
                             {
                                 pptCurrentSlide.Tags.Add("ShowFlagDialog", "Rearrange");
 
@@ -1323,7 +1321,7 @@ public class Timeline
                 float flagwidth = 160f;
                 // Names over 30 characters are measured wrapped at 150 pt, giving a height, and
                 // keep the 160 pt flag width. Shorter names are measured on one line, giving a
-                // width, and the flag is at least mfontsize_curr wide.
+                // width, and the flag is at least minflagwidth wide.
                 if (mname.Length > 30)
                 {
                     pFontHght = Getstreamwidth(mname, false);
@@ -1332,14 +1330,14 @@ public class Timeline
                 {
                     float iFontHght = Getstreamwidth(mname, true);
 
-                    if (iFontHght > mfontsize_curr)
+                    if (iFontHght > minflagwidth)
                     {
                         flagwidth = iFontHght + 17;
 
                     }
                     else
                     {
-                        flagwidth = mfontsize_curr;
+                        flagwidth = minflagwidth;
                     }
                 }
 
@@ -1357,11 +1355,11 @@ public class Timeline
                         {
 
                             overlapFound = true;//Check for overlap
-                            float mbox_x = float.Parse(mile_box_pos[it].ToString());
-                            float mbox_y = float.Parse(mile_box_pos[it + 1].ToString());
+                            float mbox_top = float.Parse(mile_box_pos[it].ToString());
+                            float mbox_x = float.Parse(mile_box_pos[it + 1].ToString());
                             float mbox_val = float.Parse(mile_box_pos[it + 2].ToString()) / 9.6f;
 
-                            mlpos.Add(new MS_MilePosition(mbox_x, mbox_y, mbox_val * 10f));
+                            mlpos.Add(new MS_MilePosition(mbox_top, mbox_x, mbox_val * 10f));
                         }
                     }
                 }
@@ -1421,7 +1419,7 @@ public class Timeline
             {
 
                 // Down markers hang from the bottom edge of the band.
-                miledate_y = timeband_y + userwidth - 7;
+                miledate_y = timeband_y + timebandheight - 7;
 
             }
 
@@ -1747,8 +1745,8 @@ public class Timeline
 	 {
 		// The first row below the band sits lower when down markers exist, or when the Today label
 		// is drawn under the band. Rounded timelines use smaller offsets than the others.
-		bool first_assgn = Convert.ToBoolean(pptCurrentSlide.Tags["todaymarkerabove"]);
-		bool mile_exist=TodayMarkerStatus;
+		bool todaymarkerabove = Convert.ToBoolean(pptCurrentSlide.Tags["todaymarkerabove"]);
+		bool todaymarkershown=TodayMarkerStatus;
 			
 		float yTOPBOTTOMINTERVAL;
 		if(this.pptCurrentSlide.Tags["timelinetype"] ==  "Rounded")
@@ -1757,7 +1755,7 @@ public class Timeline
 			{
 			yTOPBOTTOMINTERVAL = timeband_y + 70;
 			}
-			else if ((first_assgn==false) && (mile_exist!=false))
+			else if ((todaymarkerabove==false) && (todaymarkershown!=false))
 			{
 				yTOPBOTTOMINTERVAL = timeband_y + 55;
 			}
@@ -1772,7 +1770,7 @@ public class Timeline
 			{
 			yTOPBOTTOMINTERVAL = timeband_y + 90;
 			}
-			else if ((first_assgn==false) && (mile_exist!=false))
+			else if ((todaymarkerabove==false) && (todaymarkershown!=false))
 			{
 				yTOPBOTTOMINTERVAL = timeband_y + 75;
 			}
@@ -1782,13 +1780,13 @@ public class Timeline
 			}
 		}
 		
-		float texty = 0;
-		Boolean left_exist = true;
-		bool datesexist = false;
+		float intervalstart_x = 0;
+		Boolean horizconnector = true;
+		bool vertconnector = false;
 		float textleft_x = 5;
 		bool dothick = false;
-		float texty_box_height = 0;
-		bool thick_band_spot = false;
+		float textright_x = 0;
+		bool intervalabove = false;
 		string intval_text_pos ="left";
 		string intval_date_pos ="right";
 		int y_start_box = -3;		
@@ -1800,12 +1798,12 @@ public class Timeline
          {
              if (pptCurrentSlide.Tags.Name(i).ToLower() == "intervalhorizconnector")
              {
-                 left_exist = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
+                 horizconnector = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
              }
              else if (pptCurrentSlide.Tags.Name(i).ToLower() == "intervalvertconnector")
              {
 
-                 datesexist = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
+                 vertconnector = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
 
              }
 
@@ -1823,7 +1821,7 @@ public class Timeline
              else if (pptCurrentSlide.Tags.Name(i).ToLower() == "intervalabove")
              {
 
-                 thick_band_spot = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
+                 intervalabove = Convert.ToBoolean(pptCurrentSlide.Tags.Value(i));
 
              }
              else if (pptCurrentSlide.Tags.Name(i).ToLower() == "intervaltext")
@@ -1835,7 +1833,7 @@ public class Timeline
          
         // Latest start first, then later finish.
         IntrvlJobjList = IntrvlJobjList.OrderByDescending(d => d.StartDate).ThenByDescending(d => d.FinishDate).ToList();
-        if (thick_band_spot) {
+        if (intervalabove) {
 
             float thickoffset = 0;
 
@@ -1854,11 +1852,11 @@ public class Timeline
 		// Below the band, rows go downward starting from the earliest start. Above the band, rows
 		// go upward starting from the latest start. Either way, rows read top to bottom from
 		// earliest to latest start.
-		int i_inc = thick_band_spot ? 0 : IntrvlJobjList.Count - 1;
+		int i_inc = intervalabove ? 0 : IntrvlJobjList.Count - 1;
 		
 		for(;
-			thick_band_spot?i_inc<IntrvlJobjList.Count:i_inc>=0;
-			i_inc=thick_band_spot?i_inc+1:i_inc-1) 
+			intervalabove?i_inc<IntrvlJobjList.Count:i_inc>=0;
+			i_inc=intervalabove?i_inc+1:i_inc-1) 
             {
             float xEndPoint = 0f;
 
@@ -1868,7 +1866,7 @@ public class Timeline
             
             int offsettimetoshow = offsetintrvlelapsedDays1.Days;
                                     
-            texty = scales_x + (Daywidth * offsettimetoshow);
+            intervalstart_x = scales_x + (Daywidth * offsettimetoshow);
             // The bar spans the day difference, while the text to its right is placed after the
             // inclusive day count. For Mar 1 to Mar 10, the bar covers 9 days and the right-hand
             // text starts 10 days from the bar start.
@@ -1877,14 +1875,14 @@ public class Timeline
             int diffelapsedTimetoshow = diffintrvlelapsedDays1.Days + 1;
             float intervalwidth = Daywidth * diffelapsedTimetoshow;
 
-                float texty_box_width = 0f;
+                float intervalheight = 0f;
                 
                 // With the horizontal connector on, the name always goes in the left column at x =
                 // 5. Without it, the box is moved to end 14 pt before the bar start once its text
                 // width is known.
-                if (!left_exist)
+                if (!horizconnector)
                 {
-                    textleft_x = texty - 80;
+                    textleft_x = intervalstart_x - 80;
                 }
                 else
                 {
@@ -1917,25 +1915,25 @@ public class Timeline
                     textbox1.Tags.Add(svpjintrvlshape, svpjintrvlstr);
                     
                     pptCurrentSlide.Tags.Add("IntervalText", "left");
-                    if (left_exist)
+                    if (horizconnector)
                     {
                         // Right edge of the rendered name text. The connector line below starts 5
                         // pt past it.
-                        texty_box_height = textbox1.TextFrame2.TextRange.BoundLeft + textbox1.TextFrame2.TextRange.BoundWidth;
+                        textright_x = textbox1.TextFrame2.TextRange.BoundLeft + textbox1.TextFrame2.TextRange.BoundWidth;
                     }
                     else
                     {
-                        texty_box_height = textbox1.TextFrame2.TextRange.BoundLeft + textbox1.TextFrame2.TextRange.BoundWidth;
+                        textright_x = textbox1.TextFrame2.TextRange.BoundLeft + textbox1.TextFrame2.TextRange.BoundWidth;
 
-                        textbox1.Left = texty - textbox1.TextFrame2.TextRange.BoundWidth + y_start_box_gap - 12;
+                        textbox1.Left = intervalstart_x - textbox1.TextFrame2.TextRange.BoundWidth + y_start_box_gap - 12;
                     }
                 }
                 else if (intval_text_pos == "right")
                 {
-					// texty_box_width is still 0 at this point, so the box starts 0 pt tall and
+					// intervalheight is still 0 at this point, so the box starts 0 pt tall and
 					// the autosize setting grows it to the text.
 					PowerPoint.Shape textbox2 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 
-                    texty + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, texty_box_width);
+                    intervalstart_x + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, intervalheight);
                     if (dothick)
                         textbox2.Top = textbox2.Top + 10;
                     textbox2.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntervalNameFontSize;
@@ -1980,14 +1978,14 @@ public class Timeline
                 // Thick bars are 22 pt tall and drop 7 pt. Thin bars are 16 pt tall.
                 if (dothick)
                 {
-                    texty_box_width = 22;
+                    intervalheight = 22;
                     intervalshapetop += 7;
 
                 }
                 else
                 {
 
-                    texty_box_width = 16;
+                    intervalheight = 16;
 
                 }
 
@@ -2031,8 +2029,8 @@ public class Timeline
                 }
 
                 PowerPoint.Shape intervalshape = pptCurrentSlide.Shapes.AddShape(intshape,
-                        texty, intervalshapetop, xEndPoint - texty,
-                            texty_box_width);
+                        intervalstart_x, intervalshapetop, xEndPoint - intervalstart_x,
+                            intervalheight);
 
 				if (intrvlTheme==true)
 				{
@@ -2136,14 +2134,14 @@ public class Timeline
 					}
 					intervalshape.ZOrder(MsoZOrderCmd.msoBringToFront);
 
-					if (left_exist) {
+					if (horizconnector) {
 					
 						if ((intval_text_pos=="left") || ((intval_text_pos!="left") && (intval_date_pos!="right"))) {
 							// The connector is drawn only when at least 15 pt separates the text
 							// from the bar.
-							if ((texty_box_height + 5) < (texty - 10)) {
-								PowerPoint.Shape texthrizline1 = pptCurrentSlide.Shapes.AddLine(texty_box_height + 5,
-										yTOPBOTTOMINTERVAL + 10 + y_end_box_gap, texty, yTOPBOTTOMINTERVAL + 10 + y_end_box_gap);
+							if ((textright_x + 5) < (intervalstart_x - 10)) {
+								PowerPoint.Shape texthrizline1 = pptCurrentSlide.Shapes.AddLine(textright_x + 5,
+										yTOPBOTTOMINTERVAL + 10 + y_end_box_gap, intervalstart_x, yTOPBOTTOMINTERVAL + 10 + y_end_box_gap);
 										
                                 if (dothick)
                                     texthrizline1.Top = texthrizline1.Top + 10;
@@ -2152,7 +2150,7 @@ public class Timeline
 								// wide, so the line starts at 110 to clear it.
 								if (intval_date_pos == "left")
 									texthrizline1.Left = 110;
-								texthrizline1.Width = texty - texthrizline1.Left;
+								texthrizline1.Width = intervalstart_x - texthrizline1.Left;
 								texthrizline1.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(220,220,220).ToArgb();
 								texthrizline1.Line.Weight = 0.1f;
 								texthrizline1.Name = "intervalshape";
@@ -2161,24 +2159,24 @@ public class Timeline
 						}
 					}
 
-                    if (datesexist)
+                    if (vertconnector)
                     {
 
-                        float parentline_h1 = timeband_y + userwidth;
+                        float parentline_h1 = timeband_y + timebandheight;
                         float parentline_h2 = intervalshapetop + intervalshape.Height / 2f;
 
 
                         // Above the band, the vertical guides start at the band top instead of its
                         // bottom.
-                        if (thick_band_spot)
+                        if (intervalabove)
                         {
                             parentline_h1 = timeband_y;
                             parentline_h2 = intervalshapetop + intervalshape.Height / 2f;
 
                         }
 
-                        PowerPoint.Shape parentline1 = pptCurrentSlide.Shapes.AddLine(texty,
-                         parentline_h1, texty, parentline_h2);
+                        PowerPoint.Shape parentline1 = pptCurrentSlide.Shapes.AddLine(intervalstart_x,
+                         parentline_h1, intervalstart_x, parentline_h2);
 
                         parentline1.Line.ForeColor.RGB = System.Drawing.Color.FromArgb(220, 220, 220).ToArgb();
                         parentline1.Line.Weight = 0.1f;
@@ -2201,7 +2199,7 @@ public class Timeline
 					{
 
                         PowerPoint.Shape textbox3 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal,
-                            texty - 65 + y_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, texty_box_width);
+                            intervalstart_x - 65 + y_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
 
                         if (dothick)
                             textbox3.Top = textbox3.Top + 10;
@@ -2214,7 +2212,7 @@ public class Timeline
                         textbox3.TextFrame2.TextRange.Font.Fill.ForeColor.ObjectThemeColor= MsoThemeColorIndex.msoThemeColorDark1;
                         // The start date is right-aligned to end 10 pt before the bar, using its
                         // rendered width.
-                        textbox3.Left = texty - textbox3.TextFrame2.TextRange.BoundWidth - 10;
+                        textbox3.Left = intervalstart_x - textbox3.TextFrame2.TextRange.BoundWidth - 10;
                         textbox3.Name = "intervalshape";
                         string svpjintrvlstr1 = IntrvlJobjList[i_inc].ColorRGB.ToString() + ";" + IntrvlJobjList[i_inc].IntervalName.ToString() + ";" +
                                                                IntrvlJobjList[i_inc].StartDate.ToString() + ";" + IntrvlJobjList[i_inc].FinishDate.ToString() + ";" + IntrvlJobjList[i_inc].IntrvlName.ToString() + ";" +
@@ -2225,7 +2223,7 @@ public class Timeline
 
                         string svpjintrvlshape1 = "Interval" + i_inc;
                         textbox3.Tags.Add(svpjintrvlshape1, svpjintrvlstr1);
-                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, texty + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, texty_box_width);
+                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
                         if (dothick)
                             textbox4.Top = textbox4.Top + 10;
                         textbox4.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntrvlNameFinishDateFontSize;
@@ -2250,8 +2248,8 @@ public class Timeline
                     else if (intval_date_pos == "right")
                     {
 
-                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, texty + intervalwidth + y_start_box,
-                                yTOPBOTTOMINTERVAL -2, 80, texty_box_width);
+                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + y_start_box,
+                                yTOPBOTTOMINTERVAL -2, 80, intervalheight);
                         if (dothick)
                             textbox4.Top = textbox4.Top + 10;
                         textbox4.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntrvlNameStartDateFontSize;
@@ -2275,8 +2273,8 @@ public class Timeline
                     else if (intval_date_pos == "left")
                     {
 
-                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, texty - 102,
-                                yTOPBOTTOMINTERVAL + y_end_box_gap, 100, texty_box_width);
+                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x - 102,
+                                yTOPBOTTOMINTERVAL + y_end_box_gap, 100, intervalheight);
                         if (dothick)
                             textbox4.Top = textbox4.Top + 10;
                         textbox4.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntrvlNameStartDateFontSize;
@@ -2295,13 +2293,13 @@ public class Timeline
                         string svpjintrvlshape123 = "Interval" + i_inc;
                         textbox4.Tags.Add(svpjintrvlshape123, svpjintrvlstr123);
 
-                        if (left_exist)
+                        if (horizconnector)
                         {
                             textbox4.Left = 5;
                         }
                         else
                         {
-                            textbox4.Left = texty - textbox4.TextFrame2.TextRange.BoundWidth - y_start_box_gap - 12;
+                            textbox4.Left = intervalstart_x - textbox4.TextFrame2.TextRange.BoundWidth - y_start_box_gap - 12;
                         }
 
                         textbox4.Name = "intervalshape";
@@ -2326,7 +2324,7 @@ public class Timeline
                     // The row step is 35 pt for thick bars and 25 pt for thin ones, always moving
                     // away from the band.
                     if (dothick){
-                        if (thick_band_spot)
+                        if (intervalabove)
                         {
                             yTOPBOTTOMINTERVAL -= 35;
                         }
@@ -2341,7 +2339,7 @@ public class Timeline
                             intervalshape.Adjustments[1] = 0.75f;
                     }
 					else {
-					if (thick_band_spot)
+					if (intervalabove)
                         {
                             yTOPBOTTOMINTERVAL -= 25;
                         }
@@ -2355,7 +2353,7 @@ public class Timeline
       // In Phases timelines with intervals above the band, the elapsed box and any pgshapescale
       // shape are stretched from just above the last interval row down to the band top.
       if(this.pptCurrentSlide.Tags["timelinetype"] ==  "Phases"){
-	    if (thick_band_spot) {
+	    if (intervalabove) {
 			
 		  for (int i = pptCurrentSlide.Shapes.Count; i >= 1; i--)
                   {
@@ -2519,7 +2517,7 @@ public class Timeline
     protected void GetMileStoneNames()
 	{
         pjMileStnList.Clear();
-		string norecords = string.Empty; 
+		string milestoneName = string.Empty; 
 		DateTime EventDate = DateTime.Now;
 		int slCount = pptCurrentSlide.Shapes.Count;
 		string MilestoneDateFormat = (pptCurrentSlide.Tags["MilestoneDateFormat"]).ToString();
@@ -2541,17 +2539,17 @@ public class Timeline
                             string sIdxVar = itarShape.Tags.Value(1);
                             string[] sTargetCount = sIdxVar.Split(new char[] { ';' });
                             string strcoord = sTargetCount[0];
-                            short fontheight = System.Convert.ToInt16(sTargetCount[8].ToString());
-                            bool pointingrightFLag = System.Convert.ToBoolean(sTargetCount[3]);
-                            bool pointingdownFlag = System.Convert.ToBoolean(sTargetCount[4]);
-                            bool flexible = System.Convert.ToBoolean(sTargetCount[5]);
-                            bool elapsed = System.Convert.ToBoolean(sTargetCount[6]);
-                            string[] arrayyellowversion = strcoord.Split(new char[] { ',' });
-                            int blueone = System.Convert.ToInt32(arrayyellowversion[0]);
-                            int greenone = System.Convert.ToInt32(arrayyellowversion[1]);
-                            int redone = System.Convert.ToInt32(arrayyellowversion[2]);
-                            int transparency = System.Convert.ToInt32(arrayyellowversion[3]);
-                            bool themeonly = System.Convert.ToBoolean(arrayyellowversion[4]);
+                            short shapeIndex = System.Convert.ToInt16(sTargetCount[8].ToString());
+                            bool excludeFromPosition = System.Convert.ToBoolean(sTargetCount[3]);
+                            bool elapsedMarker = System.Convert.ToBoolean(sTargetCount[4]);
+                            bool pointingUpRight = System.Convert.ToBoolean(sTargetCount[5]);
+                            bool pointingDownLeft = System.Convert.ToBoolean(sTargetCount[6]);
+                            string[] colorParts = strcoord.Split(new char[] { ',' });
+                            int blueone = System.Convert.ToInt32(colorParts[0]);
+                            int greenone = System.Convert.ToInt32(colorParts[1]);
+                            int redone = System.Convert.ToInt32(colorParts[2]);
+                            int transparency = System.Convert.ToInt32(colorParts[3]);
+                            bool themeonly = System.Convert.ToBoolean(colorParts[4]);
                             string namefont = sTargetCount[9];
                             float nameFontSize = float.Parse(sTargetCount[10]);
                             string dateFontName = sTargetCount[11];
@@ -2564,8 +2562,8 @@ public class Timeline
                                 // placeholders. The tbName shape fills in the name and the tbDate
                                 // shape fills in the date. Entries still holding a placeholder are
                                 // removed at the end.
-                                pjMileStnList.Add(new Milestone(String.Empty, strcoord, Convert.ToDateTime("1/1/1001"), pointingrightFLag, pointingdownFlag,
-                                    flexible, elapsed, namefont, nameFontSize, dateFontName, dateFontSize, ID));
+                                pjMileStnList.Add(new Milestone(String.Empty, strcoord, Convert.ToDateTime("1/1/1001"), excludeFromPosition, elapsedMarker,
+                                    pointingUpRight, pointingDownLeft, namefont, nameFontSize, dateFontName, dateFontSize, ID));
 
                             }
 
@@ -2576,15 +2574,15 @@ public class Timeline
                                 {
 
                                     MessageBox.Show("The milestone name \"" + itarShape.TextFrame2.TextRange.Text + "\" is invalid.", "Milestone Name", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                                    pjMileStnList.Where(d => d.ID == ID).Do(d => { d.MileStonename = norecords; d.FontNameMilestone = namefont; d.FntSizeMilestone = nameFontSize; });
+                                    pjMileStnList.Where(d => d.ID == ID).Do(d => { d.MileStonename = milestoneName; d.FontNameMilestone = namefont; d.FntSizeMilestone = nameFontSize; });
 
                                 }
                                 else
                                 {
-                                    norecords = itarShape.TextFrame2.TextRange.Text.Replace("\r", "");
+                                    milestoneName = itarShape.TextFrame2.TextRange.Text.Replace("\r", "");
                                     namefont = itarShape.TextFrame2.TextRange.Font.Name;
                                     nameFontSize = itarShape.TextFrame2.TextRange.Font.Size;
-                                    pjMileStnList.Where(d => d.ID == ID).Do(d => { d.MileStonename = norecords; d.FontNameMilestone = namefont; d.FntSizeMilestone = nameFontSize; });
+                                    pjMileStnList.Where(d => d.ID == ID).Do(d => { d.MileStonename = milestoneName; d.FontNameMilestone = namefont; d.FntSizeMilestone = nameFontSize; });
 
                                 }
                             }
@@ -2598,8 +2596,8 @@ public class Timeline
                                     // For two-digit year formats, the century comes from the
                                     // stored date. With a stored year of 2024, "3/5/25" becomes
                                     // "3/5/2025".
-                                    string Ysandw = miledate.Remove(0, miledate.LastIndexOf("/") + 1);
-                                    if (Ysandw.Length == 2)
+                                    string yearPart = miledate.Remove(0, miledate.LastIndexOf("/") + 1);
+                                    if (yearPart.Length == 2)
                                     {
 
                                         miledate = miledate.Insert((miledate.LastIndexOf("/") + 1), EventDate.Year.ToString().Substring(0, 2));
@@ -2666,30 +2664,30 @@ public class Timeline
             Findatestr.Sort();
             minStartDate = Convert.ToDateTime(startdatestr[0]);
             maxFinishDate = Convert.ToDateTime(Findatestr[Findatestr.Count - 1]);
-            minDate1 = pjMileStnList[0].EventDate;
-            maxDate1 = pjMileStnList[pjMileStnList.Count - 1].EventDate;
+            maxDate1 = pjMileStnList[0].EventDate;
+            minDate1 = pjMileStnList[pjMileStnList.Count - 1].EventDate;
 
             //Save all these values in the Tag
-            pptCurrentSlide.Tags.Add("MilestoneTimescaleStartDate",Convert.ToString(maxDate1));
-            pptCurrentSlide.Tags.Add("MilestoneTimescaleEndDate",Convert.ToString(minDate1));
+            pptCurrentSlide.Tags.Add("MilestoneTimescaleStartDate",Convert.ToString(minDate1));
+            pptCurrentSlide.Tags.Add("MilestoneTimescaleEndDate",Convert.ToString(maxDate1));
             pptCurrentSlide.Tags.Add("IntervalTimescaleEndDate",Convert.ToString(maxFinishDate));
             pptCurrentSlide.Tags.Add("IntervalTimescaleStartDate",Convert.ToString(minStartDate));
             
-            if (minStartDate < maxDate1)
+            if (minStartDate < minDate1)
             {
                 minDate2 = minStartDate;
             }
             else
             {
-                minDate2 = maxDate1;
+                minDate2 = minDate1;
             }
-            if (minDate1 < maxFinishDate)
+            if (maxDate1 < maxFinishDate)
             {
                 maxDate2 = maxFinishDate;
             }
             else
             {
-                maxDate2 = minDate1;
+                maxDate2 = maxDate1;
             }
 			
 			// In manual mode, the stored range is kept only when it covers every milestone and
@@ -2724,11 +2722,11 @@ public class Timeline
         }
         else if (pjMileStnList.Count > 0)
         {
-            minDate1 = pjMileStnList[0].EventDate;
-            maxDate1 = pjMileStnList[pjMileStnList.Count - 1].EventDate;
+            maxDate1 = pjMileStnList[0].EventDate;
+            minDate1 = pjMileStnList[pjMileStnList.Count - 1].EventDate;
             
-            pptCurrentSlide.Tags.Add("MilestoneTimescaleStartDate", Convert.ToString(maxDate1));
-            pptCurrentSlide.Tags.Add("MilestoneTimescaleEndDate", Convert.ToString(minDate1));
+            pptCurrentSlide.Tags.Add("MilestoneTimescaleStartDate", Convert.ToString(minDate1));
+            pptCurrentSlide.Tags.Add("MilestoneTimescaleEndDate", Convert.ToString(maxDate1));
 
 
             if(!Convert.ToBoolean(pptCurrentSlide.Tags["ConfigureAutomaticflag"].ToString()))
@@ -2736,15 +2734,15 @@ public class Timeline
 			DateTime configureTmlnSdate=Convert.ToDateTime(pptCurrentSlide.Tags["ConfigureTimescaleStartDate"]);
 			DateTime configureTmlnEdate=Convert.ToDateTime(pptCurrentSlide.Tags["ConfigureTimescaleEndDate"]);
 			
-			if((configureTmlnSdate<= maxDate1) && (configureTmlnEdate>=minDate1))
+			if((configureTmlnSdate<= minDate1) && (configureTmlnEdate>=maxDate1))
 			{
 			pptCurrentSlide.Tags.Add("ConfigureTimescaleEndDate",Convert.ToString(configureTmlnEdate));
 			pptCurrentSlide.Tags.Add("ConfigureTimescaleStartDate",Convert.ToString(configureTmlnSdate));
 			}
 			else
 			{
-			pptCurrentSlide.Tags.Add("ConfigureTimescaleEndDate",Convert.ToString(minDate1));
-			pptCurrentSlide.Tags.Add("ConfigureTimescaleStartDate",Convert.ToString(maxDate1));
+			pptCurrentSlide.Tags.Add("ConfigureTimescaleEndDate",Convert.ToString(maxDate1));
+			pptCurrentSlide.Tags.Add("ConfigureTimescaleStartDate",Convert.ToString(minDate1));
 			
 			}
 			
@@ -2752,8 +2750,8 @@ public class Timeline
 			else
 			{
             
-			pptCurrentSlide.Tags.Add("ConfigureTimescaleStartDate",Convert.ToString(maxDate1));
-            pptCurrentSlide.Tags.Add("ConfigureTimescaleEndDate",Convert.ToString(minDate1));
+			pptCurrentSlide.Tags.Add("ConfigureTimescaleStartDate",Convert.ToString(minDate1));
+            pptCurrentSlide.Tags.Add("ConfigureTimescaleEndDate",Convert.ToString(maxDate1));
             
 			}
         }
@@ -2833,14 +2831,14 @@ public class Timeline
                             string strcoord = sTargetCount[0];
                             DateTime datestr = System.Convert.ToDateTime(sTargetCount[1]);
                             string milestonename = sTargetCount[2];
-                            bool pointingrtDir = System.Convert.ToBoolean(sTargetCount[3]);
-                            bool pointingdnDir = System.Convert.ToBoolean(sTargetCount[4]);
-                            bool flexible = System.Convert.ToBoolean(sTargetCount[5]);
-                            bool elapsed = System.Convert.ToBoolean(sTargetCount[6]);
+                            bool excludeFromPosition = System.Convert.ToBoolean(sTargetCount[3]);
+                            bool elapsedMarker = System.Convert.ToBoolean(sTargetCount[4]);
+                            bool pointingUpRight = System.Convert.ToBoolean(sTargetCount[5]);
+                            bool pointingDownLeft = System.Convert.ToBoolean(sTargetCount[6]);
                             string[] mColors = strcoord.Split(new char[] { ',' });
-                            int red = System.Convert.ToInt32(mColors[0]);
+                            int blue = System.Convert.ToInt32(mColors[0]);
                             int green = System.Convert.ToInt32(mColors[1]);
-                            int blue = System.Convert.ToInt32(mColors[2]);
+                            int red = System.Convert.ToInt32(mColors[2]);
                             int Transparency = System.Convert.ToInt32(mColors[3]);
                             bool themeonly = System.Convert.ToBoolean(mColors[4]);
                             string namefont = sTargetCount[9];
@@ -2851,8 +2849,8 @@ public class Timeline
                             if (sTargetCount[7] == "tbName")
                             {
 
-                                pjMileStnList.Add(new Milestone(milestonename, strcoord, datestr, pointingrtDir, pointingdnDir,
-                                    flexible, elapsed, namefont, nameFontSize, dateFontName, dateFontSize, ID));
+                                pjMileStnList.Add(new Milestone(milestonename, strcoord, datestr, excludeFromPosition, elapsedMarker,
+                                    pointingUpRight, pointingDownLeft, namefont, nameFontSize, dateFontName, dateFontSize, ID));
 
                             }
 
@@ -2882,10 +2880,10 @@ public class Timeline
                             string sIdxVar = jtarShape.Tags.Value(1);
                             string[] sTargetCount = sIdxVar.Split(new char[] { ';' });
                             string strcoord = sTargetCount[0];
-                            string name = sTargetCount[1];
+                            string intervalname = sTargetCount[1];
                             DateTime startdate = Convert.ToDateTime(sTargetCount[2]);
                             DateTime finishdate = Convert.ToDateTime(sTargetCount[3]);
-                            string datestr = sTargetCount[4];
+                            string name = sTargetCount[4];
                             Interval.IntervalFormat current_format = (Interval.IntervalFormat)Convert.ToInt32(sTargetCount[5]);
                             string[] strarray = strcoord.Split(new char[] { ',' });
                             int blue = Convert.ToInt32(strarray[0]);
@@ -2906,7 +2904,7 @@ public class Timeline
                             if (sTargetCount[6] == "Shape")
                             {
 
-                                pjotIntrvlJobjList.Add(new Interval(datestr, strcoord, name, startdate, finishdate, current_format,
+                                pjotIntrvlJobjList.Add(new Interval(name, strcoord, intervalname, startdate, finishdate, current_format,
                                     intervalNameFont, intervalNameFontSize, intervalStartDateFontName, intervalStartDateFontSize,
                                     intervalEndDateFontName, intervalEndDateFontSize, ID));
 
@@ -3016,9 +3014,9 @@ public class Timeline
 	{
         string mileinterval_text_pos = pptCurrentSlide.Tags["IntervalText"].ToLower();
         string hold_mile_intervaldate = pptCurrentSlide.Tags["IntervalDate"];
-        string FManyTime = pptCurrentSlide.Tags["IntervalDateFormat"].ToString();
+        string intervalDateFormat = pptCurrentSlide.Tags["IntervalDateFormat"].ToString();
         DateTime blankDate = Convert.ToDateTime("1/1/1001");
-        string norecords1 = string.Empty;
+        string checkresult = string.Empty;
         System.Globalization.CultureInfo usCulture = new System.Globalization.CultureInfo("en-US");
 
         if (pptCurrentSlide.Shapes.Count > 0)
@@ -3055,7 +3053,7 @@ public class Timeline
                             string intervalEndDateFontName = sTargetCount[12];
                             float intervalEndDateFontSize = float.Parse(sTargetCount[13]);
                             int ID = Convert.ToInt32(sTargetCount[14]);
-                            norecords1 = string.Empty;
+                            checkresult = string.Empty;
 
                             var lstIntrvl = pjotIntrvlJobjList.Where(d => d.ID == ID);
                             if (lstIntrvl.Count() == 0)
@@ -3079,8 +3077,8 @@ public class Timeline
                                 {
 
                                     name = jtarShape.TextFrame2.TextRange.Text.Replace("\r", "");
-                                    norecords1 = CheckDateName1(name, "Name");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(name, "Name");
+                                    if (checkresult == "OK")
                                     {
                                         pjotIntrvlJobjList.Where(d => d.ID == ID).Do(d =>
                                         {
@@ -3106,10 +3104,10 @@ public class Timeline
                                     string[] cbtxtnumbers = jtarShape.TextFrame2.TextRange.Text.Split(new char[] { '-' });
                                     try
                                     {
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
-                                            string strtyear = string.Empty;
-                                            string msgg45 = string.Empty;
+                                            string startpart = string.Empty;
+                                            string finishpart = string.Empty;
 
                                             // Split on '-' leaves a trailing space on the start
                                             // part, hence the Trim. A two-digit year gets the
@@ -3118,27 +3116,27 @@ public class Timeline
                                             if (cbtxtnumbers[0].Remove(0, cbtxtnumbers[0].LastIndexOf("/") + 1).Trim().Length == 2)
                                             {
 
-                                                strtyear = cbtxtnumbers[0].Insert((cbtxtnumbers[0].LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2));
+                                                startpart = cbtxtnumbers[0].Insert((cbtxtnumbers[0].LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2));
 
                                             }
                                             else
                                             {
-                                                strtyear = cbtxtnumbers[0];
+                                                startpart = cbtxtnumbers[0];
 
                                             }
 
                                             if (cbtxtnumbers[1].Remove(0, cbtxtnumbers[1].LastIndexOf("/") + 1).Length == 2)
                                             {
 
-                                                msgg45 = cbtxtnumbers[1].Insert((cbtxtnumbers[1].LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2));
+                                                finishpart = cbtxtnumbers[1].Insert((cbtxtnumbers[1].LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2));
 
                                             }
                                             else
                                             {
-                                                msgg45 = cbtxtnumbers[1];
+                                                finishpart = cbtxtnumbers[1];
 
                                             }
-                                            valuToexp = strtyear + "-" + msgg45;
+                                            valuToexp = startpart + "-" + finishpart;
 
                                         }
 
@@ -3151,8 +3149,8 @@ public class Timeline
                                         valuToexp = startdate + "-" + finishdate;
                                     }
 
-                                    norecords1 = CheckDateName1(valuToexp, "Date");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(valuToexp, "Date");
+                                    if (checkresult == "OK")
                                     {
 
                                         string[] dateArray = valuToexp.Split(new char[] { '-' });
@@ -3187,8 +3185,8 @@ public class Timeline
                                 {
 
                                     name = jtarShape.TextFrame2.TextRange.Text.Replace("\r", "");
-                                    norecords1 = CheckDateName1(name, "Name");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(name, "Name");
+                                    if (checkresult == "OK")
                                     {
 
                                         pjotIntrvlJobjList.Where(d => d.ID == ID).Do(d =>
@@ -3215,11 +3213,11 @@ public class Timeline
                                 {
                                     try
                                     {
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
 
-                                            string msgg45q = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
-                                            if (msgg45q.Length == 2)
+                                            string yearpart = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
+                                            if (yearpart.Length == 2)
                                             {
 
                                                 startdate = System.Convert.ToDateTime(jtarShape.TextFrame2.TextRange.Text.Insert((jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2)));
@@ -3256,11 +3254,11 @@ public class Timeline
                                 {
                                     try
                                     {
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
 
-                                            string msgg45q = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
-                                            if (msgg45q.Length == 2)
+                                            string yearpart = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
+                                            if (yearpart.Length == 2)
                                             {
                                                 finishdate = System.Convert.ToDateTime(jtarShape.TextFrame2.TextRange.Text.Insert((jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2)));
 
@@ -3324,8 +3322,8 @@ public class Timeline
                                 {
 
                                     name = jtarShape.TextFrame2.TextRange.Text.Replace("\r", "");
-                                    norecords1 = CheckDateName1(name, "Name");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(name, "Name");
+                                    if (checkresult == "OK")
                                     {
                                         pjotIntrvlJobjList.Where(d => d.ID == ID).Do(d =>
                                         {
@@ -3352,35 +3350,35 @@ public class Timeline
                                     try
                                     {
 
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
-                                            string strtyear = string.Empty;
-                                            string msgg45 = string.Empty;
+                                            string startpart = string.Empty;
+                                            string finishpart = string.Empty;
 
                                             if (cbtxtnumbers[0].Remove(0, cbtxtnumbers[0].LastIndexOf("/") + 1).Trim().Length == 2)
                                             {
 
-                                                strtyear = cbtxtnumbers[0].Insert((cbtxtnumbers[0].LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2));
+                                                startpart = cbtxtnumbers[0].Insert((cbtxtnumbers[0].LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2));
 
                                             }
                                             else
                                             {
-                                                strtyear = cbtxtnumbers[0];
+                                                startpart = cbtxtnumbers[0];
 
                                             }
 
                                             if (cbtxtnumbers[1].Remove(0, cbtxtnumbers[1].LastIndexOf("/") + 1).Length == 2)
                                             {
 
-                                                msgg45 = cbtxtnumbers[1].Insert((cbtxtnumbers[1].LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2));
+                                                finishpart = cbtxtnumbers[1].Insert((cbtxtnumbers[1].LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2));
 
                                             }
                                             else
                                             {
-                                                msgg45 = cbtxtnumbers[1];
+                                                finishpart = cbtxtnumbers[1];
 
                                             }
-                                            cbtxt = strtyear + "-" + msgg45;
+                                            cbtxt = startpart + "-" + finishpart;
 
                                         }
                                     }
@@ -3391,8 +3389,8 @@ public class Timeline
                                         cbtxt = (startdate.ToShortDateString() + " - " + finishdate.ToShortDateString());
 
                                     }
-                                    norecords1 = CheckDateName1(cbtxt, "Date");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(cbtxt, "Date");
+                                    if (checkresult == "OK")
                                     {
                                         string[] datepcsArray = cbtxt.Split(new char[] { '-' });
                                         startdate = System.Convert.ToDateTime(datepcsArray[0]);
@@ -3424,8 +3422,8 @@ public class Timeline
                                 {
 
                                     name = jtarShape.TextFrame2.TextRange.Text.Replace("\r", "");
-                                    norecords1 = CheckDateName1(name, "Name");
-                                    if (norecords1 == "OK")
+                                    checkresult = CheckDateName1(name, "Name");
+                                    if (checkresult == "OK")
                                     {
 
                                         pjotIntrvlJobjList.Where(d => d.ID == ID).Do(d =>
@@ -3450,11 +3448,11 @@ public class Timeline
                                 {
                                     try
                                     {
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
 
-                                            string msgg45q = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
-                                            if (msgg45q.Length == 2)
+                                            string yearpart = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
+                                            if (yearpart.Length == 2)
                                             {
 
                                                 startdate = System.Convert.ToDateTime(jtarShape.TextFrame2.TextRange.Text.Insert((jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1), startdate.Year.ToString().Substring(0, 2)));
@@ -3489,11 +3487,11 @@ public class Timeline
                                     try
                                     {
 
-                                        if ((FManyTime == "M/d/yy") || (FManyTime == "MM/dd/yy"))
+                                        if ((intervalDateFormat == "M/d/yy") || (intervalDateFormat == "MM/dd/yy"))
                                         {
 
-                                            string msgg45q = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
-                                            if (msgg45q.Length == 2)
+                                            string yearpart = jtarShape.TextFrame2.TextRange.Text.Remove(0, jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1);
+                                            if (yearpart.Length == 2)
                                             {
 
                                                 finishdate = System.Convert.ToDateTime(jtarShape.TextFrame2.TextRange.Text.Insert((jtarShape.TextFrame2.TextRange.Text.LastIndexOf("/") + 1), finishdate.Year.ToString().Substring(0, 2)));

@@ -387,17 +387,17 @@ namespace MelneRia
         /// Wired to officeColorPlateTimeband.MouseLeave. It restores the collapsed height of 67 set
         /// in the designer.
         /// </summary>
-        private void MouseLeaveColorPlate2(object sender, EventArgs e)
+        private void MouseLeaveTimebandColorPlate(object sender, EventArgs e)
         {
             officeColorPlateTimeband.Hide();
             gbTimebandColor.Height = 67;
         }
 
         /// <summary>
-        /// Despite its name, this closes the elapsed-time plate. It is wired to
-        /// officeColorPlate1.MouseLeave and returns gbElapsedTime to its collapsed height of 120.
+        /// Wired to officeColorPlate1.MouseLeave. It returns gbElapsedTime to its collapsed height
+        /// of 120.
         /// </summary>
-        private void MouseLeaveTimeband(object sender, EventArgs e)
+        private void MouseLeaveElapsedColorPlate(object sender, EventArgs e)
         {
             officeColorPlate1.Hide();
             gbElapsedTime.Height = 120;
@@ -901,7 +901,7 @@ namespace MelneRia
             this.officeColorPlate1.Visible = false;
             this.officeColorPlate1.SelectedColorChanged += new System.EventHandler(this.officeColorPlate1_SelectedColorChanged);
             this.officeColorPlate1.ColorPaletteSelected += new Owf.Controls.ColorPlate.ColorPaletteSelectedHandler(this.ShowMyCC);
-            this.officeColorPlate1.MouseLeave += new System.EventHandler(this.MouseLeaveTimeband);
+            this.officeColorPlate1.MouseLeave += new System.EventHandler(this.MouseLeaveElapsedColorPlate);
             // 
             // gbElapsedTime
             // 
@@ -1199,7 +1199,7 @@ namespace MelneRia
             this.officeColorPlateTimeband.Visible = false;
             this.officeColorPlateTimeband.SelectedColorChanged += new System.EventHandler(this.officeColorPlateTimeband_SelectedColorChanged);
             this.officeColorPlateTimeband.ColorPaletteSelected += new Owf.Controls.ColorPlate.ColorPaletteSelectedHandler(this.officeColorPlateTimebandUseCC);
-            this.officeColorPlateTimeband.MouseLeave += new System.EventHandler(this.MouseLeaveColorPlate2);
+            this.officeColorPlateTimeband.MouseLeave += new System.EventHandler(this.MouseLeaveTimebandColorPlate);
             // 
             // chkDontShow
             // 

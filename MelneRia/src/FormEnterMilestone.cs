@@ -610,10 +610,8 @@ namespace MelneRia
             System.Drawing.Color SelectedColor = office2007ColorPlate1.SelectedColor;
             int R, G, B;
             R = SelectedColor.R;
-            System.Drawing.Color SelectedColor1 = office2007ColorPlate1.SelectedColor;
-            G = SelectedColor1.G;
-            System.Drawing.Color SelectedColor2 = office2007ColorPlate1.SelectedColor;
-            B = SelectedColor2.B;
+            G = SelectedColor.G;
+            B = SelectedColor.B;
             bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
             retvalDec = office2007ColorPlate1.SelectedColor.ToArgb();
             this.office2007ColorPlate1.Hide();
@@ -624,7 +622,7 @@ namespace MelneRia
                 System.Windows.Forms.DataGridViewRow row = this.dgvEnterMileStone.Rows[_RowNum];
                 row.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                 row.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
-                row.Cells[0].Tag = System.Convert.ToString(B + "," + G + "," + R + "," + retvalDec + "," + Themecolor);
+                row.Cells[0].Tag = B + "," + G + "," + R + "," + retvalDec + "," + Themecolor;
             }
 
         }
@@ -656,7 +654,7 @@ namespace MelneRia
             bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
             _changedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
             _changedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
-            _changedRow.Cells[0].Tag = System.Convert.ToString(office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor);
+            _changedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;
             _changedRow.Cells[7].Value = true;
             if (this.slide.Tags["timelinetype"] == "Phases" || this.slide.Tags["timelinetype"] == "Rounded")
             {
@@ -710,7 +708,7 @@ namespace MelneRia
                     bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
                     RightClickedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                     RightClickedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
-                    RightClickedRow.Cells[0].Tag = System.Convert.ToString(office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor);
+                    RightClickedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;
                 }
             }
         }
@@ -764,16 +762,16 @@ namespace MelneRia
                         string shapeTags = shape.Tags.Value(1);
                         string[] _tag = shapeTags.Split(new char[] { ';' });
                         string[] _tagcolor = _tag[0].Split(new char[] { ',' });
-                        int R = System.Convert.ToInt32(_tagcolor[0]);
+                        int B = System.Convert.ToInt32(_tagcolor[0]);
                         int G = System.Convert.ToInt32(_tagcolor[1]);
-                        int B = System.Convert.ToInt32(_tagcolor[2]);
+                        int R = System.Convert.ToInt32(_tagcolor[2]);
                         int retvalDec = System.Convert.ToInt32(_tagcolor[3]);
                         bool chkbool = System.Convert.ToBoolean(_tagcolor[4]);
-                        string Tags = _tag[9];
-                        float _font_size = float.Parse(_tag[10]);
-                        string _fontname = _tag[11];
-                        float _font_color = float.Parse(_tag[12]);
-                        int maparea = System.Convert.ToInt32(_tag[13]);
+                        string nameFont = _tag[9];
+                        float nameFontSize = float.Parse(_tag[10]);
+                        string dateFont = _tag[11];
+                        float dateFontSize = float.Parse(_tag[12]);
+                        int id = System.Convert.ToInt32(_tag[13]);
                         _couter += 1;
                         System.Windows.Forms.DataGridViewRow GridviewRow = new System.Windows.Forms.DataGridViewRow();
                         if (_tag[7] == "tbName")
@@ -784,12 +782,12 @@ namespace MelneRia
                             GridviewRow = this.dgvEnterMileStone.Rows[this.dgvEnterMileStone.Rows.Count - 1];
                             GridviewRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                             GridviewRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
-                            GridviewRow.Cells[0].Tag = System.Convert.ToString(R + "," + G + "," + B + "," + retvalDec + "," + chkbool);
+                            GridviewRow.Cells[0].Tag = B + "," + G + "," + R + "," + retvalDec + "," + chkbool;
                             GridviewRow.Cells[2].Value = System.Convert.ToDateTime(_tag[1]);//Date
                             GridviewRow.Cells[3].Value = _tag[2];//This is title
                             GridviewRow.Cells[5].Value = System.Convert.ToBoolean(_tag[3]);//Hide
                             GridviewRow.Cells[6].Value = System.Convert.ToBoolean(_tag[4]);//Show Date
-                            GridviewRow.Cells["Tags"].Value = Tags + ";" + _font_size + ";" + _fontname + ";" + _font_color + ";" + maparea;
+                            GridviewRow.Cells["Tags"].Value = nameFont + ";" + nameFontSize + ";" + dateFont + ";" + dateFontSize + ";" + id;
                             if (System.Convert.ToBoolean(_tag[5]))
                             {
                                 GridviewRow.Cells[7].Value = true;
@@ -889,7 +887,7 @@ namespace MelneRia
                 if ((row.Cells[2].Value != null) && (row.Cells[2].Value != null) && System.Convert.ToString(row.Cells[2].Value) != "" && System.Convert.ToString(row.Cells[3].Value) != "")
                 {
                     System.DateTime _tDt = System.Convert.ToDateTime(row.Cells[2].Value.ToString());
-                    System.DateTime _dRowDt = new System.DateTime(_tDt.Year, System.Convert.ToDateTime(row.Cells[2].Value.ToString()).Month, System.Convert.ToDateTime(row.Cells[2].Value.ToString()).Day);
+                    System.DateTime _dRowDt = new System.DateTime(_tDt.Year, _tDt.Month, _tDt.Day);
                     Milestone arrMilestone = new Milestone(row.Cells[3].Value.ToString(), System.Convert.ToString(row.Cells[0].Tag), _dRowDt, System.Convert.ToBoolean(row.Cells[5].Value), System.Convert.ToBoolean(row.Cells[6].Value), System.Convert.ToBoolean(row.Cells[7].Value), System.Convert.ToBoolean(row.Cells[9].Value), _Font_Name, _Font_Size, _Meta_Font, _Meta_Font_Size, arrayCounter);
                     this.orderMilestoneArr.Add(arrMilestone);
                     arrayCounter += 1;
@@ -937,24 +935,24 @@ namespace MelneRia
                         string strIntervalName = _tag[1];
                         System.DateTime _Interval_Start_Date = System.Convert.ToDateTime(_tag[2]);
                         System.DateTime _Interval_End_Date = System.Convert.ToDateTime(_tag[3]);
-                        string sShapeType = _tag[4];
+                        string intrvlName = _tag[4];
                         string[] _tagcolor = strColor.Split(new char[] { ',' });
                         int R = System.Convert.ToInt32(_tagcolor[0]);
                         int G = System.Convert.ToInt32(_tagcolor[1]);
                         int B = System.Convert.ToInt32(_tagcolor[2]);
                         int retvalDec = System.Convert.ToInt32(_tagcolor[3]);
                         bool chkbool = System.Convert.ToBoolean(_tagcolor[4]);
-                        Interval.IntervalFormat IntervalType = (Interval.IntervalFormat)System.Convert.ToInt32(_tag[5]);
-                        string _Tags = _tag[8];
-                        float _font_size = float.Parse(_tag[9]);
-                        string _fontname = _tag[10];
-                        float _font_color = float.Parse(_tag[11]);
-                        string _extraTag = _tag[12];
-                        float _extraValue1 = float.Parse(_tag[13]);
-                        int _extraValue2 = System.Convert.ToInt32(_tag[14]);
+                        Interval.IntervalFormat intervalFormat = (Interval.IntervalFormat)System.Convert.ToInt32(_tag[5]);
+                        string nameFont = _tag[8];
+                        float nameFontSize = float.Parse(_tag[9]);
+                        string startDateFont = _tag[10];
+                        float startDateFontSize = float.Parse(_tag[11]);
+                        string finishDateFont = _tag[12];
+                        float finishDateFontSize = float.Parse(_tag[13]);
+                        int id = System.Convert.ToInt32(_tag[14]);
                         if (_tag[6] == "Shape")
                         {
-                            this.intervalArr.Add(new Interval(sShapeType, strColor, strIntervalName, _Interval_Start_Date, _Interval_End_Date, IntervalType, _Tags, _font_size, _fontname, _font_color, _extraTag, _extraValue1, _extraValue2));
+                            this.intervalArr.Add(new Interval(intrvlName, strColor, strIntervalName, _Interval_Start_Date, _Interval_End_Date, intervalFormat, nameFont, nameFontSize, startDateFont, startDateFontSize, finishDateFont, finishDateFontSize, id));
                         }
                     }
                 }
@@ -1168,7 +1166,7 @@ namespace MelneRia
                                 bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
                                 RightClickedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                                 RightClickedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
-                                RightClickedRow.Cells[0].Tag = System.Convert.ToString(office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor);
+                                RightClickedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;
                             }
                             System.Windows.Forms.DataGridViewRow _Hightinglastrow = this.dgvEnterMileStone.Rows[crntRow + 1];
                             if (_Hightinglastrow.Cells[2].Value == null)

@@ -735,24 +735,24 @@ namespace MelneRia
             dgvMileStone.Sort(dgvMileStone.Columns[2], System.ComponentModel.ListSortDirection.Descending);
 
             int SortOrder2 = 0;
-            foreach (DataGridViewRow Milestone in dgvMileStone.Rows)
+            foreach (DataGridViewRow row in dgvMileStone.Rows)
             {
-                if (Milestone.Cells[2].Value != null)
+                if (row.Cells[2].Value != null)
                 {
-                    if (Milestone.Cells[2].Value != null && Convert.ToString(Milestone.Cells[2].Value) != "" && Convert.ToString(Milestone.Cells[3].Value) != "")
+                    if (row.Cells[2].Value != null && Convert.ToString(row.Cells[2].Value) != "" && Convert.ToString(row.Cells[3].Value) != "")
                     {
                         // Parses the value through its string form, so the current culture's date
                         // format applies.
-                        DateTime dmyvar = Convert.ToDateTime(Milestone.Cells[2].Value.ToString());
+                        DateTime enteredDate = Convert.ToDateTime(row.Cells[2].Value.ToString());
                         
                         // Drops the time of day, e.g. 14:30 on some day becomes midnight of that
                         // same day, so entries on one day carry the same value.
-                        DateTime dtDate = new DateTime(dmyvar.Year, Convert.ToDateTime(Milestone.Cells[2].Value.ToString()).Month, Convert.ToDateTime(Milestone.Cells[2].Value.ToString()).Day);
+                        DateTime dtDate = new DateTime(enteredDate.Year, enteredDate.Month, enteredDate.Day);
                         
                         // Passes Hide Milestone, Hide Date, Diamond and Below Timeline (cells 5,
                         // 6, 7 and 9). SortOrder2 is the row's position in the descending grid
                         // order, counting only accepted rows.
-                        Milestone mileStone = new Milestone(Milestone.Cells[3].Value.ToString(), Convert.ToString(Milestone.Cells[0].Tag), dtDate, Convert.ToBoolean(Milestone.Cells[5].Value), Convert.ToBoolean(Milestone.Cells[6].Value), Convert.ToBoolean(Milestone.Cells[7].Value), Convert.ToBoolean(Milestone.Cells[9].Value), "Calibri", 10, "Calibri", 10, SortOrder2);
+                        Milestone mileStone = new Milestone(row.Cells[3].Value.ToString(), Convert.ToString(row.Cells[0].Tag), dtDate, Convert.ToBoolean(row.Cells[5].Value), Convert.ToBoolean(row.Cells[6].Value), Convert.ToBoolean(row.Cells[7].Value), Convert.ToBoolean(row.Cells[9].Value), "Calibri", 10, "Calibri", 10, SortOrder2);
                         Milestones.Add(mileStone);
                         SortOrder2++;
                     }

@@ -3292,11 +3292,11 @@ public class Timeline
                                 // checked against the same rules as CheckDateName1: both years
                                 // within 1753 to 2030 and start strictly before finish.
                                 var lstIntrvl1 = pjotIntrvlJobjList.Where(lst => (lst.ID == ID) && (lst.StartDate != blankDate) && (lst.FinishDate != blankDate));
-                                List<f<DateTime, DateTime>> iListPair = lstIntrvl1.Select(d => new f<DateTime, DateTime>(d.StartDate, d.FinishDate)).ToList();
+                                List<StartEndPair<DateTime, DateTime>> iListPair = lstIntrvl1.Select(d => new StartEndPair<DateTime, DateTime>(d.StartDate, d.FinishDate)).ToList();
                                 if (iListPair.Count() > 0)
                                 {
-                                    startdate = Convert.ToDateTime(iListPair[0].startdate1);
-                                    finishdate = Convert.ToDateTime(iListPair[0].endDate);
+                                    startdate = iListPair[0].startdate1;
+                                    finishdate = iListPair[0].endDate;
                                     if ((startdate.Year < 1753) || (startdate.Year > 2030)
                                              || (finishdate.Year < 1753) || (finishdate.Year > 2030) || (startdate >= finishdate))
                                     {
@@ -3523,11 +3523,11 @@ public class Timeline
                                     });
                                 }
                                 var lstIntrvl2 = pjotIntrvlJobjList.Where(lst => (lst.ID == ID) && (lst.StartDate != blankDate) && (lst.FinishDate != blankDate));
-                                List<f<DateTime, DateTime>> iListPair = lstIntrvl2.Select(d => new f<DateTime, DateTime>(d.StartDate, d.FinishDate)).ToList();
+                                List<StartEndPair<DateTime, DateTime>> iListPair = lstIntrvl2.Select(d => new StartEndPair<DateTime, DateTime>(d.StartDate, d.FinishDate)).ToList();
                                 if (iListPair.Count() > 0)
                                 {
-                                    startdate = Convert.ToDateTime(iListPair[0].startdate1);
-                                    finishdate = Convert.ToDateTime(iListPair[0].endDate);
+                                    startdate = iListPair[0].startdate1;
+                                    finishdate = iListPair[0].endDate;
                                     if ((startdate.Year < 1753) || (startdate.Year > 2030)
                                      || (finishdate.Year < 1753) || (finishdate.Year > 2030) || (startdate >= finishdate))
                                     {

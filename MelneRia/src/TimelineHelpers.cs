@@ -63,15 +63,15 @@ namespace MelneRia
     }
 
     /// <summary>A start and end pair.</summary>
-    public class f<T1, T2>
+    public class StartEndPair<T1, T2>
     {
         public T1 startdate1;
         public T2 endDate;
 
-        public f(T1 a, T2 b)
+        public StartEndPair(T1 start, T2 end)
         {
-            startdate1 = a;
-            endDate = b;
+            startdate1 = start;
+            endDate = end;
         }
     }
 

@@ -65,7 +65,6 @@ namespace MelneRia
         {
 
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -93,14 +92,11 @@ namespace MelneRia
                 s.Tags.Add("Todaymarker", "true");
             }
 
-            if (Operate == true)
+            // Tags are written on any slide, but only these four timeline types are redrawn
+            // here.
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                // Tags are written on any slide, but only these four timeline types are redrawn
-                // here.
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
 
             btnDeleteTodayMarker.Enabled = true;
@@ -111,7 +107,6 @@ namespace MelneRia
         {
 
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -125,12 +120,9 @@ namespace MelneRia
             s.Tags.Add("Todaymarker", "false");
             s.Tags.Add("todaymarkerabove", "false");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
 
             // Clears the radio buttons so the panel matches the slide. A later MouseUp is needed
@@ -149,7 +141,6 @@ namespace MelneRia
         {
 
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -164,12 +155,9 @@ namespace MelneRia
             // Only the on/off flag is reset; Elapsedstyle keeps its last value.
             s.Tags.Add("Elapsed", "false");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
 
             rThick.Checked = false;
@@ -181,7 +169,6 @@ namespace MelneRia
         {
             
                 PowerPoint.Slide s = null;
-                bool Operate = true;
 
                 try
                 {
@@ -204,12 +191,9 @@ namespace MelneRia
                     s.Tags.Add("Elapsed", "true");
                 }
 
-                if (Operate == true)
+                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                    {
-                        new Timeline().ReadConfigureElements();
-                    }
+                    new Timeline().ReadConfigureElements();
                 }
 
                 btnDeleteElapsedTime.Enabled = true;
@@ -224,7 +208,6 @@ namespace MelneRia
         {
 
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -238,12 +221,9 @@ namespace MelneRia
             // Writes the same value that ApplyTimebandDates writes when both boxes are unchecked.
             s.Tags.Add("timebanddates", "remove");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
         }
 
@@ -251,7 +231,6 @@ namespace MelneRia
         {
 
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -287,12 +266,9 @@ namespace MelneRia
 
 
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
         }
         #endregion
@@ -486,7 +462,6 @@ namespace MelneRia
         private void SetIntervalClear(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -512,12 +487,9 @@ namespace MelneRia
             s.Tags.Add("Intervaltext", "left");
             s.Tags.Add("Intervaldate", "right");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
 
         }
@@ -525,7 +497,6 @@ namespace MelneRia
         private void SetIntervalCenter(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -543,12 +514,9 @@ namespace MelneRia
             // Only the text moves; the date position stays as it was.
             s.Tags.Add("Intervaltext", "center");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
 
         }
@@ -556,7 +524,6 @@ namespace MelneRia
         private void SetIntervalRightBoth(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -578,19 +545,15 @@ namespace MelneRia
             s.Tags.Add("Intervaltext", "right");
             s.Tags.Add("Intervaldate", "left");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
         }
 
         private void SetLeftIntervalDate(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -615,19 +578,15 @@ namespace MelneRia
             Globals.ThisAddIn.RibbonInstance.button15 = false;
             Globals.ThisAddIn.RibbonInstance.ribbon.InvalidateControl("btnConnectorHorizontal");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
         }
 
         private void SetRightIntervalDate(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -646,19 +605,15 @@ namespace MelneRia
 
             s.Tags.Add("Intervaldate", "right");
 
-            if (Operate == true)
+            if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
             {
-                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                {
-                    new Timeline().ReadConfigureElements();
-                }
+                new Timeline().ReadConfigureElements();
             }
         }
 
         private void SetIntervalSplitDates(object sender, EventArgs e)
         {
             PowerPoint.Slide s = null;
-            bool Operate = true;
 
             try
             {
@@ -674,12 +629,9 @@ namespace MelneRia
                 s.Tags.Add("Intervaltext", "center");
                 s.Tags.Add("Intervaldate", "split");
 
-                if (Operate == true)
+                if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
                 {
-                    if (s.Tags["timelinetype"] == "Roadmap" || s.Tags["timelinetype"] == "Standard" || s.Tags["timelinetype"] == "Phases" || s.Tags["timelinetype"] == "Rounded")
-                    {
-                        new Timeline().ReadConfigureElements();
-                    }
+                    new Timeline().ReadConfigureElements();
                 }
             
         }

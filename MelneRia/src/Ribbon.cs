@@ -683,7 +683,6 @@ namespace MelneRia
         {
             Timeline timeline = new Timeline();
             Slide currentSlideToggle;
-            bool refreshTimeline = true;
 
             try
             {
@@ -914,11 +913,7 @@ namespace MelneRia
             }
 
 
-            // refreshTimeline is never cleared in this method, so every toggle redraws.
-            if (refreshTimeline)
-            {
-                timeline.ReadConfigureElements();
-            }
+            timeline.ReadConfigureElements();
             
             Globals.ThisAddIn.SetRibbonButtonState(true);
             Globals.ThisAddIn.DrawTimeline();
@@ -1310,7 +1305,6 @@ namespace MelneRia
         public void comboIntervalDate_onAction(Office.IRibbonControl control, string selectedId, int selectedIndex)
         {
             Slide currentSlide;
-            bool refreshTimeline = true;
 
             try
             {
@@ -1354,11 +1348,8 @@ namespace MelneRia
 
 
 
-            if (refreshTimeline)
-            {
-                Timeline timeline = new Timeline();
-                timeline.ReadConfigureElements();
-            }
+            Timeline timeline = new Timeline();
+            timeline.ReadConfigureElements();
 
         }
 
@@ -1397,7 +1388,6 @@ namespace MelneRia
         public void comboIntervalTitle_onAction(Office.IRibbonControl control, string selectedId, int selectedIndex)
         {
             Slide currentSlide;
-            bool refreshTimeline = true;
             try
             {
                 currentSlide = (Slide)Globals.ThisAddIn.Application.ActiveWindow.View.Slide;
@@ -1438,11 +1428,8 @@ namespace MelneRia
 
 
 
-            if (refreshTimeline)
-            {
-                Timeline timeline = new Timeline();
-                timeline.ReadConfigureElements();
-            }
+            Timeline timeline = new Timeline();
+            timeline.ReadConfigureElements();
             
         }
 

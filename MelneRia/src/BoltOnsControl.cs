@@ -20,7 +20,7 @@ namespace MelneRia
         }
 
 
-        private void BboltOnsControl_Load(object sender, EventArgs e)
+        private void BoltOnsControl_Load(object sender, EventArgs e)
         {
             FadeControl();
         }
@@ -1182,7 +1182,7 @@ namespace MelneRia
             this.Controls.Add(this.groupToday);
             this.Name = "BoltOnsControl";
             this.Size = new System.Drawing.Size(257, 594);
-            this.Load += new System.EventHandler(this.BboltOnsControl_Load);
+            this.Load += new System.EventHandler(this.BoltOnsControl_Load);
             this.groupToday.ResumeLayout(false);
             this.groupToday.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox3)).EndInit();

@@ -612,7 +612,7 @@ namespace MelneRia
             R = SelectedColor.R;
             G = SelectedColor.G;
             B = SelectedColor.B;
-            bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
+            bool Themecolor = office2007ColorPlate1.bColorTheme;
             retvalDec = office2007ColorPlate1.SelectedColor.ToArgb();
             this.office2007ColorPlate1.Hide();
             if (this.dgvEnterMileStone.RowCount != -1 && this.dgvEnterMileStone.CurrentRow.Index != -1)
@@ -651,7 +651,7 @@ namespace MelneRia
 
             System.Drawing.Color SelectedColor = office2007ColorPlate1.SelectedColor;
             int retvalDec = SelectedColor.ToArgb();
-            bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
+            bool Themecolor = office2007ColorPlate1.bColorTheme;
             _changedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
             _changedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
             _changedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;
@@ -705,7 +705,7 @@ namespace MelneRia
 
                     System.Drawing.Color SelectedColor = office2007ColorPlate1.SelectedColor;
                     int retvalDec = SelectedColor.ToArgb();
-                    bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
+                    bool Themecolor = office2007ColorPlate1.bColorTheme;
                     RightClickedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                     RightClickedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
                     RightClickedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;
@@ -1163,7 +1163,7 @@ namespace MelneRia
 
                                 System.Drawing.Color SelectedColor = office2007ColorPlate1.SelectedColor;
                                 int retvalDec = SelectedColor.ToArgb();
-                                bool Themecolor = (bool)office2007ColorPlate1.bColorTheme;
+                                bool Themecolor = office2007ColorPlate1.bColorTheme;
                                 RightClickedRow.Cells[0].Style.ForeColor = System.Drawing.Color.FromArgb(retvalDec);
                                 RightClickedRow.Cells[0].Style.BackColor = System.Drawing.Color.FromArgb(retvalDec);
                                 RightClickedRow.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + retvalDec + "," + Themecolor;

@@ -512,7 +512,7 @@ namespace MelneRia
                 row.Cells[0].Style.ForeColor = Color.FromArgb(SelColor);
                 row.Cells[0].Style.BackColor = Color.FromArgb(SelColor);
 
-                row.Cells[0].Tag = Convert.ToString((B + "," + G + "," + R + "," + SelColor + ',' + isThemeColor));
+                row.Cells[0].Tag = B + "," + G + "," + R + "," + SelColor + ',' + isThemeColor;
             }
         }
 
@@ -546,7 +546,7 @@ namespace MelneRia
             // The Tag holds "B,G,R,ARGB,isTheme" with blue first. For the plate's initial color (R
             // 0, G 114, B 188, alpha 255) it reads "188,114,0,-16747844," followed by True or
             // False.
-            row.Cells[0].Tag = Convert.ToString((office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor));
+            row.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor;
             // New rows default to the Diamond marker. When WizardShell.TimelineType is "Phases" or "Rounded", they
             // also start below the timeline.
             row.Cells[7].Value = true;
@@ -606,7 +606,7 @@ namespace MelneRia
                     row.Cells[0].Style.ForeColor = Color.FromArgb(SelColor);
                     row.Cells[0].Style.BackColor = Color.FromArgb(SelColor);
 
-                    row.Cells[0].Tag = Convert.ToString((office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor));
+                    row.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor;
                 }
             }
             dgvMileStone.BeginEdit(true);
@@ -961,7 +961,7 @@ namespace MelneRia
                                 row.Cells[0].Style.ForeColor = Color.FromArgb(SelColor);
                                 row.Cells[0].Style.BackColor = Color.FromArgb(SelColor);
 
-                                row.Cells[0].Tag = Convert.ToString((office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor));
+                                row.Cells[0].Tag = office2007ColorPlate1.SelectedColor.B + "," + office2007ColorPlate1.SelectedColor.G + "," + office2007ColorPlate1.SelectedColor.R + "," + SelColor + ',' + isThemeColor;
                             }
 
                             DataGridViewRow rowfill = dgvMileStone.Rows[rSel + 1];

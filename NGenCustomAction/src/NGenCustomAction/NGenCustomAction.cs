@@ -51,7 +51,7 @@ namespace NGenCustomAction
             base.Install(stateSaver);
 
             //Invoke NGEN programmatically
-            var ngenFramework = (System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory());
+            var ngenFramework = System.Runtime.InteropServices.RuntimeEnvironment.GetRuntimeDirectory();
             string ngenPath = System.IO.Path.Combine(ngenFramework, "ngen.exe");
 
             using Process p = new Process();
@@ -61,7 +61,7 @@ namespace NGenCustomAction
             string customActionDLL = Context.Parameters["assemblypath"];
             // TrimEnd strips any trailing run of these characters, not an exact suffix. The result
             // must end with a separator because the file name is appended directly.
-            customActionDLL = customActionDLL.TrimEnd(new char[] { 'N', 'G', 'e', 'n', 'C', 'u', 's', 't', 'o', 'm', 'A', 'c', 't', 'i', 'o', 'n', '.', 'd', 'l', 'l' });
+            customActionDLL = customActionDLL.TrimEnd("NGenCustomAction.dll".ToCharArray());
 
             p.StartInfo.CreateNoWindow = true;
             p.StartInfo.UseShellExecute = false;

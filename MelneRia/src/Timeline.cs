@@ -1152,13 +1152,13 @@ public class Timeline
         float miledate_y = timeband_y - 30;
         float shape_x = 0;
         float shape_y = 0;
-        float pefosize = 0;
+        float mile_width = 0;
         float mile_height = 0;
         float textbox_x = 0;
         float textbox_y = 0;
         float textbox_mwidth = 0;
         float textbox_mheight = 0;
-        Boolean mile_plot_start = true;
+        Boolean mile_show_dates = true;
         Boolean ispointing_up = false;
         Boolean ispointing_dn = false;
         float y_mmile = timeband_y - 30;
@@ -1174,7 +1174,7 @@ public class Timeline
         bool ShowOverlap = ShowOverlapWarning();
 
         if (pptCurrentSlide.Tags["milestonedate"] == "hide")
-            mile_plot_start = false;
+            mile_show_dates = false;
         // Longer milestone date formats get larger values for the minimum flag width and the
         // neighbour spacing.
         if (pptCurrentSlide.Tags["MilestoneDateFormat"] == "ddd, MMM d, yyyy")
@@ -1211,7 +1211,7 @@ public class Timeline
             string mname = MileStnJobjList[i].MileStonename;
             // Read on every pass. Once an overlap sets the tag to "Rearrange", the remaining
             // milestones skip the check.
-            string flagster = pptCurrentSlide.Tags["ShowFlagDialog"];
+            string flagdialog = pptCurrentSlide.Tags["ShowFlagDialog"];
 
              // The slide-wide diamond and flag styles override each milestone's own pointing
              // flags. Diamonds always point up, and point down as well when milestonebelowband is
@@ -1248,7 +1248,7 @@ public class Timeline
             milex = scales_x + (Daywidth * elapsedTimetoshow);
 
             //check overlap
-            if (flagster == "Check")
+            if (flagdialog == "Check")
             {
 
                 if (ShowOverlap == true)
@@ -1311,7 +1311,7 @@ public class Timeline
 
                 }
 
-            }//End if Flagster=="Check"
+            }//End if flagdialog=="Check"
 
             //select position of milestone
             if (!ispointing_up)
@@ -1454,18 +1454,18 @@ public class Timeline
                     // marker was drawn.
                     mile_show_bottom = true;
                 }
-                pefosize = 20;
+                mile_width = 20;
                 mile_height = 22;
             }
             else
             {
                 shape_x = milex;
                 shape_y = miledate_y;
-                pefosize = 15;
+                mile_width = 15;
                 mile_height = 15;
             }
 
-			PowerPoint.Shape milsha = pptCurrentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeFlowchartMerge, shape_x, shape_y, pefosize, mile_height);
+			PowerPoint.Shape milsha = pptCurrentSlide.Shapes.AddShape(MsoAutoShapeType.msoShapeFlowchartMerge, shape_x, shape_y, mile_width, mile_height);
 
             if (Convert.ToBoolean(pptCurrentSlide.Tags["3deffect"]))
             {
@@ -1619,7 +1619,7 @@ public class Timeline
             textbx.Name = "milestoneshape";
 
 
-            if ((mile_plot_start == true) && (!MileStnJobjList[i].ElapsedMarkerValu))
+            if ((mile_show_dates == true) && (!MileStnJobjList[i].ElapsedMarkerValu))
             {
                 // The date goes directly under the rendered name text, so it follows however many
                 // lines the name wrapped to.
@@ -1789,8 +1789,8 @@ public class Timeline
 		bool intervalabove = false;
 		string intval_text_pos ="left";
 		string intval_date_pos ="right";
-		int y_start_box = -3;		
-		int y_start_box_gap = -2;
+		int x_start_box = -3;		
+		int x_start_box_gap = -2;
         int y_end_box_gap = -2;
 
          // Slide tag names come back upper-cased, so each is lower-cased before the comparison.
@@ -1892,7 +1892,7 @@ public class Timeline
                 if (intval_text_pos == "left")
                 {
                     PowerPoint.Shape textbox1 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal,
-                    textleft_x + y_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, 70);
+                    textleft_x + x_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, 70);
                     if (dothick)
                         textbox1.Top = textbox1.Top + 10;
                     textbox1.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntervalNameFontSize;
@@ -1925,7 +1925,7 @@ public class Timeline
                     {
                         textright_x = textbox1.TextFrame2.TextRange.BoundLeft + textbox1.TextFrame2.TextRange.BoundWidth;
 
-                        textbox1.Left = intervalstart_x - textbox1.TextFrame2.TextRange.BoundWidth + y_start_box_gap - 12;
+                        textbox1.Left = intervalstart_x - textbox1.TextFrame2.TextRange.BoundWidth + x_start_box_gap - 12;
                     }
                 }
                 else if (intval_text_pos == "right")
@@ -1933,7 +1933,7 @@ public class Timeline
 					// intervalheight is still 0 at this point, so the box starts 0 pt tall and
 					// the autosize setting grows it to the text.
 					PowerPoint.Shape textbox2 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, 
-                    intervalstart_x + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, intervalheight);
+                    intervalstart_x + intervalwidth + x_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 80, intervalheight);
                     if (dothick)
                         textbox2.Top = textbox2.Top + 10;
                     textbox2.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntervalNameFontSize;
@@ -2199,7 +2199,7 @@ public class Timeline
 					{
 
                         PowerPoint.Shape textbox3 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal,
-                            intervalstart_x - 65 + y_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
+                            intervalstart_x - 65 + x_start_box_gap, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
 
                         if (dothick)
                             textbox3.Top = textbox3.Top + 10;
@@ -2223,7 +2223,7 @@ public class Timeline
 
                         string svpjintrvlshape1 = "Interval" + i_inc;
                         textbox3.Tags.Add(svpjintrvlshape1, svpjintrvlstr1);
-                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + y_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
+                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + x_start_box, yTOPBOTTOMINTERVAL + y_end_box_gap, 60, intervalheight);
                         if (dothick)
                             textbox4.Top = textbox4.Top + 10;
                         textbox4.TextFrame2.TextRange.Font.Size = IntrvlJobjList[i_inc].IntrvlNameFinishDateFontSize;
@@ -2248,7 +2248,7 @@ public class Timeline
                     else if (intval_date_pos == "right")
                     {
 
-                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + y_start_box,
+                        PowerPoint.Shape textbox4 = pptCurrentSlide.Shapes.AddTextbox(MsoTextOrientation.msoTextOrientationHorizontal, intervalstart_x + intervalwidth + x_start_box,
                                 yTOPBOTTOMINTERVAL -2, 80, intervalheight);
                         if (dothick)
                             textbox4.Top = textbox4.Top + 10;
@@ -2299,7 +2299,7 @@ public class Timeline
                         }
                         else
                         {
-                            textbox4.Left = intervalstart_x - textbox4.TextFrame2.TextRange.BoundWidth - y_start_box_gap - 12;
+                            textbox4.Left = intervalstart_x - textbox4.TextFrame2.TextRange.BoundWidth - x_start_box_gap - 12;
                         }
 
                         textbox4.Name = "intervalshape";
@@ -3012,8 +3012,8 @@ public class Timeline
 	
 	public void readConfigureIntervals1()
 	{
-        string mileinterval_text_pos = pptCurrentSlide.Tags["IntervalText"].ToLower();
-        string hold_mile_intervaldate = pptCurrentSlide.Tags["IntervalDate"];
+        string interval_text_pos = pptCurrentSlide.Tags["IntervalText"].ToLower();
+        string interval_date_pos = pptCurrentSlide.Tags["IntervalDate"];
         string intervalDateFormat = pptCurrentSlide.Tags["IntervalDateFormat"].ToString();
         DateTime blankDate = Convert.ToDateTime("1/1/1001");
         string checkresult = string.Empty;
@@ -3071,7 +3071,7 @@ public class Timeline
                             // split dates the dates are on tbStartDate and tbFinishDate, otherwise
                             // both are in one tbStartEndDate box. The four branches cover each
                             // combination.
-                            if ((mileinterval_text_pos != "center") && (hold_mile_intervaldate != "split"))
+                            if ((interval_text_pos != "center") && (interval_date_pos != "split"))
                             {
                                 if (sTargetCount[6] == "tbName")
                                 {
@@ -3178,7 +3178,7 @@ public class Timeline
                                 }
 
                             }
-                            else if ((mileinterval_text_pos == "center") && (hold_mile_intervaldate == "split"))
+                            else if ((interval_text_pos == "center") && (interval_date_pos == "split"))
                             {
 
                                 if (sTargetCount[6] == "Shape")
@@ -3315,7 +3315,7 @@ public class Timeline
                                     }
                                 }
                             }
-                            else if ((mileinterval_text_pos == "center") && (hold_mile_intervaldate != "split"))
+                            else if ((interval_text_pos == "center") && (interval_date_pos != "split"))
                             {
 
                                 if (sTargetCount[6] == "Shape")
@@ -3416,7 +3416,7 @@ public class Timeline
                                     }
                                 }
                             }
-                            else if ((mileinterval_text_pos != "center") && (hold_mile_intervaldate == "split"))
+                            else if ((interval_text_pos != "center") && (interval_date_pos == "split"))
                             {
                                 if (sTargetCount[6] == "tbName")
                                 {
